@@ -1,0 +1,207 @@
+using System;
+using System.Data;
+using System.IO;
+
+namespace Library.Tools
+{
+    public class csGlobal
+    {
+        private DataTable dtLocations = new DataTable("Locations");
+        private string sConn = "";
+        public string Conn
+        {
+             // Re-reads the locations file on every access, so a new SetLocation takes effect at
+             // once.
+             get
+             {
+                 GetConn();
+                 return sConn;
+             }
+        }
+
+        public static string ConnectionString
+        {
+            get
+            {
+                var sLocData = GetLocData();
+                if (!String.IsNullOrEmpty(sLocData))
+                {
+                    return sLocData;
+                }
+                else
+                {
+                    return String.Format("Data Source = {0}\\EvraTix\\{1}", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData),
+                        sDefaultDatabaseFileName);
+                }
+            }
+        }
+
+        public string DefaultDatabaseDirectory
+        {
+            get
+            {
+                return String.Format("{0}\\EvraTix\\",
+                    System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData));
+            }
+        }
+
+        private void GetConn()
+        {
+            string sLocData = GetLocData();
+            if (String.IsNullOrEmpty(sLocData))
+            {
+                sConn = "Data Source = " + DefaultDatabaseDirectory + sDefaultDatabaseFileName;
+            }
+            else
+            {
+                sConn = sLocData;
+            }
+        }
+
+        public bool IsNumeric(object value)
+        {
+            try
+            {
+                // NumberStyles.Any also accepts currency symbols, thousands separators and
+                // parentheses in the current culture. Only FormatException becomes false.
+                double result = double.Parse(value.ToString(), System.Globalization.NumberStyles.Any);
+                return true;
+            }
+            catch(FormatException){
+                return false;
+            }
+        }
+
+        public bool IsBool(object value)
+        {
+            try
+            {
+                // Accepts "true" or "false" in any case, with surrounding whitespace.
+                bool result = bool.Parse(value.ToString());
+                return true;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
+        private void SetupLocationTable()
+        {
+            dtLocations.Columns.Add("DataLocation");
+            dtLocations.Columns.Add("Active");
+        }
+
+        public void SetLocation(string sLoc)
+        {
+            string sPath = "";
+            sPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            sPath = sPath + "\\EvraTix\\DataLocations.txt";
+
+            // GetLocData and GetDatabaseFilePath strip exactly this prefix, so the stored line
+            // must carry it with these spaces.
+            if(!sLoc.Contains("Data Source = "))
+            {
+            	sLoc = "Data Source = " + sLoc;
+            }
+
+        	StreamWriter Sw;
+            if (File.Exists(sPath))
+            {
+                File.Delete(sPath);
+                Sw = null;
+                Sw = new StreamWriter(sPath, false);
+                Sw.WriteLine(sLoc);
+                Sw.Close();
+            }
+            else
+            {
+                StreamWriter Sw2 = null;
+                Sw2 = new StreamWriter(sPath, false);
+                Sw2.WriteLine(sLoc);
+                Sw2.Close();
+            }
+        }
+
+        /// <summary>
+        /// Yields the stored connection string only when the file it names exists and its path
+        /// contains "vdb4" or "vdb3". Otherwise it yields an empty string, or null if reading
+        /// throws, and callers then fall back to the default database.
+        /// </summary>
+        private static string GetLocData()
+        {
+            string sReturnLoc = "";
+            string sIDPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            sIDPath = sIDPath + "\\EvraTix\\DataLocations.txt";
+            
+            try
+            {
+                if (File.Exists(sIDPath))
+                {
+                    using (StreamReader objReader = new StreamReader(sIDPath))
+                    {
+                        string sRTemp = "";
+                        sRTemp = objReader.ReadToEnd();
+
+                        // The prefix is stripped only so the path can be checked on disk. The
+                        // unstripped text is what gets returned.
+                        string sPath = sRTemp.Replace("Data Source = ", "").Trim();
+                        if (File.Exists(sPath))
+                        {
+							if(sPath.Contains("vdb4"))
+							{
+								sReturnLoc = sRTemp;
+							}
+							if(sPath.Contains("vdb3"))
+							{
+								sReturnLoc = sRTemp;
+							}
+                        }
+                        objReader.Close();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+            	return null;
+            }
+
+            // WriteLine in SetLocation appends CRLF to the stored line, so it is removed here.
+            return sReturnLoc.Replace("\r\n", "");
+        }
+
+
+        public string GetDatabaseFilePath()
+        {
+            return Conn.Trim().Replace("Data Source = ", "");
+        }
+
+        public string BackupDatabase(string sDir = "")
+        {
+            // copies the current database the backup folder
+            // renames file by appending date-time
+            // function returns the path of wherever it places it
+            // can pass in the backup folder you want to
+            if (String.IsNullOrEmpty(sDir))
+            {
+                sDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EvraTix Backups");
+            }
+            if (!Directory.Exists(sDir))
+            {
+                Directory.CreateDirectory(sDir);
+            }
+            var sDatabasePath = GetDatabaseFilePath();
+            var sFileName = Path.GetFileName(sDatabasePath).Replace(DbExtension, "");
+            // The name takes the form name_(M-D-YYYY_filetime).vdb4. The UTC file-time ticks keep
+            // backups made on the same day apart, since File.Copy throws if the target already
+            // exists.
+            var sBackupPath = Path.Combine(sDir, String.Format("{0}_({1}-{2}-{3}_{4}){5}", sFileName,
+                DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Year, DateTime.Now.ToFileTimeUtc(), DbExtension));
+            File.Copy(sDatabasePath, sBackupPath);
+            return sBackupPath;
+        }
+        private const string DbExtension = ".vdb4";
+        private static string sDefaultDatabaseFileName = "PCInvXE.vdb4";
+
+    }
+}

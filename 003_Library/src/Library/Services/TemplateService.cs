@@ -1,0 +1,42 @@
+using Library.Infrastructure.Interface;
+using Library.Tools;
+
+namespace Library.Services
+{
+	/// <summary>
+	/// Looks up document templates by name and category, passing each result through PrepareResult
+	/// from the base service.
+	/// </summary>
+	public class TemplateService : ServiceBase
+	{
+		public TemplateService(bool throwException = false)
+		{
+			ThrowException = throwException;
+		}
+
+		/// <summary>
+		/// Name and category are set as the filter before SelectTemplates runs, so the lookup
+		/// matches on both.
+		/// </summary>
+		public Templates.csTemplates GetTemplateByNameAndCategory(string name, string category)
+		{
+			var tmplate = new Templates.csTemplates { Template_Name = name, Template_Category = category };
+			tmplate.SelectTemplates();
+			return PrepareResult(tmplate);
+		}
+
+		public bool IsTemplateExisted(string name, string category)
+		{
+			var tmplate = GetTemplateByNameAndCategory(name, category);
+			// A null result or a Template_ID of 0 both count as "not found".
+			return tmplate != null ? tmplate.Template_ID != 0 : false;
+		}
+
+        public Templates.csTemplates GetTemplatesByCategory(string category)
+        {
+            var tmplate = new Templates.csTemplates { Template_Category = category };
+            tmplate.SelectTemplatesAll();
+            return PrepareResult(tmplate);
+        }
+	}
+}

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Data;
+
+namespace PayPal
+{
+    public class csPayPalImport
+    {
+
+        private System.Data.DataTable dtPayPal = new DataTable("PayPal");
+        private string sFileLocation = "";
+
+        #region "Properties"
+        public string FileLocation
+        {
+            get { return sFileLocation; }
+            set 
+            { 
+                sFileLocation = value;
+                getUploadedFileData();
+            }
+        }
+
+        public System.Data.DataTable PayPal
+        {
+            get
+            {
+                getUploadedFileData();
+                return dtPayPal;
+            }
+        }
+        #endregion
+
+        private void UpdateDataTable()
+        {
+            int i = 0;
+            while (i < dtPayPal.Rows.Count)
+            {
+                DataRow dr = dtPayPal.Rows[i];
+
+                if (dr[4].ToString() != "Web Accept Payment Received")
+                {
+                    if (dr[4].ToString() != "eBay Payment Received")
+                    {
+                        if (dr[4].ToString() != "Payment Received")
+                        {
+                            dr.Delete();
+                        }
+                        else
+                        {
+                            i++;
+                        }
+                    }
+                    else
+                    {
+                        i++;
+                    }
+                }
+                else
+                {
+                    i++;
+                }
+            }
+        }
+
+        private System.Data.DataTable getUploadedFileData()
+        {
+            char[] sSplitChar = { '\t' };
+            string sRecord = "";
+            string sFindText = "";
+            string[] arQuickBooksHeaders = null;
+
+            try
+            {
+                using (StreamReader sr = new StreamReader(sFileLocation))
+                {
+                    // Read first line only to get column headings
+                    if ((sRecord = sr.ReadLine()) != null)
+                    {
+                        arQuickBooksHeaders = sRecord.Split(sSplitChar);
+
+                        // Get column name labels
+                        foreach (string sFieldName in arQuickBooksHeaders)
+                        {
+                            dtPayPal.Columns.Add(sFieldName.Trim());
+                        }
+                        dtPayPal.Columns.Add("FoundCustomer");
+                        dtPayPal.Columns.Add("FoundItem");
+                    }
+                    else
+                    {
+                        //Data provided is not in known format
+                        throw new ApplicationException("The data provided is not in a valid format.");
+                    }
+
+                    // Cycle through records
+                    while ((sRecord = sr.ReadLine()) != null)
+                    {
+                        DataRow drDataRow = dtPayPal.NewRow();
+
+                        // Break data out by column
+                        arQuickBooksHeaders = sRecord.Split(sSplitChar);
+                        int i = 0;
+                        foreach (string sField in arQuickBooksHeaders)
+                        {
+                            sFindText = sField.Replace("\"", "");
+                            drDataRow[i] = (string)sFindText.Trim();
+                            i++;
+                        }
+                        dtPayPal.Rows.Add(drDataRow);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+
+            }
+
+            UpdateDataTable();
+
+            return dtPayPal;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Data;
+
+using Library.Infrastructure.Enums;
+using Library.Infrastructure.Models;
+using Library.Tools;
+using Library.Search;
+
+namespace RecurringInvoices
+{
+    public class csRecurInvoiceSearch : SearchDataBase
+    {
+        private long ingCustomer_ID;
+
+        private DataTable dtRecurSearchDue;
+        private DataTable dtRecurSearchAll;
+        private DataTable dtRecurSearchAllCustomer;
+        public long Customer_ID { set { ingCustomer_ID = value; } }
+        public DataTable RecurDueResults { get { return dtRecurSearchDue; } }
+        public DataTable RecurAllResults { get { return dtRecurSearchAll; } }
+        public DataTable RecurAllCustomerResults { get { return dtRecurSearchAllCustomer; } }
+
+        public void SearchRecurDue()
+        {
+            DataResult dr = ExecuteSql("sp_RecurringInvoices_CurrentlyDue");
+            if (dr.ErrorReturn == "")
+            {
+                dtRecurSearchDue = dr.DataOut;
+            }
+        }
+
+        public void SearchRecurAll()
+        {
+            DataResult dr = ExecuteSql("sp_RecurringInvoices_AllSearch");
+            if (dr.ErrorReturn == "")
+            {
+                dtRecurSearchAll = dr.DataOut;
+            }
+        }
+
+        public DataResult SearchRecurAllCustomer()
+        {
+            DataResult dr = ExecuteSql("sp_RecurringInvoices_AllSearch_Customer " + ingCustomer_ID);
+            if (dr.ErrorReturn == "")
+            {
+                dtRecurSearchAllCustomer = dr.DataOut;
+            }
+            return dr;
+        }
+    }
+}
