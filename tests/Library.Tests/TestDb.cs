@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Library.Tests
+{
+    // The default database folder and the locations file live under CommonApplicationData.
+    public static class TestDb
+    {
+        public static string AppDataDir
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "EvraTix"); }
+        }
+
+        public static string LocationsFile
+        {
+            get { return Path.Combine(AppDataDir, "DataLocations.txt"); }
+        }
+
+        public static string NewDir()
+        {
+            var sDir = Path.Combine(Path.GetTempPath(), "evratix-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sDir);
+            Directory.CreateDirectory(AppDataDir);
+            return sDir;
+        }
+    }
+}
