@@ -1,0 +1,158 @@
+// Stand-in for Infragistics.Win.UltraWinGrid.UltraCombo (not served by any package registry): a
+// text box with a drop-down button that opens the bound rows in a DataGridView; picking a row sets
+// SelectedRow, Value (the ValueMember cell) and Text (the DisplayMember cell). It is also the value
+// list of a grid column.
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+    public class UltraCombo : UltraGridBase, IValueList
+    {
+        private readonly TextBox txtText = new TextBox();
+        private readonly Button cmdDropDown = new Button();
+        private readonly ToolStripDropDown tsdDropDown = new ToolStripDropDown();
+        private readonly ToolStripControlHost tschRows;
+        private UltraComboStyle eDropDownStyle;
+        private object objValue;
+        private DataGridViewRow dgvSelectedRow;
+        private bool blSelecting;
+
+        public UltraCombo()
+        {
+            txtText.Dock = DockStyle.Fill;
+            txtText.BackColor = SystemColors.Window;
+            cmdDropDown.Dock = DockStyle.Right;
+            cmdDropDown.Width = 18;
+            cmdDropDown.TabStop = false;
+            cmdDropDown.Text = "\u25BC";
+            cmdDropDown.Font = new Font(FontFamily.GenericSansSerif, 6F);
+            Controls.Add(txtText);
+            Controls.Add(cmdDropDown);
+            tschRows = new ToolStripControlHost(dgvRows) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty };
+            tsdDropDown.Padding = Padding.Empty;
+            tsdDropDown.Items.Add(tschRows);
+
+            cmdDropDown.Click += (sender, e) => ShowDropDown();
+            txtText.Click += (sender, e) => { if (eDropDownStyle == UltraComboStyle.DropDownList) ShowDropDown(); };
+            txtText.TextChanged += TxtTextOnTextChanged;
+            dgvRows.CellClick += DgvRowsOnCellClick;
+        }
+
+        public string DisplayMember { get; set; }
+        public string ValueMember { get; set; }
+        public UIElementBorderStyle BorderStyle { get; set; }
+        public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
+        public Size PreferredDropDownSize { get; set; }
+
+        /// <summary>DropDownList: the text can only be picked from the rows, not typed.</summary>
+        public UltraComboStyle DropDownStyle
+        {
+            get { return eDropDownStyle; }
+            set
+            {
+                eDropDownStyle = value;
+                txtText.ReadOnly = value == UltraComboStyle.DropDownList;
+            }
+        }
+
+        /// <summary>The row picked, or null when the value or text matches no row.</summary>
+        public UltraGridRow SelectedRow
+        {
+            get { return dgvSelectedRow == null ? null : new UltraGridRow(this, dgvSelectedRow); }
+        }
+
+        /// <summary>Setting it picks the row whose ValueMember cell holds it.</summary>
+        public object Value
+        {
+            get { return objValue; }
+            set
+            {
+                DataGridViewRow dgvRow = FindRow(ValueMember, value);
+                SelectRow(dgvRow);
+                if (dgvRow == null)
+                {
+                    objValue = value;
+                }
+            }
+        }
+
+        public override string Text
+        {
+            get { return txtText.Text; }
+            set { txtText.Text = value; }
+        }
+
+        protected override void ApplyLayout()
+        {
+            base.ApplyLayout();
+            // The drop-down only picks rows.
+            dgvRows.RowHeadersVisible = DisplayLayout.Override.RowSelectors == DefaultableBoolean.True;
+            dgvRows.ReadOnly = true;
+            dgvRows.AllowUserToAddRows = false;
+            dgvRows.AllowUserToDeleteRows = false;
+        }
+
+        protected override void OnBound()
+        {
+            // The value is looked up again in the new rows.
+            Value = objValue;
+        }
+
+        private void TxtTextOnTextChanged(object sender, EventArgs e)
+        {
+            if (!blSelecting)
+            {
+                // Text set or typed picks the row that shows it; in a DropDown combo other text is
+                // the value itself.
+                dgvSelectedRow = FindRow(DisplayMember, txtText.Text);
+                objValue = dgvSelectedRow != null ? CellValue(dgvSelectedRow, ValueMember) : (eDropDownStyle == UltraComboStyle.DropDownList ? null : txtText.Text);
+            }
+            OnTextChanged(e);
+        }
+
+        private void DgvRowsOnCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+            {
+                SelectRow(dgvRows.Rows[e.RowIndex]);
+                tsdDropDown.Close();
+            }
+        }
+
+        private void ShowDropDown()
+        {
+            int intHeight = PreferredDropDownSize.Height > 0 ? PreferredDropDownSize.Height
+                : Math.Min(200, dgvRows.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + (dgvRows.ColumnHeadersVisible ? dgvRows.ColumnHeadersHeight : 0) + 3);
+            tschRows.Size = new Size(Math.Max(Width, PreferredDropDownSize.Width), intHeight);
+            tsdDropDown.Show(this, new Point(0, Height));
+        }
+
+        private void SelectRow(DataGridViewRow dgvRow)
+        {
+            blSelecting = true;
+            dgvSelectedRow = dgvRow;
+            objValue = dgvRow == null ? null : CellValue(dgvRow, ValueMember);
+            txtText.Text = dgvRow == null ? "" : Convert.ToString(CellValue(dgvRow, DisplayMember));
+            blSelecting = false;
+        }
+
+        private DataGridViewRow FindRow(string member, object value)
+        {
+            string sValue = Convert.ToString(value);
+            if (sValue == "" || dgvRows.Columns.Count == 0)
+            {
+                return null;
+            }
+            return dgvRows.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => !r.IsNewRow && Convert.ToString(CellValue(r, member)) == sValue);
+        }
+
+        private static object CellValue(DataGridViewRow dgvRow, string member)
+        {
+            // With no member named, the first column is used.
+            return string.IsNullOrEmpty(member) ? dgvRow.Cells[0].Value : dgvRow.Cells[member].Value;
+        }
+    }
+}
