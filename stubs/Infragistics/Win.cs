@@ -39,6 +39,12 @@ namespace Infragistics.Win
         object DataSource { get; }
         string DisplayMember { get; }
         string ValueMember { get; }
+
+        /// <summary>The text the list shows for a value.</summary>
+        string GetText(object value);
+
+        /// <summary>The value of the item showing a text.</summary>
+        object GetValue(string text);
     }
 
     public enum DefaultableBoolean { Default, True, False }

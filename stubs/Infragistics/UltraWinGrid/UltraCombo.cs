@@ -85,6 +85,18 @@ namespace Infragistics.Win.UltraWinGrid
             set { txtText.Text = value; }
         }
 
+        string IValueList.GetText(object value)
+        {
+            DataGridViewRow dgvRow = FindRow(ValueMember, value);
+            return Convert.ToString(dgvRow == null ? value : CellValue(dgvRow, DisplayMember));
+        }
+
+        object IValueList.GetValue(string text)
+        {
+            DataGridViewRow dgvRow = FindRow(DisplayMember, text);
+            return dgvRow == null ? text : CellValue(dgvRow, ValueMember);
+        }
+
         protected override void ApplyLayout()
         {
             base.ApplyLayout();
@@ -128,6 +140,13 @@ namespace Infragistics.Win.UltraWinGrid
                 : Math.Min(200, dgvRows.Rows.GetRowsHeight(DataGridViewElementStates.Visible) + (dgvRows.ColumnHeadersVisible ? dgvRows.ColumnHeadersHeight : 0) + 3);
             tschRows.Size = new Size(Math.Max(Width, PreferredDropDownSize.Width), intHeight);
             tsdDropDown.Show(this, new Point(0, Height));
+            // The host leaves the grid where it was; it belongs at the top of the drop-down.
+            dgvRows.Location = Point.Empty;
+            dgvRows.ClearSelection();
+            if (dgvSelectedRow != null)
+            {
+                dgvSelectedRow.Selected = true;
+            }
         }
 
         private void SelectRow(DataGridViewRow dgvRow)

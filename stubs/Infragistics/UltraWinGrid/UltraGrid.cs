@@ -1,9 +1,12 @@
 // Stand-in for Infragistics.Win.UltraWinGrid.UltraGrid (not served by any package registry): a
 // control holding a DataGridView that shows the bound rows, with the selected rows and the row and
-// cell events that the user controls handle, fired when a user (or the code) edits the rows.
+// cell events that the user controls handle. The row events follow the data source: a row written
+// to it (the user left an edited or new row, or Update() was called), a new row started, rows deleted.
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -11,7 +14,8 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraGrid : UltraGridBase
     {
-        private int intChangedRow = -1;
+        private CurrencyManager cmBound;
+        private int intPendingNewRow = -1;
         private bool blInRowUpdate;
 
         public UltraGrid()
@@ -19,9 +23,6 @@ namespace Infragistics.Win.UltraWinGrid
             dgvRows.Dock = DockStyle.Fill;
             Controls.Add(dgvRows);
             dgvRows.CellValueChanged += DgvRowsOnCellValueChanged;
-            dgvRows.RowValidated += DgvRowsOnRowValidated;
-            dgvRows.UserAddedRow += DgvRowsOnUserAddedRow;
-            dgvRows.UserDeletedRow += (sender, e) => OnAfterRowsDeleted();
             // No row is selected until the user picks one.
             dgvRows.DataBindingComplete += (sender, e) => { if (e.ListChangedType == ListChangedType.Reset) dgvRows.ClearSelection(); };
         }
@@ -29,12 +30,12 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>A cell took a new value.</summary>
         public event CellEventHandler AfterCellUpdate;
 
-        /// <summary>A changed row was written to the data source: the user left it, or Update() was called.</summary>
+        /// <summary>A row's changes were written to the data source.</summary>
         public event RowEventHandler AfterRowUpdate;
 
         public event EventHandler AfterRowsDeleted;
 
-        /// <summary>The user started a new row in the add row.</summary>
+        /// <summary>A new row was started in the add row.</summary>
         public event RowEventHandler AfterRowInsert;
 
         public Selected Selected
@@ -42,65 +43,103 @@ namespace Infragistics.Win.UltraWinGrid
             get { return new Selected(WrapRows(dgvRows.SelectedRows.Cast<DataGridViewRow>())); }
         }
 
+        protected override void OnBound()
+        {
+            if (cmBound != null)
+            {
+                ((IBindingList)cmBound.List).ListChanged -= ListOnListChanged;
+            }
+            cmBound = DataSource == null ? null : (CurrencyManager)dgvRows.BindingContext[DataSource];
+            if (cmBound != null && cmBound.List is IBindingList)
+            {
+                ((IBindingList)cmBound.List).ListChanged += ListOnListChanged;
+            }
+            else
+            {
+                cmBound = null;
+            }
+        }
+
         private void DgvRowsOnCellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0)
-            {
-                return;
-            }
-            if (!blInRowUpdate)
-            {
-                intChangedRow = e.RowIndex;
-            }
             CellEventHandler handler = AfterCellUpdate;
-            if (handler != null)
+            if (handler != null && e.RowIndex >= 0)
             {
                 handler(this, new CellEventArgs(new UltraGridCell(dgvRows.Rows[e.RowIndex].Cells[e.ColumnIndex])));
             }
         }
 
-        private void DgvRowsOnRowValidated(object sender, DataGridViewCellEventArgs e)
+        private void ListOnListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.RowIndex != intChangedRow || blInRowUpdate)
+            switch (e.ListChangedType)
             {
-                return;
-            }
-            // The grid writes the row to the data source after this event, and a handler may
-            // delete the row, so AfterRowUpdate runs once the grid is done.
-            if (IsHandleCreated)
-            {
-                BeginInvoke(new Action<int>(OnAfterRowUpdate), e.RowIndex);
-            }
-            else
-            {
-                OnAfterRowUpdate(e.RowIndex);
+                case ListChangedType.ItemAdded:
+                    // A row that the grid adds for the user is new until it is written; once
+                    // written, its values come as a change.
+                    DataRowView drvRow = ((IList)sender)[e.NewIndex] as DataRowView;
+                    intPendingNewRow = drvRow != null && drvRow.IsNew ? e.NewIndex : -1;
+                    if (intPendingNewRow >= 0)
+                    {
+                        Raise(OnAfterRowInsert, e.NewIndex);
+                    }
+                    break;
+                case ListChangedType.ItemChanged:
+                    // What an AfterRowUpdate handler writes and commits does not fire it again.
+                    if (!blInRowUpdate)
+                    {
+                        Raise(OnAfterRowUpdate, e.NewIndex);
+                    }
+                    break;
+                case ListChangedType.ItemDeleted:
+                    // A new row given up before it was written was never a row of the data source.
+                    if (e.NewIndex == intPendingNewRow)
+                    {
+                        intPendingNewRow = -1;
+                    }
+                    else
+                    {
+                        Raise(index => OnAfterRowsDeleted(), e.NewIndex);
+                    }
+                    break;
             }
         }
 
-        private void DgvRowsOnUserAddedRow(object sender, DataGridViewRowEventArgs e)
+        /// <summary>Once shown, the handlers run after the DataGridView has caught up with the change.</summary>
+        private void Raise(Action<int> action, int index)
+        {
+            if (IsHandleCreated)
+            {
+                BeginInvoke(action, index);
+            }
+            else
+            {
+                action(index);
+            }
+        }
+
+        private UltraGridRow RowAt(int index)
+        {
+            return index >= 0 && index < dgvRows.Rows.Count && !dgvRows.Rows[index].IsNewRow ? new UltraGridRow(this, dgvRows.Rows[index]) : null;
+        }
+
+        private void OnAfterRowInsert(int index)
         {
             RowEventHandler handler = AfterRowInsert;
-            if (handler != null && dgvRows.CurrentRow != null)
+            UltraGridRow objRow = RowAt(index);
+            if (handler != null && objRow != null)
             {
-                handler(this, new RowEventArgs(new UltraGridRow(this, dgvRows.CurrentRow)));
+                handler(this, new RowEventArgs(objRow));
             }
         }
 
         private void OnAfterRowUpdate(int index)
         {
-            intChangedRow = -1;
-            if (index >= dgvRows.Rows.Count || dgvRows.Rows[index].IsNewRow)
-            {
-                return;
-            }
-            UltraGridRow objRow = new UltraGridRow(this, dgvRows.Rows[index]);
-            base.CommitRow(objRow);
             RowEventHandler handler = AfterRowUpdate;
-            if (handler == null)
+            UltraGridRow objRow = RowAt(index);
+            if (handler == null || objRow == null)
             {
                 return;
             }
-            // Values that the handler writes and commits with Update() do not fire it again.
             blInRowUpdate = true;
             try
             {
@@ -114,30 +153,13 @@ namespace Infragistics.Win.UltraWinGrid
 
         private void OnAfterRowsDeleted()
         {
+            // Mono's DataGridView can keep a deleted row on show; reading the list again drops it.
+            cmBound.Refresh();
             EventHandler handler = AfterRowsDeleted;
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);
             }
-        }
-
-        internal override void CommitRow(UltraGridRow row)
-        {
-            base.CommitRow(row);
-            if (!blInRowUpdate && row.dgvRow.Index == intChangedRow)
-            {
-                OnAfterRowUpdate(intChangedRow);
-            }
-        }
-
-        internal override void DeleteRow(UltraGridRow row)
-        {
-            if (row.dgvRow.Index == intChangedRow)
-            {
-                intChangedRow = -1;
-            }
-            base.DeleteRow(row);
-            OnAfterRowsDeleted();
         }
     }
 

@@ -24,6 +24,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             // Its own binding context lets the grid bind before it is placed on a form.
             dgvRows.BindingContext = new BindingContext();
+            dgvRows.AutoGenerateColumns = false;
             // A value missing from a column's value list is shown blank instead of raising a dialog.
             dgvRows.DataError += (sender, e) => e.ThrowException = false;
         }
@@ -78,14 +79,21 @@ namespace Infragistics.Win.UltraWinGrid
             objBand.lstColumns.Clear();
             if (objDataSource == null)
             {
+                OnBound();
                 return;
             }
 
-            dgvRows.DataSource = objDataSource;
-            foreach (DataGridViewColumn dgvColumn in dgvRows.Columns)
+            // The columns are made here, one per field of the data source, so that the grid keeps
+            // them (and what the layout sets on them) when it binds again on showing.
+            foreach (PropertyDescriptor pdField in dgvRows.BindingContext[objDataSource].GetItemProperties())
             {
-                objBand.lstColumns.Add(new UltraGridColumn(dgvColumn.DataPropertyName, dgvColumn.Width));
+                DataGridViewColumn dgvColumn = pdField.PropertyType == typeof(bool) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                dgvColumn.Name = pdField.Name;
+                dgvColumn.DataPropertyName = pdField.Name;
+                dgvRows.Columns.Add(dgvColumn);
+                objBand.lstColumns.Add(new UltraGridColumn(pdField.Name, dgvColumn.Width));
             }
+            dgvRows.DataSource = objDataSource;
 
             InitializeLayoutEventHandler handler = InitializeLayout;
             if (handler != null)
@@ -117,9 +125,11 @@ namespace Infragistics.Win.UltraWinGrid
                 DataGridViewColumn dgvColumn = dgvRows.Columns[i];
                 if (objColumn.ValueList != null && !(dgvColumn is DataGridViewComboBoxColumn))
                 {
-                    // A column with a value list shows the list's display text and picks from it.
+                    // A column with a value list picks its values from the list.
                     dgvColumn = new DataGridViewComboBoxColumn
                     {
+                        CellTemplate = new ValueListCell(),
+                        Tag = objColumn.ValueList,
                         DataPropertyName = dgvColumn.DataPropertyName,
                         Name = dgvColumn.Name,
                         DataSource = objColumn.ValueList.DataSource,
@@ -147,6 +157,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
+        /// <summary>Called after each binding, also to no data source.</summary>
         protected virtual void OnBound()
         {
         }
@@ -158,7 +169,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>Writes the row's pending values into the data source.</summary>
-        internal virtual void CommitRow(UltraGridRow row)
+        internal void CommitRow(UltraGridRow row)
         {
             dgvRows.EndEdit();
             DataRowView drvRow = row.dgvRow.DataBoundItem as DataRowView;
@@ -168,9 +179,36 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        internal virtual void DeleteRow(UltraGridRow row)
+        internal void DeleteRow(UltraGridRow row)
         {
-            dgvRows.Rows.Remove(row.dgvRow);
+            DataRowView drvRow = row.dgvRow.DataBoundItem as DataRowView;
+            if (drvRow != null)
+            {
+                drvRow.Delete();
+            }
+            else
+            {
+                dgvRows.Rows.Remove(row.dgvRow);
+            }
+        }
+    }
+
+    /// <summary>A cell of a value-list column: shows the list's text for its value, and takes the value of the text picked.</summary>
+    internal class ValueListCell : DataGridViewComboBoxCell
+    {
+        private IValueList ValueList
+        {
+            get { return (IValueList)OwningColumn.Tag; }
+        }
+
+        protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+        {
+            return ValueList.GetText(value);
+        }
+
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            return ValueList.GetValue(Convert.ToString(formattedValue));
         }
     }
 
