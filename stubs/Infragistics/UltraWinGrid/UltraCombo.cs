@@ -4,7 +4,6 @@
 // list of a grid column.
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -17,7 +16,8 @@ namespace Infragistics.Win.UltraWinGrid
         private readonly ToolStripControlHost tschRows;
         private UltraComboStyle eDropDownStyle;
         private object objValue;
-        private DataGridViewRow dgvSelectedRow;
+        // An index, as the DataGridView makes its rows anew when it binds again on showing.
+        private int intSelectedRow = -1;
         private bool blSelecting;
 
         public UltraCombo()
@@ -61,7 +61,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The row picked, or null when the value or text matches no row.</summary>
         public UltraGridRow SelectedRow
         {
-            get { return dgvSelectedRow == null ? null : new UltraGridRow(this, dgvSelectedRow); }
+            get { return intSelectedRow < 0 ? null : new UltraGridRow(this, dgvRows.Rows[intSelectedRow]); }
         }
 
         /// <summary>Setting it picks the row whose ValueMember cell holds it.</summary>
@@ -70,9 +70,9 @@ namespace Infragistics.Win.UltraWinGrid
             get { return objValue; }
             set
             {
-                DataGridViewRow dgvRow = FindRow(ValueMember, value);
-                SelectRow(dgvRow);
-                if (dgvRow == null)
+                int intRow = FindRow(ValueMember, value);
+                SelectRow(intRow);
+                if (intRow < 0)
                 {
                     objValue = value;
                 }
@@ -87,14 +87,14 @@ namespace Infragistics.Win.UltraWinGrid
 
         string IValueList.GetText(object value)
         {
-            DataGridViewRow dgvRow = FindRow(ValueMember, value);
-            return Convert.ToString(dgvRow == null ? value : CellValue(dgvRow, DisplayMember));
+            int intRow = FindRow(ValueMember, value);
+            return Convert.ToString(intRow < 0 ? value : CellValue(intRow, DisplayMember));
         }
 
         object IValueList.GetValue(string text)
         {
-            DataGridViewRow dgvRow = FindRow(DisplayMember, text);
-            return dgvRow == null ? text : CellValue(dgvRow, ValueMember);
+            int intRow = FindRow(DisplayMember, text);
+            return intRow < 0 ? text : CellValue(intRow, ValueMember);
         }
 
         protected override void ApplyLayout()
@@ -113,14 +113,24 @@ namespace Infragistics.Win.UltraWinGrid
             Value = objValue;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The drop-down is no child control, so it is not disposed with the others.
+            if (disposing)
+            {
+                tsdDropDown.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void TxtTextOnTextChanged(object sender, EventArgs e)
         {
             if (!blSelecting)
             {
                 // Text set or typed picks the row that shows it; in a DropDown combo other text is
                 // the value itself.
-                dgvSelectedRow = FindRow(DisplayMember, txtText.Text);
-                objValue = dgvSelectedRow != null ? CellValue(dgvSelectedRow, ValueMember) : (eDropDownStyle == UltraComboStyle.DropDownList ? null : txtText.Text);
+                intSelectedRow = FindRow(DisplayMember, txtText.Text);
+                objValue = intSelectedRow >= 0 ? CellValue(intSelectedRow, ValueMember) : (eDropDownStyle == UltraComboStyle.DropDownList ? null : txtText.Text);
             }
             OnTextChanged(e);
         }
@@ -129,7 +139,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (e.RowIndex >= 0)
             {
-                SelectRow(dgvRows.Rows[e.RowIndex]);
+                SelectRow(e.RowIndex);
                 tsdDropDown.Close();
             }
         }
@@ -143,35 +153,40 @@ namespace Infragistics.Win.UltraWinGrid
             // The host leaves the grid where it was; it belongs at the top of the drop-down.
             dgvRows.Location = Point.Empty;
             dgvRows.ClearSelection();
-            if (dgvSelectedRow != null)
+            if (intSelectedRow >= 0)
             {
-                dgvSelectedRow.Selected = true;
+                dgvRows.Rows[intSelectedRow].Selected = true;
             }
         }
 
-        private void SelectRow(DataGridViewRow dgvRow)
+        private void SelectRow(int intRow)
         {
             blSelecting = true;
-            dgvSelectedRow = dgvRow;
-            objValue = dgvRow == null ? null : CellValue(dgvRow, ValueMember);
-            txtText.Text = dgvRow == null ? "" : Convert.ToString(CellValue(dgvRow, DisplayMember));
+            intSelectedRow = intRow;
+            objValue = intRow < 0 ? null : CellValue(intRow, ValueMember);
+            txtText.Text = intRow < 0 ? "" : Convert.ToString(CellValue(intRow, DisplayMember));
             blSelecting = false;
         }
 
-        private DataGridViewRow FindRow(string member, object value)
+        /// <summary>The index of the first row whose member cell shows the value, or -1.</summary>
+        private int FindRow(string member, object value)
         {
             string sValue = Convert.ToString(value);
-            if (sValue == "" || dgvRows.Columns.Count == 0)
+            for (int i = 0; sValue != "" && dgvRows.Columns.Count > 0 && i < dgvRows.Rows.Count; i++)
             {
-                return null;
+                if (!dgvRows.Rows[i].IsNewRow && Convert.ToString(CellValue(i, member)) == sValue)
+                {
+                    return i;
+                }
             }
-            return dgvRows.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => !r.IsNewRow && Convert.ToString(CellValue(r, member)) == sValue);
+            return -1;
         }
 
-        private static object CellValue(DataGridViewRow dgvRow, string member)
+        private object CellValue(int intRow, string member)
         {
             // With no member named, the first column is used.
-            return string.IsNullOrEmpty(member) ? dgvRow.Cells[0].Value : dgvRow.Cells[member].Value;
+            DataGridViewCellCollection dgvCells = dgvRows.Rows[intRow].Cells;
+            return string.IsNullOrEmpty(member) ? dgvCells[0].Value : dgvCells[member].Value;
         }
     }
 }
