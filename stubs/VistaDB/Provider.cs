@@ -89,7 +89,7 @@ namespace VistaDB.Provider
 
         public int ExecuteNonQuery()
         {
-            Engine.Run(this);
+            Engine.Run(this, null);
             return 0;
         }
 
@@ -106,8 +106,7 @@ namespace VistaDB.Provider
 
         public int Fill(DataTable table)
         {
-            var result = Engine.Run(SelectCommand);
-            if (result != null) table.Merge(result);
+            Engine.Run(SelectCommand, table);
             return table.Rows.Count;
         }
 

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using Library.Migration;
+using Library.Tools;
+using TaltaTia;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +28,15 @@ namespace Library.Tests
             Directory.CreateDirectory(sDir);
             Directory.CreateDirectory(AppDataDir);
             return sDir;
+        }
+
+        // A new database file made from the schema script, made the current database with SetLocation.
+        public static string Create()
+        {
+            var sDb = Path.Combine(NewDir(), "PCInvXE.vdb4");
+            csData.ExecuteSql("Data Source = " + sDb, SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
+            new csGlobal().SetLocation(sDb);
+            return sDb;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace TaltaTia {
         private static string GetConnectionStr(string connection)
         {
             if (!connection.Contains(".vdb4")) {
-                connection += connection;
+                connection += "PCInvXE.vdb4";
             }
 
             // Strips the "Data Source = " prefix so the builder receives a bare file path.
