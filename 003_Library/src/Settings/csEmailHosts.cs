@@ -168,10 +168,8 @@ namespace Settings
             cData.SetCommandUpdate("sp_EmailHosts_Update");
             // Convert.ToInt32 throws an OverflowException for ids beyond the Int32 range.
             cData.SetParameterInt("@EmailHostsID",Convert.ToInt32(lngEmailHostsID));
-            // The name and SMTP values are wrapped in single quotes before being passed as
-            // parameters, so the quotes are part of the value sent.
-            cData.SetParameterVarChar("@EmailHostsName", "'" + strEmailHostsName + "'");
-            cData.SetParameterVarChar("@EmailHostsSMTP", "'" + strEmailHostsSMTP + "'");
+            cData.SetParameterVarChar("@EmailHostsName", strEmailHostsName);
+            cData.SetParameterVarChar("@EmailHostsSMTP", strEmailHostsSMTP);
             cData.SetParameterInt("@EmailHostsPort", Convert.ToInt32(lngEmailHostsPort));
             cData.ExecuteUpdateSQL();
             if (cData.ErrorReturn != "")

@@ -8,6 +8,234 @@
 
 
 -- ==== Settings (issue 5) ====
+CREATE TABLE tblSettings (
+    Settings_ID INTEGER PRIMARY KEY,
+    Company_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Prefix VARCHAR(20) NOT NULL DEFAULT '',
+    Next_Customer_Number INT NOT NULL DEFAULT 1,
+    CreditNote_Prefix VARCHAR(20) NOT NULL DEFAULT '',
+    Next_CreditNote_Number INT NOT NULL DEFAULT 1,
+    Tax_shipping BIT NOT NULL DEFAULT 0,
+    Tax_Shipping_Tax2 BIT NOT NULL DEFAULT 0,
+    Apply_Tax2_Tax1 BIT NOT NULL DEFAULT 0,
+    Product_Tax_1_Default BIT NOT NULL DEFAULT 0,
+    Product_Tax_2_Default BIT NOT NULL DEFAULT 0,
+    Disable_Product_Combo BIT NOT NULL DEFAULT 0,
+    Email_Custom_Server BIT NOT NULL DEFAULT 0,
+    Invoice_Email_Server VARCHAR(100) NOT NULL DEFAULT '',
+    Invoice_Email_Port INT NOT NULL DEFAULT 25,
+    Email_Username VARCHAR(100) NOT NULL DEFAULT '',
+    Email_Password VARCHAR(100) NOT NULL DEFAULT '',
+    SMTP_SSL BIT NOT NULL DEFAULT 0,
+    Email_CC_Myself BIT NOT NULL DEFAULT 0,
+    Invoice_Email_From VARCHAR(100) NOT NULL DEFAULT '',
+    Invoice_Email_Subject VARCHAR(200) NOT NULL DEFAULT '',
+    Invoice_Email_Body TEXT NOT NULL DEFAULT '',
+    Quote_Email_Subject VARCHAR(200) NOT NULL DEFAULT '',
+    Quote_Email_Body TEXT NOT NULL DEFAULT ''
+)
+GO
+INSERT INTO tblSettings (Settings_ID, Customer_Prefix, CreditNote_Prefix, Invoice_Email_Subject, Invoice_Email_Body, Quote_Email_Subject, Quote_Email_Body)
+VALUES (1, 'C', 'CN', 'Invoice {Invoice_Number}',
+'<BODY scroll=auto><P>Dear {Customer_Name},</P><P>Attached you will find Invoice&nbsp;{Invoice_Number}.</P><P>Balance Due: {Balance_Due}<BR>Date Due: {Date_Due}</P><P>Thank You</P></BODY>',
+'Quote {Quote_Number}',
+'<BODY scroll=auto><P>Dear {Customer_Name},</P><P>Attached you will find Quote&nbsp;{Quote_Number}.</P><P>Total: {Balance_Due}<BR>Valid Until: {Date_Due}</P><P>Thank You</P></BODY>')
+GO
+CREATE PROCEDURE sp_Settings_Select AS
+SELECT * FROM tblSettings WHERE Settings_ID = 1
+GO
+CREATE PROCEDURE sp_Settings_Update @Company_Name VARCHAR(100), @Customer_Prefix VARCHAR(20), @Next_Customer_Number INT, @CreditNote_Prefix VARCHAR(20), @Next_CreditNote_Number INT, @Tax_shipping BIT, @Tax_Shipping_Tax2 BIT, @Apply_Tax2_Tax1 BIT, @Product_Tax_1_Default BIT, @Product_Tax_2_Default BIT, @Disable_Product_Combo BIT, @Email_Custom_Server BIT, @Invoice_Email_Server VARCHAR(100), @Invoice_Email_Port INT, @Email_Username VARCHAR(100), @Email_Password VARCHAR(100), @SMTP_SSL BIT, @Email_CC_Myself BIT, @Invoice_Email_From VARCHAR(100), @Invoice_Email_Subject VARCHAR(200), @Invoice_Email_Body TEXT, @Quote_Email_Subject VARCHAR(200), @Quote_Email_Body TEXT AS
+UPDATE tblSettings SET Company_Name = @Company_Name, Customer_Prefix = @Customer_Prefix, Next_Customer_Number = @Next_Customer_Number,
+    CreditNote_Prefix = @CreditNote_Prefix, Next_CreditNote_Number = @Next_CreditNote_Number, Tax_shipping = @Tax_shipping,
+    Tax_Shipping_Tax2 = @Tax_Shipping_Tax2, Apply_Tax2_Tax1 = @Apply_Tax2_Tax1, Product_Tax_1_Default = @Product_Tax_1_Default,
+    Product_Tax_2_Default = @Product_Tax_2_Default, Disable_Product_Combo = @Disable_Product_Combo, Email_Custom_Server = @Email_Custom_Server,
+    Invoice_Email_Server = @Invoice_Email_Server, Invoice_Email_Port = @Invoice_Email_Port, Email_Username = @Email_Username,
+    Email_Password = @Email_Password, SMTP_SSL = @SMTP_SSL, Email_CC_Myself = @Email_CC_Myself, Invoice_Email_From = @Invoice_Email_From,
+    Invoice_Email_Subject = @Invoice_Email_Subject, Invoice_Email_Body = @Invoice_Email_Body, Quote_Email_Subject = @Quote_Email_Subject,
+    Quote_Email_Body = @Quote_Email_Body
+WHERE Settings_ID = 1
+GO
+CREATE PROCEDURE sp_CreditNote_Number_Increment AS
+UPDATE tblSettings SET Next_CreditNote_Number = Next_CreditNote_Number + 1 WHERE Settings_ID = 1;
+SELECT Next_CreditNote_Number AS Column_1 FROM tblSettings WHERE Settings_ID = 1
+GO
+CREATE TABLE tblPaymentTypes (
+    Payment_ID INTEGER PRIMARY KEY,
+    Option_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_PaymentTypes_Select @Payment_ID INT AS
+SELECT Payment_ID, Option_Name FROM tblPaymentTypes WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_PaymentTypes_Select_All AS
+SELECT Payment_ID, Option_Name FROM tblPaymentTypes ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTypes_Select_All_Drop AS
+SELECT Payment_ID, Option_Name FROM tblPaymentTypes ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTypes_Insert @Payment_ID INT, @Option_Name VARCHAR(50) AS
+INSERT INTO tblPaymentTypes (Option_Name) VALUES (@Option_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_PaymentTypes_Update @Payment_ID INT, @Option_Name VARCHAR(50) AS
+UPDATE tblPaymentTypes SET Option_Name = @Option_Name WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_PaymentTypes_Delete @Payment_ID INT AS
+DELETE FROM tblPaymentTypes WHERE Payment_ID = @Payment_ID
+GO
+CREATE TABLE tblPaymentTerms (
+    Terms_ID INTEGER PRIMARY KEY,
+    Option_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_PaymentTerms_Select @Terms_ID INT AS
+SELECT Terms_ID, Option_Name FROM tblPaymentTerms WHERE Terms_ID = @Terms_ID
+GO
+CREATE PROCEDURE sp_PaymentTerms_Select_All AS
+SELECT Terms_ID, Option_Name FROM tblPaymentTerms ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTerms_Select_All_Drop AS
+SELECT Terms_ID, Option_Name FROM tblPaymentTerms ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTerms_Insert @Terms_ID INT, @Option_Name VARCHAR(50) AS
+INSERT INTO tblPaymentTerms (Option_Name) VALUES (@Option_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_PaymentTerms_Update @Terms_ID INT, @Option_Name VARCHAR(50) AS
+UPDATE tblPaymentTerms SET Option_Name = @Option_Name WHERE Terms_ID = @Terms_ID
+GO
+CREATE PROCEDURE sp_PaymentTerms_Delete @Terms_ID INT AS
+DELETE FROM tblPaymentTerms WHERE Terms_ID = @Terms_ID
+GO
+CREATE TABLE tblShipOptions (
+    Ship_ID INTEGER PRIMARY KEY,
+    Option_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_ShipOptions_Select @Ship_ID INT AS
+SELECT Ship_ID, Option_Name FROM tblShipOptions WHERE Ship_ID = @Ship_ID
+GO
+CREATE PROCEDURE sp_ShipOptions_Select_All AS
+SELECT Ship_ID, Option_Name FROM tblShipOptions ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_ShipOptions_Insert @Ship_ID INT, @Option_Name VARCHAR(50) AS
+INSERT INTO tblShipOptions (Option_Name) VALUES (@Option_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_ShipOptions_Update @Ship_ID INT, @Option_Name VARCHAR(50) AS
+UPDATE tblShipOptions SET Option_Name = @Option_Name WHERE Ship_ID = @Ship_ID
+GO
+CREATE PROCEDURE sp_ShipOptions_Delete @Ship_ID INT AS
+DELETE FROM tblShipOptions WHERE Ship_ID = @Ship_ID
+GO
+CREATE TABLE tblEmailHosts (
+    EmailHostsID INTEGER PRIMARY KEY,
+    EmailHostsName VARCHAR(50) NOT NULL DEFAULT '',
+    EmailHostsSMTP VARCHAR(100) NOT NULL DEFAULT '',
+    EmailHostsPort INT NOT NULL DEFAULT 25
+)
+GO
+INSERT INTO tblEmailHosts (EmailHostsName, EmailHostsSMTP, EmailHostsPort) VALUES
+('Gmail', 'smtp.gmail.com', 587), ('Outlook.com', 'smtp-mail.outlook.com', 587), ('Yahoo', 'smtp.mail.yahoo.com', 587), ('Other', '', 25)
+GO
+CREATE PROCEDURE sp_EmailHosts_Select_All AS
+SELECT EmailHostsID, EmailHostsName, EmailHostsSMTP, EmailHostsPort FROM tblEmailHosts ORDER BY EmailHostsID
+GO
+CREATE PROCEDURE sp_EmailHosts_Select @EmailHostsID INT AS
+SELECT EmailHostsID, EmailHostsName, EmailHostsSMTP, EmailHostsPort FROM tblEmailHosts WHERE EmailHostsID = @EmailHostsID
+GO
+CREATE PROCEDURE sp_EmailHosts_Update @EmailHostsID INT, @EmailHostsName VARCHAR(50), @EmailHostsSMTP VARCHAR(100), @EmailHostsPort INT AS
+UPDATE tblEmailHosts SET EmailHostsName = @EmailHostsName, EmailHostsSMTP = @EmailHostsSMTP, EmailHostsPort = @EmailHostsPort WHERE EmailHostsID = @EmailHostsID
+GO
+CREATE PROCEDURE sp_System_Count_Cust_Prods AS
+SELECT (SELECT COUNT(*) FROM tblCustomers) AS Customers, (SELECT COUNT(*) FROM tblProducts) AS Products
+GO
+CREATE TABLE tblSearchSettings (
+    SearchSetID INTEGER PRIMARY KEY,
+    SearchTable VARCHAR(50) NOT NULL,
+    SearchField VARCHAR(50) NOT NULL,
+    DisplayAs VARCHAR(50) NOT NULL
+)
+GO
+INSERT INTO tblSearchSettings (SearchTable, SearchField, DisplayAs) VALUES
+('tblCustomers', 'Customer_Name', 'Customer Name'), ('tblCustomers', 'Customer_Number', 'Customer Number'),
+('tblProducts', 'Product_Name', 'Product Name'), ('tblProducts', 'Product_Number', 'Product Number'), ('tblProducts', 'SKU', 'SKU'),
+('tblInvoices', 'Customer_Name', 'Customer Name'), ('tblInvoices', 'Invoice_Number', 'Invoice Number'),
+('tblQuotes', 'Customer_Name', 'Customer Name'), ('tblQuotes', 'Quote_Number', 'Quote Number'),
+('tblVendors', 'Company_Name', 'Company Name'), ('tblPO', 'PO_Number', 'PO Number'),
+('CreditNote', 'Customer_Name', 'Customer Name'), ('CreditNote', 'CreditNote_Number', 'Credit Note Number')
+GO
+CREATE PROCEDURE sp_SearchSettings_Select_All @SearchTable VARCHAR(50) AS
+SELECT SearchSetID, SearchTable, SearchField, DisplayAs FROM tblSearchSettings WHERE SearchTable = @SearchTable ORDER BY SearchSetID
+GO
+CREATE PROCEDURE sp_SearchSettings_Select_Settings_Field @SearchTable VARCHAR(50), @DisplayAs VARCHAR(50) AS
+SELECT SearchSetID, SearchTable, SearchField, DisplayAs FROM tblSearchSettings WHERE SearchTable = @SearchTable AND DisplayAs = @DisplayAs
+GO
+CREATE TABLE tblCustomFields (
+    CustomFieldId INTEGER PRIMARY KEY,
+    CustomFieldTypeId INT NOT NULL,
+    FieldDisplayName VARCHAR(50) NOT NULL DEFAULT '',
+    IsSelected BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblCustomFieldValues (
+    CustomFieldValueId INTEGER PRIMARY KEY,
+    CustomFieldId INT NOT NULL,
+    EntityId INT NOT NULL,
+    FieldValue VARCHAR(255)
+)
+GO
+CREATE PROCEDURE sp_CustomField_Select_By_Type @CustomFieldTypeId INT AS
+SELECT CustomFieldId, CustomFieldTypeId, FieldDisplayName, IsSelected FROM tblCustomFields
+WHERE @CustomFieldTypeId = 0 OR CustomFieldTypeId = @CustomFieldTypeId ORDER BY CustomFieldId
+GO
+CREATE PROCEDURE sp_CustomField_Insert @CustomFieldTypeId INT, @FieldDisplayName VARCHAR(50), @IsSelected BIT AS
+INSERT INTO tblCustomFields (CustomFieldTypeId, FieldDisplayName, IsSelected) VALUES (@CustomFieldTypeId, @FieldDisplayName, @IsSelected);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_CustomField_Update @CustomFieldId INT, @FieldDisplayName VARCHAR(50), @IsSelected BIT AS
+UPDATE tblCustomFields SET FieldDisplayName = @FieldDisplayName, IsSelected = @IsSelected WHERE CustomFieldId = @CustomFieldId
+GO
+CREATE PROCEDURE sp_CustomFieldAndValue_Select_Active_By_Type_And_Id @CustomFieldTypeId INT, @EntityId INT AS
+SELECT f.CustomFieldId AS Id, f.FieldDisplayName AS DisplayName, v.FieldValue AS Value FROM tblCustomFields f
+LEFT JOIN tblCustomFieldValues v ON v.CustomFieldId = f.CustomFieldId AND v.EntityId = @EntityId
+WHERE f.CustomFieldTypeId = @CustomFieldTypeId AND f.IsSelected = 1 ORDER BY f.CustomFieldId
+GO
+CREATE PROCEDURE sp_CustomFieldValue_Update @CustomFieldId INT, @EntityId INT, @FieldValue VARCHAR(255) AS
+UPDATE tblCustomFieldValues SET FieldValue = @FieldValue WHERE CustomFieldId = @CustomFieldId AND EntityId = @EntityId;
+INSERT INTO tblCustomFieldValues (CustomFieldId, EntityId, FieldValue) SELECT @CustomFieldId, @EntityId, @FieldValue
+WHERE NOT EXISTS (SELECT 1 FROM tblCustomFieldValues WHERE CustomFieldId = @CustomFieldId AND EntityId = @EntityId)
+GO
+CREATE TABLE tblWhichWeekOptions (
+    WeekOptionId INTEGER PRIMARY KEY,
+    WeekOptionName VARCHAR(20) NOT NULL
+)
+GO
+INSERT INTO tblWhichWeekOptions (WeekOptionId, WeekOptionName) VALUES (1, 'First'), (2, 'Second'), (3, 'Third')
+GO
+CREATE PROCEDURE sp_WhichWeekOption_Select AS
+SELECT WeekOptionId, WeekOptionName FROM tblWhichWeekOptions ORDER BY WeekOptionId
+GO
+CREATE TABLE tblBackupSettings (
+    BackupSettingsId INTEGER PRIMARY KEY,
+    Location VARCHAR(255) NOT NULL DEFAULT '',
+    FrequencyId INT NOT NULL DEFAULT 1,
+    WeekOptionId INT NOT NULL DEFAULT 1,
+    Day VARCHAR(10) NOT NULL DEFAULT 'Monday',
+    Hour VARCHAR(2) NOT NULL DEFAULT '12',
+    Minute VARCHAR(2) NOT NULL DEFAULT '00',
+    TimeFormat VARCHAR(2) NOT NULL DEFAULT 'AM'
+)
+GO
+INSERT INTO tblBackupSettings (BackupSettingsId) VALUES (1)
+GO
+CREATE PROCEDURE sp_BackupSettings_Select AS
+SELECT BackupSettingsId, Location, FrequencyId, WeekOptionId, Day, Hour, Minute, TimeFormat FROM tblBackupSettings WHERE BackupSettingsId = 1
+GO
+CREATE PROCEDURE sp_BackupSettings_Update @BackupSettingsId INT, @Location VARCHAR(255), @FrequencyId INT, @WeekOptionId INT, @Day VARCHAR(10), @Hour VARCHAR(2), @Minute VARCHAR(2), @TimeFormat VARCHAR(2) AS
+UPDATE tblBackupSettings SET Location = @Location, FrequencyId = @FrequencyId, WeekOptionId = @WeekOptionId, Day = @Day, Hour = @Hour,
+    Minute = @Minute, TimeFormat = @TimeFormat WHERE BackupSettingsId = @BackupSettingsId
+GO
 
 
 

@@ -55,7 +55,7 @@ namespace Library.Tools.Helpers
 		/// <typeparam name="T">The class that mapped the <see cref="DataTable"/></typeparam>
 		/// <param name="table">The <see cref="DataTable"/> that contains the data</param>
 		/// <returns>Strongly-type <see cref="List{T}"/></returns>
-		public static List<T> DataTableToList<T>(DataTable table) where T : class, new()
+		public static List<T> DataTableToList<T>(this DataTable table) where T : class, new()
 		{
 			try
 			{
@@ -94,7 +94,7 @@ namespace Library.Tools.Helpers
 		/// <summary>
 		/// Returns the first row mapped to T, or null when the table has no rows.
 		/// </summary>
-		public static T DataTableToSingle<T>(DataTable table) where T : class, new()
+		public static T DataTableToSingle<T>(this DataTable table) where T : class, new()
 		{
 			var lst = DataTableToList<T>(table);
 			return (lst != null && lst.Count > 0) ? lst[0] : null;
