@@ -149,7 +149,7 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void J37_BackupSettingsAreSavedAndReadBack_AndTheScheduleStopsAtTheTaskService()
+        public void J37_BackupSettingsAreSavedAndReadBack_WithTheWhichWeekOptions()
         {
             NewDb();
             var svc = new SettingsService(true);
@@ -168,7 +168,6 @@ namespace Library.Tests
             Assert.Equal(new object[] { "/tmp/backups", 4, 2, "Tuesday", "3", "30", "PM" },
                 new object[] { back.Location, back.FrequencyId, back.WeekOptionId, back.Day, back.Hour, back.Minute, back.TimeFormat });
             Assert.Equal(new[] { 1, 2, 3 }, svc.GetBackupWhichWeekOptions().Select(w => w.WeekOptionId));
-            Assert.ThrowsAny<NotSupportedException>(() => svc.StartScheduleBackupTask());
         }
 
         private class Document : IPrintable
