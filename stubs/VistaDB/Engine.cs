@@ -50,9 +50,10 @@ namespace VistaDB
                     if (rv != null) rv.Value = ret == null || ret == DBNull.Value ? (object)DBNull.Value : Convert.ToInt32(ret);
                     return;
                 }
-                foreach (var batch in Regex.Split(command.CommandText ?? "", @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                foreach (var text in Regex.Split(command.CommandText ?? "", @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
                 {
-                    if (Regex.Replace(batch, @"--[^\n]*", "").Trim().Length == 0) continue;
+                    var batch = Regex.Replace(text, @"^\s*(--[^\n]*(\n|$)\s*)*", "");
+                    if (batch.Length == 0) continue;
                     var create = Regex.Match(batch, @"^\s*CREATE\s+PROC(?:EDURE)?\s+\[?(\w+)\]?(.*?)\bAS\b(.*)$", RegexOptions.Singleline | RegexOptions.IgnoreCase);
                     if (create.Success)
                     {
