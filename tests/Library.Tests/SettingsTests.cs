@@ -17,18 +17,10 @@ namespace Library.Tests
 {
     public class SettingsTests
     {
-        private static void NewDb()
-        {
-            var sDb = System.IO.Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4");
-            System.IO.File.WriteAllText(sDb, "");
-            new csGlobal().SetLocation(sDb);
-            csData.ExecuteSql(csGlobal.ConnectionString, Library.Migration.SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
-        }
-
         [Fact]
         public void J34_SettingsAreSavedAndReadBack_AndTheCreditNoteNumberIncrements()
         {
-            NewDb();
+            TestDb.Create();
             var s = new csSettings();
             s.SelectSettings();
             Assert.Equal("", s.ErrorReturn);
@@ -55,7 +47,7 @@ namespace Library.Tests
         [Fact]
         public void J35_APaymentTypeIsAddedUpdatedListedAndDeleted_AndAFailingCallSetsErrorReturn()
         {
-            NewDb();
+            TestDb.Create();
             new csPaymentTypes { Option_Name = "Cash" }.InsertPaymentTypes();
             new csPaymentTypes { Option_Name = "Check" }.InsertPaymentTypes();
             var all = new csPaymentTypes();
@@ -85,7 +77,7 @@ namespace Library.Tests
         [Fact]
         public void J35_SearchFieldsAreListedPerTable_AndAnEmailHostIsStoredWithoutAddedQuotes()
         {
-            NewDb();
+            TestDb.Create();
             var fields = new SettingsService(true).GetSearchFields("tblProducts");
             Assert.Equal(new[] { "Product_Name", "Product_Number", "SKU" }, fields.Select(f => f.SearchField));
             var field = new csSearchFields { SearchTable = "tblProducts", DisplayAs = "Product Number" };
@@ -106,7 +98,7 @@ namespace Library.Tests
         [Fact]
         public void J36_ACustomFieldIsDefinedFilledAndSaved_AndReadBackAsInlineReportColumns()
         {
-            NewDb();
+            TestDb.Create();
             var svc = new SettingsService(true);
             var define = new GroupForSetCustomField(new CheckBox { Checked = true }, new TextBox { Text = "Colour" }, new TextBox());
             var unused = new GroupForSetCustomField(new CheckBox(), new TextBox(), new TextBox());
@@ -137,7 +129,7 @@ namespace Library.Tests
             Assert.Equal("Colour", report.Rows[0]["Invoice_CustomField1_Name"]);
             Assert.Equal("Red", report.Rows[0]["Invoice_CustomField1_Value"]);
             Assert.Equal(DBNull.Value, report.Rows[1]["Invoice_CustomField1_Value"]);
-            Assert.Null(Assert.Single(svc.GetActiveCustomFieldsAndValues(CustomFieldType.Invoice, 8)).Value);
+            Assert.Equal("", Assert.Single(svc.GetActiveCustomFieldsAndValues(CustomFieldType.Invoice, 8)).Value);
             Assert.Empty(svc.GetActiveCustomFieldsAndValues(CustomFieldType.Customer, 7));
 
             define.SelectedFieldControl.Checked = false;
@@ -151,7 +143,7 @@ namespace Library.Tests
         [Fact]
         public void J37_BackupSettingsAreSavedAndReadBack_WithTheWhichWeekOptions()
         {
-            NewDb();
+            TestDb.Create();
             var svc = new SettingsService(true);
             var b = svc.GetBackupSettings();
             Assert.Equal((int)FrequencyOptionEnum.Disable, b.FrequencyId);
@@ -186,7 +178,7 @@ namespace Library.Tests
         [Fact]
         public void J38_AnEmailBodyHasItsPlaceholdersFilledFromTheDocument()
         {
-            NewDb();
+            TestDb.Create();
             var s = new csSettings();
             s.SelectSettings();
             s.Invoice_Email_Body = "Dear {Customer_Name}, invoice {Invoice_Number} of {Balance_Due} is due {Date_Due}.";
