@@ -136,7 +136,7 @@ CREATE TABLE tblEmailHosts (
 )
 GO
 INSERT INTO tblEmailHosts (EmailHostsName, EmailHostsSMTP, EmailHostsPort) VALUES
-('Gmail', 'smtp.gmail.com', 587), ('Outlook.com', 'smtp-mail.outlook.com', 587), ('Yahoo', 'smtp.mail.yahoo.com', 587), ('Other', '', 25)
+('Gmail', 'smtp.gmail.com', 587), ('Outlook.com', 'smtp-mail.outlook.com', 587), ('Yahoo', 'smtp.mail.yahoo.com', 587)
 GO
 CREATE PROCEDURE sp_EmailHosts_Select_All AS
 SELECT EmailHostsID, EmailHostsName, EmailHostsSMTP, EmailHostsPort FROM tblEmailHosts ORDER BY EmailHostsID
