@@ -132,12 +132,16 @@ namespace Library.Tests
             Assert.Equal("", Assert.Single(svc.GetActiveCustomFieldsAndValues(CustomFieldType.Invoice, 8)).Value);
             Assert.Empty(svc.GetActiveCustomFieldsAndValues(CustomFieldType.Customer, 7));
 
-            define.SelectedFieldControl.Checked = false;
-            CustomFieldTools.SaveCustomFields(CustomFieldType.Invoice, new List<GroupForSetCustomField> { define });
+            var shown = new List<GroupForSetCustomField> { new GroupForSetCustomField(new CheckBox(), new TextBox(), new TextBox()) };
+            CustomFieldTools.FillCustomFieldsOnForm(CustomFieldType.Invoice, svc.GetCustomFields(), shown);
+            Assert.True(shown[0].SelectedFieldControl.Checked);
+            shown[0].SelectedFieldControl.Checked = false;
+            CustomFieldTools.SaveCustomFields(CustomFieldType.Invoice, shown);
+            Assert.Single(svc.GetCustomFields());
             Assert.Empty(svc.GetActiveCustomFieldsAndValues(CustomFieldType.Invoice, 7));
-            define.DisplayNameFieldControl.Text = "";
-            define.SelectedFieldControl.Checked = true;
-            Assert.Throws<Exception>(() => CustomFieldTools.SaveCustomFields(CustomFieldType.Invoice, new List<GroupForSetCustomField> { define }));
+            shown[0].DisplayNameFieldControl.Text = "";
+            shown[0].SelectedFieldControl.Checked = true;
+            Assert.Throws<Exception>(() => CustomFieldTools.SaveCustomFields(CustomFieldType.Invoice, shown));
         }
 
         [Fact]
