@@ -17,6 +17,7 @@ namespace LibraryExample
             if (!File.Exists(sDb))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(sDb));
+                File.Create(sDb).Dispose();
                 csData.ExecuteSql("Data Source = " + sDb, SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
                 Console.WriteLine("Created " + sDb);
             }

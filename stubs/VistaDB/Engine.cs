@@ -1,4 +1,5 @@
 // Part of the VistaDB stand-in: runs the SQL that VistaDB 4 was given on SQLite (Mono.Data.Sqlite).
+// - The database file must exist (an empty file is an empty database), as VistaDB will not open a missing one.
 // - A script is split into batches at lines holding only GO; batches holding only comments are skipped.
 // - A batch "CREATE PROCEDURE name @a TYPE, @b TYPE AS body" is stored in the database file (table vdb_Procedures).
 //   The body is SQLite SQL with ';' between statements; a last "RETURN <expr>" gives the return value, and the
@@ -10,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -28,7 +30,9 @@ namespace VistaDB
 
         internal static SqliteConnection Open(string path)
         {
-            var c = new SqliteConnection("Data Source=" + path.Replace('\\', '/'));
+            path = path.Replace('\\', '/');
+            if (!File.Exists(path)) throw new FileNotFoundException("Database file not found: " + path, path);
+            var c = new SqliteConnection("Data Source=" + path);
             c.Open();
             return c;
         }

@@ -30,10 +30,11 @@ namespace Library.Tests
             return sDir;
         }
 
-        // A new database file made from the schema script, made the current database with SetLocation.
+        // A new (empty) database file given the schema script, made the current database with SetLocation.
         public static string Create()
         {
             var sDb = Path.Combine(NewDir(), "PCInvXE.vdb4");
+            File.Create(sDb).Dispose();
             csData.ExecuteSql("Data Source = " + sDb, SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
             new csGlobal().SetLocation(sDb);
             return sDb;
