@@ -241,6 +241,118 @@ GO
 
 
 -- ==== Customers (issue 6) ====
+CREATE TABLE tblCustomers (
+    Customer_ID INTEGER PRIMARY KEY,
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Name VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Exp_Month VARCHAR(10) NOT NULL DEFAULT '',
+    CC_Exp_Year VARCHAR(10) NOT NULL DEFAULT '',
+    CC_CVV2 VARCHAR(10) NOT NULL DEFAULT '',
+    Contact_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Contact_Phone1 VARCHAR(50) NOT NULL DEFAULT '',
+    Contact_Phone2 VARCHAR(50) NOT NULL DEFAULT '',
+    Contact_Fax VARCHAR(50) NOT NULL DEFAULT '',
+    Contact_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Contact_Title VARCHAR(50) NOT NULL DEFAULT '',
+    Customer_Notes TEXT NOT NULL DEFAULT '',
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT 'A',
+    Default_Payment_Type VARCHAR(50) NOT NULL DEFAULT '',
+    Tax_Exempt BIT NOT NULL DEFAULT 0,
+    Past_Due_30 MONEY NOT NULL DEFAULT 0,
+    Past_Due_60 MONEY NOT NULL DEFAULT 0,
+    Past_Due_90 MONEY NOT NULL DEFAULT 0,
+    Cust_Balance MONEY NOT NULL DEFAULT 0
+)
+GO
+CREATE PROCEDURE sp_Customers_Select @Customer_ID INT AS
+SELECT * FROM tblCustomers WHERE Customer_ID = @Customer_ID
+GO
+CREATE PROCEDURE sp_Customers_Insert @Customer_ID INT, @Customer_Number VARCHAR(50), @Customer_Name VARCHAR(100), @Bill_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_Street2 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_State VARCHAR(50), @Bill_Zip VARCHAR(20), @Bill_Country VARCHAR(50), @Ship_Address_Same BIT, @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_Street2 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_State VARCHAR(50), @Ship_Zip VARCHAR(20), @Ship_Country VARCHAR(50), @CC_Name VARCHAR(100), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Contact_Name VARCHAR(100), @Contact_Phone1 VARCHAR(50), @Contact_Phone2 VARCHAR(50), @Contact_Fax VARCHAR(50), @Contact_Email VARCHAR(100), @Contact_Title VARCHAR(50), @Customer_Notes TEXT, @Default_Pricing VARCHAR(10), @Default_Payment_Type VARCHAR(50), @Tax_Exempt BIT AS
+INSERT INTO tblCustomers (Customer_Number, Customer_Name, Bill_Name, Bill_Street1, Bill_Street2, Bill_City, Bill_State, Bill_Zip, Bill_Country,
+    Ship_Address_Same, Ship_Name, Ship_Street1, Ship_Street2, Ship_City, Ship_State, Ship_Zip, Ship_Country, CC_Name, CC_Number, CC_Exp_Month,
+    CC_Exp_Year, CC_CVV2, Contact_Name, Contact_Phone1, Contact_Phone2, Contact_Fax, Contact_Email, Contact_Title, Customer_Notes, Default_Pricing,
+    Default_Payment_Type, Tax_Exempt)
+VALUES (@Customer_Number, @Customer_Name, @Bill_Name, @Bill_Street1, @Bill_Street2, @Bill_City, @Bill_State, @Bill_Zip, @Bill_Country,
+    @Ship_Address_Same, @Ship_Name, @Ship_Street1, @Ship_Street2, @Ship_City, @Ship_State, @Ship_Zip, @Ship_Country, @CC_Name, @CC_Number, @CC_Exp_Month,
+    @CC_Exp_Year, @CC_CVV2, @Contact_Name, @Contact_Phone1, @Contact_Phone2, @Contact_Fax, @Contact_Email, @Contact_Title, @Customer_Notes, @Default_Pricing,
+    @Default_Payment_Type, @Tax_Exempt);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Customers_Update @Customer_ID INT, @Customer_Number VARCHAR(50), @Customer_Name VARCHAR(100), @Bill_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_Street2 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_State VARCHAR(50), @Bill_Zip VARCHAR(20), @Bill_Country VARCHAR(50), @Ship_Address_Same BIT, @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_Street2 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_State VARCHAR(50), @Ship_Zip VARCHAR(20), @Ship_Country VARCHAR(50), @CC_Name VARCHAR(100), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Contact_Name VARCHAR(100), @Contact_Phone1 VARCHAR(50), @Contact_Phone2 VARCHAR(50), @Contact_Fax VARCHAR(50), @Contact_Email VARCHAR(100), @Contact_Title VARCHAR(50), @Customer_Notes TEXT, @Default_Pricing VARCHAR(10), @Default_Payment_Type VARCHAR(50), @Tax_Exempt BIT AS
+UPDATE tblCustomers SET Customer_Number = @Customer_Number, Customer_Name = @Customer_Name, Bill_Name = @Bill_Name, Bill_Street1 = @Bill_Street1,
+    Bill_Street2 = @Bill_Street2, Bill_City = @Bill_City, Bill_State = @Bill_State, Bill_Zip = @Bill_Zip, Bill_Country = @Bill_Country,
+    Ship_Address_Same = @Ship_Address_Same, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1, Ship_Street2 = @Ship_Street2, Ship_City = @Ship_City,
+    Ship_State = @Ship_State, Ship_Zip = @Ship_Zip, Ship_Country = @Ship_Country, CC_Name = @CC_Name, CC_Number = @CC_Number, CC_Exp_Month = @CC_Exp_Month,
+    CC_Exp_Year = @CC_Exp_Year, CC_CVV2 = @CC_CVV2, Contact_Name = @Contact_Name, Contact_Phone1 = @Contact_Phone1, Contact_Phone2 = @Contact_Phone2,
+    Contact_Fax = @Contact_Fax, Contact_Email = @Contact_Email, Contact_Title = @Contact_Title, Customer_Notes = @Customer_Notes,
+    Default_Pricing = @Default_Pricing, Default_Payment_Type = @Default_Payment_Type, Tax_Exempt = @Tax_Exempt
+WHERE Customer_ID = @Customer_ID
+GO
+CREATE PROCEDURE sp_Customers_Get_Customer_ID @Customer_Number VARCHAR(50) AS
+RETURN IFNULL((SELECT MIN(Customer_ID) FROM tblCustomers WHERE Customer_Number = @Customer_Number), 0)
+GO
+CREATE PROCEDURE sp_Customers_Search @Records INT AS
+SELECT * FROM tblCustomers ORDER BY Customer_Name, Customer_ID LIMIT @Records
+GO
+CREATE PROCEDURE sp_Customers_Select_Invoice_Drop_All AS
+SELECT Customer_ID, Customer_Number, Customer_Name FROM tblCustomers ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Select_Quote_Drop_All AS
+SELECT Customer_ID, Customer_Number, Customer_Name FROM tblCustomers ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Invoices @Customer_ID INT AS
+SELECT Invoice_ID, Invoice_Date AS [Invoice Date], Invoice_Number AS [Invoice #], Status, Total, Total - BalanceDue AS [Payments],
+    BalanceDue AS [Balance], Pay_By AS [Date Due]
+FROM tblInvoices WHERE Customer_ID = @Customer_ID ORDER BY Invoice_Number DESC
+GO
+CREATE PROCEDURE sp_Customers_Quotes @Customer_ID INT AS
+SELECT Quote_ID, Quote_Date AS [Quote Date], Quote_Number AS [Quote #], Status, Total, Valid_Until AS [Valid Until]
+FROM tblQuotes WHERE Customer_ID = @Customer_ID ORDER BY Quote_Number DESC
+GO
+CREATE VIEW vw_Customers_30_60_90 AS
+SELECT c.Customer_ID, c.Customer_Number, c.Customer_Name,
+    IFNULL(SUM(CASE WHEN a.Age < 30 THEN a.BalanceDue END), 0) AS [Current],
+    IFNULL(SUM(CASE WHEN a.Age >= 30 AND a.Age < 60 THEN a.BalanceDue END), 0) AS Past_Due_30,
+    IFNULL(SUM(CASE WHEN a.Age >= 60 AND a.Age < 90 THEN a.BalanceDue END), 0) AS Past_Due_60,
+    IFNULL(SUM(CASE WHEN a.Age >= 90 THEN a.BalanceDue END), 0) AS Past_Due_90,
+    IFNULL(SUM(a.BalanceDue), 0) AS Cust_Balance
+FROM tblCustomers c LEFT JOIN (SELECT Customer_ID, BalanceDue, julianday(date('now', 'localtime')) - julianday(date(Invoice_Date)) AS Age
+    FROM tblInvoices WHERE Status <> 'Paid' AND Status <> 'Void') a ON a.Customer_ID = c.Customer_ID
+GROUP BY c.Customer_ID, c.Customer_Number, c.Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Get_30_60_90 @Customer_ID INT AS
+SELECT * FROM vw_Customers_30_60_90 WHERE Customer_ID = @Customer_ID
+GO
+CREATE PROCEDURE sp_Customers_Get_30_60_90_ALL AS
+SELECT * FROM vw_Customers_30_60_90 WHERE Cust_Balance <> 0 ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Update_30_60_90 @Customer_ID INT, @Past_Due_30 MONEY, @Past_Due_60 MONEY, @Past_Due_90 MONEY, @Cust_Balance MONEY AS
+UPDATE tblCustomers SET Past_Due_30 = @Past_Due_30, Past_Due_60 = @Past_Due_60, Past_Due_90 = @Past_Due_90, Cust_Balance = @Cust_Balance
+WHERE Customer_ID = @Customer_ID
+GO
+CREATE VIEW vw_Report_CustomerStatement AS
+SELECT c.Customer_ID, c.Customer_Number, c.Customer_Name, c.Bill_Name, c.Bill_Street1, c.Bill_Street2, c.Bill_City, c.Bill_State, c.Bill_Zip,
+    c.Bill_Country, c.Contact_Name, c.Contact_Email, c.Past_Due_30, c.Past_Due_60, c.Past_Due_90, c.Cust_Balance,
+    i.Invoice_ID, i.Invoice_Number, i.Invoice_Date AS [Date], i.Pay_By, i.Status, i.Total, i.Total - i.BalanceDue AS Payments, i.BalanceDue
+FROM tblInvoices i INNER JOIN tblCustomers c ON c.Customer_ID = i.Customer_ID
+GO
 
 
 
@@ -251,6 +363,95 @@ GO
 
 
 -- ==== Invoices (issue 8) ====
+CREATE TABLE tblInvoices (
+    Invoice_ID INTEGER PRIMARY KEY,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    Date_Created DATETIME,
+    Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Date_Updated DATETIME,
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Status VARCHAR(20) NOT NULL DEFAULT '',
+    Customer_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Phone VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zi VARCHAR(20) NOT NULL DEFAULT '',
+    Invoice_Notes TEXT NOT NULL DEFAULT '',
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Tax MONEY NOT NULL DEFAULT 0,
+    Tax2 MONEY NOT NULL DEFAULT 0,
+    BalanceDue MONEY NOT NULL DEFAULT 0,
+    Total MONEY NOT NULL DEFAULT 0,
+    Recur_Master INT NOT NULL DEFAULT 0,
+    Next_Invoice DATETIME,
+    Recur_Type VARCHAR(20) NOT NULL DEFAULT '',
+    Past_Due BIT NOT NULL DEFAULT 0,
+    Recur_Error BIT NOT NULL DEFAULT 0,
+    PO VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Option INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Terms VARCHAR(255) NOT NULL DEFAULT '',
+    Invoice_Date DATETIME,
+    Pay_By DATETIME,
+    Emailed_On DATETIME,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    Printed_On DATETIME,
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Last_Invoice DATETIME,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    Print_Due_Date BIT NOT NULL DEFAULT 0,
+    Recur_Days INT NOT NULL DEFAULT 0,
+    BillTo_Text TEXT NOT NULL DEFAULT '',
+    No_Batch_Print BIT NOT NULL DEFAULT 0,
+    ShipTo_Text TEXT NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Recur_Autopay BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPayments (
+    Payment_ID INTEGER PRIMARY KEY,
+    Invoice_ID INT NOT NULL DEFAULT 0,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    DateCreated DATETIME,
+    Payment_Type VARCHAR(50) NOT NULL DEFAULT '',
+    Payment_Amount MONEY NOT NULL DEFAULT 0,
+    Check_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Name VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_City VARCHAR(50) NOT NULL DEFAULT '',
+    CC_State VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    CC_Country VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Auth_ID VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Exp_Month VARCHAR(10) NOT NULL DEFAULT '',
+    CC_Exp_Year VARCHAR(10) NOT NULL DEFAULT '',
+    CC_CVV2 VARCHAR(10) NOT NULL DEFAULT '',
+    Notes TEXT NOT NULL DEFAULT '',
+    Void BIT NOT NULL DEFAULT 0,
+    Transaction_Log TEXT NOT NULL DEFAULT '',
+    Payment_Applied MONEY NOT NULL DEFAULT 0,
+    Credit_ID INT NOT NULL DEFAULT 0,
+    CreditNote_ID INT NOT NULL DEFAULT 0
+)
+GO
 
 
 
