@@ -15,7 +15,7 @@ namespace Products
         bool bIsRSDirector = false;
 
         bool bBarCode = false;
-        bool bActive = false;
+        bool bActive = true;
         bool bService = false;
         bool bProduct = false;
 
@@ -195,7 +195,10 @@ namespace Products
             {
                 dtProductSearch = result.DataOut;
             }
- 
+            else
+            {
+                sErrorReturn = result.ErrorReturn;
+            }
         }
 
         public DataResult ProductDrop()

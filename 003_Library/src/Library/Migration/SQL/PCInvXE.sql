@@ -246,11 +246,198 @@ GO
 
 
 -- ==== Products and vendors (issue 7) ====
+CREATE TABLE tblProductCategories (
+    Category_ID INTEGER PRIMARY KEY,
+    Category_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_ProductCategories_Select @Category_ID INT AS
+SELECT Category_ID, Category_Name FROM tblProductCategories WHERE Category_ID = @Category_ID
+GO
+CREATE PROCEDURE sp_ProductCategories_Select_All AS
+SELECT Category_ID, Category_Name FROM tblProductCategories ORDER BY Category_Name
+GO
+CREATE PROCEDURE sp_ProductCategories_Insert @Category_ID INT, @Category_Name VARCHAR(50) AS
+INSERT INTO tblProductCategories (Category_Name) VALUES (@Category_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_ProductCategories_Update @Category_ID INT, @Category_Name VARCHAR(50) AS
+UPDATE tblProductCategories SET Category_Name = @Category_Name WHERE Category_ID = @Category_ID
+GO
+CREATE PROCEDURE sp_ProductCategories_Delete @Category_ID INT AS
+DELETE FROM tblProductCategories WHERE Category_ID = @Category_ID
+GO
+CREATE TABLE tblProducts (
+    Product_ID INTEGER PRIMARY KEY,
+    Category_ID INT NOT NULL DEFAULT 0,
+    Status VARCHAR(20) NOT NULL DEFAULT 'Active',
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Stock INT NOT NULL DEFAULT 0,
+    Low_Limit INT NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    PriceB MONEY NOT NULL DEFAULT 0,
+    PriceC MONEY NOT NULL DEFAULT 0,
+    PriceD MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Service BIT NOT NULL DEFAULT 0,
+    Private_Notes TEXT NOT NULL DEFAULT '',
+    Bin_Location VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Image IMAGE
+)
+GO
+CREATE PROCEDURE sp_Products_Select @Product_ID INT AS
+SELECT Product_ID, Category_ID, Status, Product_Number, Product_Name, SKU, Description, Stock, Low_Limit, Price, PriceB, PriceC, PriceD,
+    Cost, Shipping, Taxable, Taxable2, Service, Private_Notes, Bin_Location, Product_Image FROM tblProducts WHERE Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Products_Insert @Product_ID INT, @Category_ID INT, @Status VARCHAR(20), @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Stock INT, @Low_Limit INT, @Price MONEY, @PriceB MONEY, @PriceC MONEY, @PriceD MONEY, @Cost MONEY, @Shipping MONEY, @Taxable BIT, @Taxable2 BIT, @Service BIT, @Private_Notes TEXT, @Bin_Location VARCHAR(50), @Product_Image IMAGE AS
+INSERT INTO tblProducts (Category_ID, Status, Product_Number, Product_Name, SKU, Description, Stock, Low_Limit, Price, PriceB, PriceC, PriceD,
+    Cost, Shipping, Taxable, Taxable2, Service, Private_Notes, Bin_Location, Product_Image)
+VALUES (@Category_ID, @Status, @Product_Number, @Product_Name, @SKU, @Description, @Stock, @Low_Limit, @Price, @PriceB, @PriceC, @PriceD,
+    @Cost, @Shipping, @Taxable, @Taxable2, @Service, @Private_Notes, @Bin_Location, @Product_Image);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Products_Update @Product_ID INT, @Category_ID INT, @Status VARCHAR(20), @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Stock INT, @Low_Limit INT, @Price MONEY, @PriceB MONEY, @PriceC MONEY, @PriceD MONEY, @Cost MONEY, @Shipping MONEY, @Taxable BIT, @Taxable2 BIT, @Service BIT, @Private_Notes TEXT, @Bin_Location VARCHAR(50), @Product_Image IMAGE AS
+UPDATE tblProducts SET Category_ID = @Category_ID, Status = @Status, Product_Number = @Product_Number, Product_Name = @Product_Name, SKU = @SKU,
+    Description = @Description, Stock = @Stock, Low_Limit = @Low_Limit, Price = @Price, PriceB = @PriceB, PriceC = @PriceC, PriceD = @PriceD,
+    Cost = @Cost, Shipping = @Shipping, Taxable = @Taxable, Taxable2 = @Taxable2, Service = @Service, Private_Notes = @Private_Notes,
+    Bin_Location = @Bin_Location, Product_Image = @Product_Image
+WHERE Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Products_Delete @Product_ID INT AS
+DELETE FROM tblProducts WHERE Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Products_Select_DropDown AS
+SELECT Product_ID, Product_Number AS Item, Product_Name FROM tblProducts ORDER BY Product_Number
+GO
+CREATE PROCEDURE sp_Product_Sales_History @Product_ID INT AS
+SELECT i.Invoice_ID, i.Invoice_Number, i.Invoice_Date, i.Customer_Name, ii.Quantity, ii.Price, ii.Cost, ii.Quantity * ii.Price AS Total
+FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID WHERE ii.Product_ID = @Product_ID ORDER BY i.Invoice_Date DESC
+GO
+CREATE PROCEDURE sp_Product_Sales_History_Total @Product_ID INT AS
+SELECT SUM(ii.Quantity * ii.Price) AS Total, SUM(ii.Quantity * ii.Cost) AS Cost, SUM(ii.Quantity * (ii.Price - ii.Cost)) AS Profit
+FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID WHERE ii.Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Product_Purchase_History @Product_ID INT AS
+SELECT p.PO_ID, p.PO_Number, p.PO_Date, p.Vendor_Name, o.Quantity, o.Unit_Price, o.SubTotal
+FROM tblPOItemsOrdered o INNER JOIN tblPO p ON p.PO_ID = o.PO_ID WHERE o.Product_ID = @Product_ID ORDER BY p.PO_Date DESC
+GO
+CREATE TABLE tblVendors (
+    Vendor_ID INTEGER PRIMARY KEY,
+    Terms VARCHAR(50) NOT NULL DEFAULT '',
+    Acct_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Company_Name VARCHAR(100) NOT NULL DEFAULT '',
+    First_Name VARCHAR(50) NOT NULL DEFAULT '',
+    Last_Name VARCHAR(50) NOT NULL DEFAULT '',
+    Address VARCHAR(100) NOT NULL DEFAULT '',
+    City VARCHAR(50) NOT NULL DEFAULT '',
+    State VARCHAR(50) NOT NULL DEFAULT '',
+    Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Country VARCHAR(50) NOT NULL DEFAULT '',
+    Phone VARCHAR(30) NOT NULL DEFAULT '',
+    Fax VARCHAR(30) NOT NULL DEFAULT '',
+    email VARCHAR(100) NOT NULL DEFAULT '',
+    website VARCHAR(100) NOT NULL DEFAULT '',
+    Contact_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Date_Started DATETIME,
+    FedTaxNo VARCHAR(30) NOT NULL DEFAULT '',
+    StateTaxNo VARCHAR(30) NOT NULL DEFAULT '',
+    LastCrg DATETIME,
+    AmtLastCrg MONEY NOT NULL DEFAULT 0,
+    LastPayment DATETIME,
+    AmtLastPayment MONEY NOT NULL DEFAULT 0,
+    CreditLimit MONEY NOT NULL DEFAULT 0,
+    Comments TEXT NOT NULL DEFAULT '',
+    UserID VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_Vendors_Select @Vendor_ID INT AS
+SELECT Vendor_ID, Terms, Acct_Number, Company_Name, First_Name, Last_Name, Address, City, State, Zip, Country, Phone, Fax, email, website,
+    Contact_Name, Date_Started, FedTaxNo, StateTaxNo, LastCrg, AmtLastCrg, LastPayment, AmtLastPayment, CreditLimit, Comments, UserID
+FROM tblVendors WHERE Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_Vendors_Insert @Vendor_ID INT, @Terms VARCHAR(50), @Acct_Number VARCHAR(50), @Company_Name VARCHAR(100), @First_Name VARCHAR(50), @Last_Name VARCHAR(50), @Address VARCHAR(100), @City VARCHAR(50), @State VARCHAR(50), @Zip VARCHAR(20), @Country VARCHAR(50), @Phone VARCHAR(30), @Fax VARCHAR(30), @email VARCHAR(100), @website VARCHAR(100), @Contact_Name VARCHAR(100), @Date_Started DATETIME, @FedTaxNo VARCHAR(30), @StateTaxNo VARCHAR(30), @LastCrg DATETIME, @AmtLastCrg MONEY, @LastPayment DATETIME, @AmtLastPayment MONEY, @CreditLimit MONEY, @Comments TEXT, @UserID VARCHAR(50) AS
+INSERT INTO tblVendors (Terms, Acct_Number, Company_Name, First_Name, Last_Name, Address, City, State, Zip, Country, Phone, Fax, email, website,
+    Contact_Name, Date_Started, FedTaxNo, StateTaxNo, LastCrg, AmtLastCrg, LastPayment, AmtLastPayment, CreditLimit, Comments, UserID)
+VALUES (@Terms, @Acct_Number, @Company_Name, @First_Name, @Last_Name, @Address, @City, @State, @Zip, @Country, @Phone, @Fax, @email, @website,
+    @Contact_Name, @Date_Started, @FedTaxNo, @StateTaxNo, @LastCrg, @AmtLastCrg, @LastPayment, @AmtLastPayment, @CreditLimit, @Comments, @UserID);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Vendors_Update @Vendor_ID INT, @Terms VARCHAR(50), @Acct_Number VARCHAR(50), @Company_Name VARCHAR(100), @First_Name VARCHAR(50), @Last_Name VARCHAR(50), @Address VARCHAR(100), @City VARCHAR(50), @State VARCHAR(50), @Zip VARCHAR(20), @Country VARCHAR(50), @Phone VARCHAR(30), @Fax VARCHAR(30), @email VARCHAR(100), @website VARCHAR(100), @Contact_Name VARCHAR(100), @Date_Started DATETIME, @FedTaxNo VARCHAR(30), @StateTaxNo VARCHAR(30), @LastCrg DATETIME, @AmtLastCrg MONEY, @LastPayment DATETIME, @AmtLastPayment MONEY, @CreditLimit MONEY, @Comments TEXT, @UserID VARCHAR(50) AS
+UPDATE tblVendors SET Terms = @Terms, Acct_Number = @Acct_Number, Company_Name = @Company_Name, First_Name = @First_Name, Last_Name = @Last_Name,
+    Address = @Address, City = @City, State = @State, Zip = @Zip, Country = @Country, Phone = @Phone, Fax = @Fax, email = @email, website = @website,
+    Contact_Name = @Contact_Name, Date_Started = @Date_Started, FedTaxNo = @FedTaxNo, StateTaxNo = @StateTaxNo, LastCrg = @LastCrg,
+    AmtLastCrg = @AmtLastCrg, LastPayment = @LastPayment, AmtLastPayment = @AmtLastPayment, CreditLimit = @CreditLimit, Comments = @Comments,
+    UserID = @UserID
+WHERE Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_Vendors_Delete @Vendor_ID INT AS
+DELETE FROM tblVendors WHERE Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_Vendor_PO_History @Vendor_ID INT AS
+SELECT PO_ID, PO_Number, PO_Date, PO_Status, PO_Total, PO_BalanceDue AS Balance FROM tblPO WHERE Vendor_ID = @Vendor_ID ORDER BY PO_Date DESC
+GO
+CREATE TABLE tblProductVendors (
+    [LineNo] INTEGER PRIMARY KEY,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Vendor_ID INT NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Last_Cost MONEY NOT NULL DEFAULT 0,
+    Ave_Cost MONEY NOT NULL DEFAULT 0
+)
+GO
+CREATE PROCEDURE sp_ProductVendors_Select @LineNo INT AS
+SELECT [LineNo], Product_ID, Vendor_ID, Cost, Last_Cost, Ave_Cost FROM tblProductVendors WHERE [LineNo] = @LineNo
+GO
+CREATE PROCEDURE sp_ProductVendors_Select_By_Vendor_and_Product @Product_ID INT, @Vendor_ID INT AS
+SELECT [LineNo], Product_ID, Vendor_ID, Cost, Last_Cost, Ave_Cost FROM tblProductVendors WHERE Product_ID = @Product_ID AND Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_ProductVendors_Insert @LineNo INT, @Product_ID INT, @Vendor_ID INT, @Cost MONEY, @Last_Cost MONEY, @Ave_Cost MONEY AS
+INSERT INTO tblProductVendors (Product_ID, Vendor_ID, Cost, Last_Cost, Ave_Cost) VALUES (@Product_ID, @Vendor_ID, @Cost, @Last_Cost, @Ave_Cost);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_ProductVendors_Update @LineNo INT, @Product_ID INT, @Vendor_ID INT, @Cost MONEY, @Last_Cost MONEY, @Ave_Cost MONEY AS
+UPDATE tblProductVendors SET Product_ID = @Product_ID, Vendor_ID = @Vendor_ID, Cost = @Cost, Last_Cost = @Last_Cost, Ave_Cost = @Ave_Cost
+WHERE [LineNo] = @LineNo
+GO
+CREATE PROCEDURE sp_Vendor_Products_Select_All @Vendor_ID INT AS
+SELECT pv.[LineNo], pv.Product_ID, pv.Product_ID AS Item, p.Product_Name, pv.Cost, pv.Last_Cost, pv.Ave_Cost
+FROM tblProductVendors pv INNER JOIN tblProducts p ON p.Product_ID = pv.Product_ID WHERE pv.Vendor_ID = @Vendor_ID ORDER BY p.Product_Name
+GO
+CREATE PROCEDURE sp_Products_Vendors_Select @Product_ID INT AS
+SELECT pv.[LineNo], pv.Vendor_ID, v.Company_Name AS Vendor, pv.Cost, pv.Last_Cost, pv.Ave_Cost
+FROM tblProductVendors pv INNER JOIN tblVendors v ON v.Vendor_ID = pv.Vendor_ID WHERE pv.Product_ID = @Product_ID ORDER BY v.Company_Name
+GO
 
 
 
 
 -- ==== Invoices (issue 8) ====
+CREATE TABLE tblInvoiceItems (
+    Item_ID INTEGER PRIMARY KEY,
+    Invoice_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Item_Order INT NOT NULL DEFAULT 0,
+    Memo_Item BIT NOT NULL DEFAULT 0,
+    Bin_Location VARCHAR(50) NOT NULL DEFAULT '',
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT ''
+)
+GO
 
 
 
@@ -266,6 +453,70 @@ GO
 
 
 -- ==== Purchase orders (issue 11) ====
+CREATE TABLE tblPO (
+    PO_ID INTEGER PRIMARY KEY,
+    Vendor_ID INT NOT NULL DEFAULT 0,
+    Invoice_ID INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    PO_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
+    PO_Date_Created DATETIME,
+    PO_Date_Updated DATETIME,
+    PO_Status VARCHAR(20) NOT NULL DEFAULT '',
+    Vendor_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Vendor_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Vendor_Phone VARCHAR(30) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    PO_Notes TEXT NOT NULL DEFAULT '',
+    PO_SubTotal MONEY NOT NULL DEFAULT 0,
+    PO_Shipping MONEY NOT NULL DEFAULT 0,
+    PO_Tax MONEY NOT NULL DEFAULT 0,
+    PO_Tax2 MONEY NOT NULL DEFAULT 0,
+    PO_BalanceDue MONEY NOT NULL DEFAULT 0,
+    PO_Total MONEY NOT NULL DEFAULT 0,
+    Ship_Option FLOAT NOT NULL DEFAULT 0,
+    Terms VARCHAR(50) NOT NULL DEFAULT '',
+    PO_Date DATETIME,
+    PO_Pay_By DATETIME,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    PO_Printed_On DATETIME,
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    PO_Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    PO_Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    BillTo_Text TEXT NOT NULL DEFAULT '',
+    ShipTo_Text TEXT NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT ''
+)
+GO
+CREATE TABLE tblPOItemsOrdered (
+    PO_Order_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Vendor_Code VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Discount MONEY NOT NULL DEFAULT 0,
+    Unit_Price MONEY NOT NULL DEFAULT 0,
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    DiscPercent BIT NOT NULL DEFAULT 0
+)
+GO
 
 
 
