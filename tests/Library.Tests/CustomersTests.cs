@@ -16,15 +16,6 @@ namespace Library.Tests
 {
     public class CustomersTests
     {
-        // Temporary until TestDb gets its database helper.
-        private static void NewDb()
-        {
-            var sDb = Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4");
-            File.WriteAllText(sDb, "");
-            new csGlobal().SetLocation(sDb);
-            TaltaTia.csData.ExecuteSql(csGlobal.ConnectionString, Library.Migration.SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
-        }
-
         private static csCustomers AddCustomer(string sNumber, string sName)
         {
             var cust = new csCustomers { Customer_Number = sNumber, Customer_Name = sName, Bill_City = "Springfield", Default_Pricing = "B" };
@@ -45,7 +36,7 @@ namespace Library.Tests
         [Fact]
         public void J6_CustomerIsAddedFoundByNumberUpdatedLoadedAndSearched()
         {
-            NewDb();
+            TestDb.Create();
             var cust = AddCustomer("C7", "Zed Ltd");
             AddCustomer("C8", "Acme");
             Assert.True(cust.Customer_ID > 0);
@@ -82,7 +73,7 @@ namespace Library.Tests
         [Fact]
         public void J7_CustomerInvoicesAndTheDropDownLists()
         {
-            NewDb();
+            TestDb.Create();
             var cust = AddCustomer("C1", "Bob");
             var other = AddCustomer("C2", "Al");
             AddInvoice(cust.Customer_ID, "INV1", "Pending", 100m, 40m, 5);
@@ -105,7 +96,7 @@ namespace Library.Tests
         [Fact]
         public void J8_ImportInsertsNewCustomersUpdatesExistingOnesAndStopsAtABadLine()
         {
-            NewDb();
+            TestDb.Create();
             var existing = AddCustomer("C5", "Old Name");
             var settings = new csSettings();
             settings.SelectSettings();
@@ -128,7 +119,7 @@ namespace Library.Tests
             finally { Console.SetOut(oldOut); }
 
             // The line with an extra column is reported on the console and ends the import.
-            Assert.Contains("3", console.ToString());
+            Assert.Equal("Cannot find column 3.", console.ToString().Trim());
             Assert.Equal(2, import.Customers.Rows.Count);
 
             foreach (DataRow row in import.Customers.Rows)
@@ -158,7 +149,7 @@ namespace Library.Tests
         [Fact]
         public void J9_StatementHoldsOpenInvoicesAndHistoryHoldsAllButVoid()
         {
-            NewDb();
+            TestDb.Create();
             Directory.CreateDirectory(Library.Tools.Helpers.PathHelper.EvraTixData);
             var cust = AddCustomer("C1", "Bob");
             var other = AddCustomer("C2", "Al");
@@ -166,10 +157,17 @@ namespace Library.Tests
             AddInvoice(cust.Customer_ID, "INV2", "Paid", 50m, 0m, 5);
             AddInvoice(cust.Customer_ID, "INV3", "Void", 70m, 70m, 5);
             AddInvoice(other.Customer_ID, "INV4", "Pending", 10m, 10m, 5);
+            TaltaTia.csData.ExecuteSql(csGlobal.ConnectionString,
+                "INSERT INTO tblCustomFields (CustomFieldTypeId, FieldDisplayName, IsSelected) VALUES (1, 'Region', 1), (3, 'Colour', 1);" +
+                "INSERT INTO tblCustomFieldValues (CustomFieldId, EntityId, FieldValue) VALUES (1, " + cust.Customer_ID + ", 'North')," +
+                " (2, (SELECT Invoice_ID FROM tblInvoices WHERE Invoice_Number = 'INV1'), 'Red')");
 
             var service = new CustomerService(true);
             var statement = service.GetCustomerStatement(cust.Customer_ID);
-            Assert.Equal(new[] { "INV1" }, statement.ReportOut.Rows.Cast<DataRow>().Select(r => r["Invoice_Number"].ToString()));
+            var line = Assert.Single(statement.ReportOut.Rows.Cast<DataRow>());
+            Assert.Equal("INV1", line["Invoice_Number"]);
+            Assert.Equal("North", line["Customer_CustomField1_Value"]);
+            Assert.Equal("Red", line["Invoice_CustomField1_Value"]);
             var sXml = File.ReadAllText(Library.Tools.Helpers.PathHelper.GetXmlFromData("CustomerStatement.xml"));
             Assert.Contains("INV1", sXml);
             Assert.DoesNotContain("INV2", sXml);
@@ -188,7 +186,7 @@ namespace Library.Tests
         [Fact]
         public void J10_DashboardAgingPutsOpenInvoicesInBucketsByAge()
         {
-            NewDb();
+            TestDb.Create();
             var cust = AddCustomer("C1", "Bob");
             AddCustomer("C2", "No Invoices");
             AddInvoice(cust.Customer_ID, "I1", "Pending", 1m, 1m, 10);
