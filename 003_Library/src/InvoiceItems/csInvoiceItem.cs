@@ -225,7 +225,7 @@ namespace InvoiceItems
 
             if ("" == clsData.ErrorReturn)
             {
-                dt = clsData.DataOut;
+                DataTable dt = clsData.DataOut;
 
                 if (0 != dt.Rows.Count)
                 {

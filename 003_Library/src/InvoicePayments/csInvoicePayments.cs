@@ -508,6 +508,7 @@ namespace InvoicePayments
             clsData.SetParameterInt("@Credit_ID", Convert.ToInt32(lngCredit_ID));
             clsData.SetParameterInt("@CreditNote_ID", this.CreditNote_ID);
             clsData.ExecuteInsertSQL();
+            this.lngPayment_ID = clsData.InsertID;
             if ("" != clsData.ErrorReturn)
                 sErrorReturn = clsData.ErrorReturn;
             clsData = null;

@@ -38,7 +38,7 @@ namespace Library.Services
                              Invoice_ID = invoiceId
                          };
             invSet.SelectInvoiceReport();
-            return PrepareResult(invSet, "Error Printing");
+            return PrepareResult(invSet, "Error Printing", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public csInvoiceSummary GetInvoiceSummaryForPrint()
@@ -100,7 +100,7 @@ namespace Library.Services
             {
                 return null;
             }
-            var custId = invoice.Customer_ID;
+            var custId = (long)invoice.Customer_ID;
             var customer = new CustomerService(ThrowException).GetCustomer(custId);
             if (customer == null)
             {

@@ -639,6 +639,120 @@ CREATE TABLE tblInvoiceItems (
     Default_Pricing VARCHAR(10) NOT NULL DEFAULT ''
 )
 GO
+CREATE PROCEDURE sp_Invoices_Insert @Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Customer_Phone VARCHAR(50), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+INSERT INTO tblInvoices (Customer_ID, Date_Created, Invoice_Number, Date_Updated, Customer_Number, Status, Customer_Email, Customer_Name, Customer_Phone, Bill_Street1,
+    Bill_City, Bill_Street2, Bill_State, Bill_State_Other, Bill_Country, Bill_Zip, Ship_Name, Ship_Street1, Ship_City, Ship_Street2, Ship_State,
+    Ship_State_Other, Ship_Country, Ship_Zi, Invoice_Notes, SubTotal, Shipping, Tax, Tax2, BalanceDue, Total, Recur_Master, Next_Invoice, Recur_Type,
+    Past_Due, Recur_Error, PO, Ship_Option, EmployeeID, Terms, Invoice_Date, Pay_By, Emailed_On, Ship_Other, Printed_On, Ship_Address_Same, Tax_Rate,
+    Tax_Rate2, Last_Invoice, Template, Print_Due_Date, Recur_Days, BillTo_Text, No_Batch_Print, ShipTo_Text, Bill_Name, Recur_Autopay)
+VALUES (@Customer_ID, @Date_Created, @Invoice_Number, @Date_Updated, @Customer_Number, @Status, @Customer_Email, @Customer_Name, @Customer_Phone,
+    @Bill_Street1, @Bill_City, @Bill_Street2, @Bill_State, @Bill_State_Other, @Bill_Country, @Bill_Zip, @Ship_Name, @Ship_Street1, @Ship_City,
+    @Ship_Street2, @Ship_State, @Ship_State_Other, @Ship_Country, @Ship_Zi, @Invoice_Notes, @SubTotal, @Shipping, @Tax, @Tax2, @BalanceDue, @Total,
+    @Recur_Master, @Next_Invoice, @Recur_Type, @Past_Due, @Recur_Error, @PO, @Ship_Option, @EmployeeID, @Terms, @Invoice_Date, @Pay_By, @Emailed_On,
+    @Ship_Other, @Printed_On, @Ship_Address_Same, @Tax_Rate, @Tax_Rate2, @Last_Invoice, @Template, @Print_Due_Date, @Recur_Days, @BillTo_Text,
+    @No_Batch_Print, @ShipTo_Text, @Bill_Name, @Recur_Autopay);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Invoices_Update @Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Customer_Phone VARCHAR(50), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+UPDATE tblInvoices SET Customer_ID = @Customer_ID, Date_Created = @Date_Created, Invoice_Number = @Invoice_Number, Date_Updated = @Date_Updated,
+    Customer_Number = @Customer_Number, Status = @Status, Customer_Email = @Customer_Email, Customer_Name = @Customer_Name,
+    Customer_Phone = @Customer_Phone, Bill_Street1 = @Bill_Street1, Bill_City = @Bill_City, Bill_Street2 = @Bill_Street2, Bill_State = @Bill_State,
+    Bill_State_Other = @Bill_State_Other, Bill_Country = @Bill_Country, Bill_Zip = @Bill_Zip, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1,
+    Ship_City = @Ship_City, Ship_Street2 = @Ship_Street2, Ship_State = @Ship_State, Ship_State_Other = @Ship_State_Other, Ship_Country = @Ship_Country,
+    Ship_Zi = @Ship_Zi, Invoice_Notes = @Invoice_Notes, SubTotal = @SubTotal, Shipping = @Shipping, Tax = @Tax, Tax2 = @Tax2, BalanceDue = @BalanceDue,
+    Total = @Total, Recur_Master = @Recur_Master, Next_Invoice = @Next_Invoice, Recur_Type = @Recur_Type, Past_Due = @Past_Due,
+    Recur_Error = @Recur_Error, PO = @PO, Ship_Option = @Ship_Option, EmployeeID = @EmployeeID, Terms = @Terms, Invoice_Date = @Invoice_Date,
+    Pay_By = @Pay_By, Emailed_On = @Emailed_On, Ship_Other = @Ship_Other, Printed_On = @Printed_On, Ship_Address_Same = @Ship_Address_Same,
+    Tax_Rate = @Tax_Rate, Tax_Rate2 = @Tax_Rate2, Last_Invoice = @Last_Invoice, Template = @Template, Print_Due_Date = @Print_Due_Date,
+    Recur_Days = @Recur_Days, BillTo_Text = @BillTo_Text, No_Batch_Print = @No_Batch_Print, ShipTo_Text = @ShipTo_Text, Bill_Name = @Bill_Name,
+    Recur_Autopay = @Recur_Autopay
+WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_InvoiceItems_Insert @Item_ID INT, @Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+INSERT INTO tblInvoiceItems (Invoice_ID, Product_ID, Product_Number, Product_Name, SKU, Description, Quantity, Price, Cost, Taxable, Taxable2, Item_Order, Memo_Item, Bin_Location,
+    EmployeeID, Default_Pricing)
+VALUES (@Invoice_ID, @Product_ID, @Product_Number, @Product_Name, @SKU, @Description, @Quantity, @Price, @Cost, @Taxable, @Taxable2, @Item_Order, @Memo_Item,
+    @Bin_Location, @EmployeeID, @Default_Pricing);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_InvoiceItems_Update @Item_ID INT, @Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+UPDATE tblInvoiceItems SET Invoice_ID = @Invoice_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name, SKU = @SKU,
+    Description = @Description, Quantity = @Quantity, Price = @Price, Cost = @Cost, Taxable = @Taxable, Taxable2 = @Taxable2, Item_Order = @Item_Order,
+    Memo_Item = @Memo_Item, Bin_Location = @Bin_Location, EmployeeID = @EmployeeID, Default_Pricing = @Default_Pricing
+WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_Payments_Insert @Payment_ID INT, @Invoice_ID INT, @Customer_ID INT, @DateCreated DATETIME, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY, @Credit_ID INT, @CreditNote_ID INT AS
+INSERT INTO tblPayments (Invoice_ID, Customer_ID, DateCreated, Payment_Type, Payment_Amount, Check_Number, CC_Name, CC_Street1, CC_Street2, CC_City, CC_State, CC_Zip,
+    CC_Country, CC_Auth_ID, CC_Number, CC_Exp_Month, CC_Exp_Year, CC_CVV2, Notes, Void, Transaction_Log, Payment_Applied, Credit_ID, CreditNote_ID)
+VALUES (@Invoice_ID, @Customer_ID, @DateCreated, @Payment_Type, @Payment_Amount, @Check_Number, @CC_Name, @CC_Street1, @CC_Street2, @CC_City, @CC_State,
+    @CC_Zip, @CC_Country, @CC_Auth_ID, @CC_Number, @CC_Exp_Month, @CC_Exp_Year, @CC_CVV2, @Notes, @Void, @Transaction_Log, @Payment_Applied,
+    @Credit_ID, @CreditNote_ID);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Payments_Update @Payment_ID INT, @Invoice_ID INT, @Customer_ID INT, @DateCreated DATETIME, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY, @Credit_ID INT, @CreditNote_ID INT AS
+UPDATE tblPayments SET Invoice_ID = @Invoice_ID, Customer_ID = @Customer_ID, DateCreated = @DateCreated, Payment_Type = @Payment_Type, Payment_Amount = @Payment_Amount,
+    Check_Number = @Check_Number, CC_Name = @CC_Name, CC_Street1 = @CC_Street1, CC_Street2 = @CC_Street2, CC_City = @CC_City, CC_State = @CC_State,
+    CC_Zip = @CC_Zip, CC_Country = @CC_Country, CC_Auth_ID = @CC_Auth_ID, CC_Number = @CC_Number, CC_Exp_Month = @CC_Exp_Month,
+    CC_Exp_Year = @CC_Exp_Year, CC_CVV2 = @CC_CVV2, Notes = @Notes, Void = @Void, Transaction_Log = @Transaction_Log,
+    Payment_Applied = @Payment_Applied, Credit_ID = @Credit_ID, CreditNote_ID = @CreditNote_ID
+WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_Invoices_Select @Invoice_ID INT AS
+SELECT * FROM tblInvoices WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_Invoices_Update_Customer_ID @Invoice_ID INT, @Customer_ID FLOAT AS
+UPDATE tblInvoices SET Customer_ID = @Customer_ID WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_Invoice_Delete @Invoice_ID INT AS
+DELETE FROM tblInvoices WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_Invoices_Update_Template @Template VARCHAR(100) AS
+UPDATE tblInvoices SET Template = @Template
+GO
+CREATE PROCEDURE sp_Invoices_Update_Terms @Terms VARCHAR(255) AS
+UPDATE tblInvoices SET Terms = @Terms
+GO
+CREATE PROCEDURE sp_InvoiceItems_Select @Item_ID INT AS
+SELECT * FROM tblInvoiceItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_InvoiceItems_Select_List_By_Invoice_ID @Invoice_ID INT AS
+SELECT Item_ID, Product_ID, Product_Number, SKU, Product_Name AS [Item Name], Description AS [Item Description], Quantity AS [QTY], Price,
+    Price * Quantity AS [Line Total], Taxable, Taxable2, Memo_Item
+FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_InvoiceItems_Delete @Item_ID INT AS
+DELETE FROM tblInvoiceItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_Payments_Select @Payment_ID INT AS
+SELECT * FROM tblPayments WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Select_All @Invoice_ID INT AS
+SELECT * FROM tblPayments WHERE Invoice_ID = @Invoice_ID ORDER BY DateCreated, Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Select_All_List @Invoice_ID INT AS
+SELECT Payment_ID, DateCreated AS [Date], Payment_Type AS [Payment Type], Payment_Amount AS [Amount], Check_Number AS [Check #], Void, Notes
+FROM tblPayments WHERE Invoice_ID = @Invoice_ID ORDER BY DateCreated, Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Select_All_Customer @Customer_ID INT AS
+SELECT p.Payment_ID, p.Invoice_ID, i.Invoice_Number AS [Invoice #], p.DateCreated AS [Date], p.Payment_Type AS [Payment Type],
+    p.Payment_Amount AS [Amount], p.Check_Number AS [Check #], p.Void, p.Notes
+FROM tblPayments p LEFT JOIN tblInvoices i ON i.Invoice_ID = p.Invoice_ID WHERE p.Customer_ID = @Customer_ID ORDER BY p.DateCreated, p.Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Delete @Payment_ID INT AS
+DELETE FROM tblPayments WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_Invoice_Select_Print @Invoice_ID INT AS
+SELECT i.*, it.Item_ID, it.Product_ID, it.Product_Number, it.Product_Name, it.SKU, it.Description, it.Quantity, it.Price,
+    it.Price * it.Quantity AS Line_Total, it.Taxable, it.Taxable2, it.Item_Order, it.Memo_Item, it.Bin_Location
+FROM tblInvoices i LEFT JOIN tblInvoiceItems it ON it.Invoice_ID = i.Invoice_ID
+WHERE i.Invoice_ID = @Invoice_ID ORDER BY it.Item_Order, it.Item_ID
+GO
+CREATE PROCEDURE sp_Invoice_InvoiceItem_Totals @Invoice_ID INT AS
+SELECT IFNULL((SELECT SUM(Price * Quantity) FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID), 0) AS ItemsTotal,
+    IFNULL((SELECT SUM(Price * Quantity) FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID AND Taxable = 1), 0) AS ItemsTotalTax1,
+    IFNULL((SELECT SUM(Price * Quantity) FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID AND Taxable2 = 1), 0) AS ItemsTotalTax2,
+    IFNULL((SELECT SUM(Payment_Amount) FROM tblPayments WHERE Invoice_ID = @Invoice_ID AND Void = 0), 0) AS PaymentTotal
+GO
 
 
 
