@@ -88,32 +88,32 @@ namespace Invoices
 
                 if (bPaid == true)
                 {
-                    sSQL += " And Status = 'Paid'";
+                    sSQL += " And (Status = 'Paid'";
                 }
                 if (bPending == true)
                 {
-                    if (sSQL.Contains("And Status ="))
+                    if (sSQL.Contains("And (Status ="))
                     {
                         sSQL += " Or Status = 'Pending'";
                     }
                     else
                     {
-                        sSQL += " And Status = 'Pending'";
+                        sSQL += " And (Status = 'Pending'";
                     }
                 }
                 if (bVoided == true)
                 {
-                    if (sSQL.Contains("And Status ="))
+                    if (sSQL.Contains("And (Status ="))
                     {
                         sSQL += " Or Status = 'Void'";
                     }
                     else
                     {
-                        sSQL += " And Status = 'Void'";
+                        sSQL += " And (Status = 'Void'";
                     }
                 }
 
-                sSQL += " ORDER BY Invoice_Number Desc";
+                sSQL += (sSQL.Contains("And (Status =") ? ")" : "") + " ORDER BY Invoice_Number Desc";
 
                 return sSQL;
             }
