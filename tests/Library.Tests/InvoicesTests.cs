@@ -18,15 +18,6 @@ namespace Library.Tests
 {
     public class InvoicesTests
     {
-        // Temporary until TestDb gets its database helper.
-        private static void NewDb()
-        {
-            var sDb = Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4");
-            File.WriteAllText(sDb, "");
-            new csGlobal().SetLocation(sDb);
-            TaltaTia.csData.ExecuteSql(csGlobal.ConnectionString, Library.Migration.SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
-        }
-
         private static csInvoice AddInvoice(long lngCustomer, string sName, string sNumber, string sStatus)
         {
             var inv = new csInvoice { Customer_ID = lngCustomer, Customer_Name = sName, Invoice_Number = sNumber, Status = sStatus,
@@ -71,7 +62,7 @@ namespace Library.Tests
         [Fact]
         public void J11_InvoiceIsAddedLoadedUpdatedAndDeleted_BulkTemplateAndTerms_PaidWithoutPayments()
         {
-            NewDb();
+            TestDb.Create();
             var inv = AddInvoice(3, "Acme", "1001", "Pending");
             var paid = AddInvoice(3, "Acme", "1002", "Paid");
             var paidWithPayment = AddInvoice(3, "Acme", "1003", "Paid");
@@ -118,7 +109,7 @@ namespace Library.Tests
         [Fact]
         public void J12_InvoicesAreSearchedByCustomerAndStatus_ItemsAreSearchedAndListed()
         {
-            NewDb();
+            TestDb.Create();
             AddInvoice(1, "Acme", "1", "Paid");
             AddInvoice(1, "Acme", "2", "Pending");
             AddInvoice(1, "Acme", "3", "Void");
@@ -153,7 +144,7 @@ namespace Library.Tests
         [Fact]
         public void J13_ItemsMoveTheProductStock_AndDeletingPutsItBack()
         {
-            NewDb();
+            TestDb.Create();
             var lngProduct = AddProduct(10);
             var lngService = AddProduct(50, true);
             var item = AddItem(1, lngProduct, 3, 2m);
@@ -182,7 +173,7 @@ namespace Library.Tests
         [Fact]
         public void J14_PaymentsAreAddedListedByInvoiceAndCustomerAndDeleted()
         {
-            NewDb();
+            TestDb.Create();
             var p1 = AddPayment(1, 9, 10m);
             AddPayment(1, 9, 15m);
             AddPayment(2, 9, 20m);
@@ -214,7 +205,7 @@ namespace Library.Tests
         [Fact]
         public void J15_TotalsWithTwoTaxesShippingAndAPayment_PayByInvoicePaysAPendingInvoiceOnly()
         {
-            NewDb();
+            TestDb.Create();
             var settings = new csSettings();
             settings.SelectSettings();
             settings.Tax_shipping = true;
@@ -258,7 +249,7 @@ namespace Library.Tests
         [Fact]
         public void J16_PrintDataXmlHoldsTheInvoiceItsItemsAndItsCustomFields()
         {
-            NewDb();
+            TestDb.Create();
             Directory.CreateDirectory(PathHelper.EvraTixData);
             var inv = AddInvoice(5, "Acme", "77", "Pending");
             AddItem(inv.Invoice_ID, 0, 1, 4m);

@@ -353,7 +353,6 @@ namespace InvoiceItems
             clsData.SetParameterVarChar("@Bin_Location", strBin_Location);
             clsData.SetParameterInt("@EmployeeID", Convert.ToInt32(lngEmployeeID));
             clsData.SetParameterVarChar("@Default_Pricing", strDefault_Pricing);
-            clsData.SetParameterVarChar("@Bin_Location", strBin_Location);
             clsData.ExecuteInsertSQL();
             this.lngItem_ID = clsData.InsertID;
 
