@@ -76,7 +76,7 @@ namespace QuoteItems
                 pstrSQL = pstrSQL + "    , Price ";
                 pstrSQL = pstrSQL + "    , Price * Quantity as [Line Total] ";
                 pstrSQL = pstrSQL + " From tblQuoteItems ";
-                pstrSQL = pstrSQL + "WHERE " + sSearchBy.ToString() + " " + sSearchOperator.ToString() + " " + sSearchText.ToString();
+                pstrSQL = pstrSQL + "WHERE " + sSearchBy.ToString() + " " + (sSearchOperator.Contains("<value>") ? sSearchOperator.Replace("<value>", sSearchText.Replace("'", "''")) : sSearchOperator.ToString() + " " + sSearchText.ToString());
                 pstrSQL = pstrSQL + " Order By Item_Order ";
                 return pstrSQL.ToString();
             }

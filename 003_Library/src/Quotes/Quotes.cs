@@ -387,9 +387,10 @@ namespace Quotes
                 sSQL += ("    , Printed_On as [Printed On] ");
                 sSQL += ("From tblQuotes ");
                 sSQL += ("WHERE " + sSearchBy.ToString() + sSearchOperator.Replace("<value>", (sSearchText ?? "").Replace("'", "''")));
-                if (bPaid) { sSQL += (" And Status = 'Posted'"); }
-                if (bPending) { if (sSQL.Contains("And Status =")) { sSQL += (" Or Status = 'Pending'"); } else { sSQL += (" And Status = 'Pending'"); } } 
-                if (bVoided) { if (sSQL.Contains("And Status =")) { sSQL += (" Or Status = 'Void'"); }else { sSQL += (" And Status = 'Void'"); } }
+                if (bPaid) { sSQL += (" And (Status = 'Posted'"); }
+                if (bPending) { if (sSQL.Contains("And (Status =")) { sSQL += (" Or Status = 'Pending'"); } else { sSQL += (" And (Status = 'Pending'"); } } 
+                if (bVoided) { if (sSQL.Contains("And (Status =")) { sSQL += (" Or Status = 'Void'"); }else { sSQL += (" And (Status = 'Void'"); } }
+                if (sSQL.Contains("And (Status =")) { sSQL += ")"; }
                 sSQL += (" ORDER BY Quote_Number Desc");
                 if (bIsDrariVan) { sSQL = sSQL.Replace("[Quote", "[Estimate"); }
 

@@ -39,7 +39,7 @@ namespace Library.Services
                            Quote_ID = quoteId
                        };
             qSet.SelectQuoteReport();
-            return PrepareResult(qSet, "Error Printing");
+            return PrepareResult(qSet, "Error Printing", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
         }
 
     }

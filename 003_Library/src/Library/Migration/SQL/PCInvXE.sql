@@ -649,6 +649,172 @@ GO
 
 
 -- ==== Quotes and templates (issue 10) ====
+CREATE TABLE tblQuotes (
+    Quote_ID INTEGER PRIMARY KEY,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    Inhvoice_ID INT NOT NULL DEFAULT 0,
+    Date_Created DATETIME,
+    Quote_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Date_Updated DATETIME,
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Status VARCHAR(20) NOT NULL DEFAULT '',
+    Customer_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Phone VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Quote_Notes TEXT NOT NULL DEFAULT '',
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Tax MONEY NOT NULL DEFAULT 0,
+    Tax2 MONEY NOT NULL DEFAULT 0,
+    BalanceDue MONEY NOT NULL DEFAULT 0,
+    Total MONEY NOT NULL DEFAULT 0,
+    PO VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Option INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Terms VARCHAR(255) NOT NULL DEFAULT '',
+    Quote_Date DATETIME,
+    Pay_By DATETIME,
+    Emailed_On DATETIME,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    Printed_On DATETIME,
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    Print_Due_Date BIT NOT NULL DEFAULT 0,
+    BillTo_Text TEXT NOT NULL DEFAULT '',
+    No_Batch_Print BIT NOT NULL DEFAULT 0,
+    ShipTo_Text TEXT NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Recur_Autopay BIT NOT NULL DEFAULT 0,
+    Valid_Until DATETIME
+)
+GO
+CREATE TABLE tblQuoteItems (
+    Item_ID INTEGER PRIMARY KEY,
+    Quote_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Item_Order INT NOT NULL DEFAULT 0,
+    Memo_Item BIT NOT NULL DEFAULT 0,
+    Bin_Location VARCHAR(50) NOT NULL DEFAULT '',
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT ''
+)
+GO
+CREATE TABLE tblTemplates (
+    Template_ID INTEGER PRIMARY KEY,
+    Template_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Template_File_Name VARCHAR(255) NOT NULL DEFAULT '',
+    Template_File_Type VARCHAR(20) NOT NULL DEFAULT '',
+    Template_Category VARCHAR(50) NOT NULL DEFAULT '',
+    Template_Contents TEXT NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_Quotes_Select @Quote_ID INT AS
+SELECT Quote_ID, Customer_ID, Inhvoice_ID, Quote_Number, Date_Created, Date_Updated, Customer_Number, Status, Customer_Email, Customer_Name,
+    Customer_Phone, Quote_Notes, SubTotal, Shipping, Tax, Tax2, BalanceDue, Total, PO, EmployeeID, Terms, Quote_Date, Pay_By, Emailed_On,
+    Printed_On, Tax_Rate, Tax_Rate2, Template, Print_Due_Date, No_Batch_Print, Recur_Autopay, Valid_Until, Ship_Option, Ship_Other,
+    BillTo_Text, ShipTo_Text, Bill_State_Other, Ship_State_Other, Bill_Name, Bill_Street1, Bill_Street2, Bill_City, Bill_State, Bill_Zip,
+    Bill_Country, Ship_Address_Same, Ship_Name, Ship_Street1, Ship_Street2, Ship_City, Ship_State, Ship_Zip, Ship_Country
+FROM tblQuotes WHERE Quote_ID = @Quote_ID
+GO
+CREATE PROCEDURE sp_Quotes_Insert @Customer_ID FLOAT, @Inhvoice_ID INT, @Date_Created DATETIME, @Quote_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Customer_Phone VARCHAR(50), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zip VARCHAR(20), @Quote_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Quote_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Template VARCHAR(100), @Print_Due_Date BIT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT, @Valid_Until DATETIME AS
+INSERT INTO tblQuotes (Customer_ID, Inhvoice_ID, Date_Created, Quote_Number, Date_Updated, Customer_Number, Status, Customer_Email, Customer_Name,
+    Customer_Phone, Bill_Street1, Bill_City, Bill_Street2, Bill_State, Bill_State_Other, Bill_Country, Bill_Zip, Ship_Name, Ship_Street1, Ship_City,
+    Ship_Street2, Ship_State, Ship_State_Other, Ship_Country, Ship_Zip, Quote_Notes, SubTotal, Shipping, Tax, Tax2, BalanceDue, Total, PO,
+    Ship_Option, EmployeeID, Terms, Quote_Date, Pay_By, Emailed_On, Ship_Other, Printed_On, Ship_Address_Same, Tax_Rate, Tax_Rate2, Template,
+    Print_Due_Date, BillTo_Text, No_Batch_Print, ShipTo_Text, Bill_Name, Recur_Autopay, Valid_Until)
+VALUES (@Customer_ID, @Inhvoice_ID, @Date_Created, @Quote_Number, @Date_Updated, @Customer_Number, @Status, @Customer_Email, @Customer_Name,
+    @Customer_Phone, @Bill_Street1, @Bill_City, @Bill_Street2, @Bill_State, @Bill_State_Other, @Bill_Country, @Bill_Zip, @Ship_Name, @Ship_Street1, @Ship_City,
+    @Ship_Street2, @Ship_State, @Ship_State_Other, @Ship_Country, @Ship_Zip, @Quote_Notes, @SubTotal, @Shipping, @Tax, @Tax2, @BalanceDue, @Total, @PO,
+    @Ship_Option, @EmployeeID, @Terms, @Quote_Date, @Pay_By, @Emailed_On, @Ship_Other, @Printed_On, @Ship_Address_Same, @Tax_Rate, @Tax_Rate2, @Template,
+    @Print_Due_Date, @BillTo_Text, @No_Batch_Print, @ShipTo_Text, @Bill_Name, @Recur_Autopay, @Valid_Until);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Quotes_Update @Quote_ID INT, @Customer_ID FLOAT, @Inhvoice_ID INT, @Date_Created DATETIME, @Quote_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Customer_Phone VARCHAR(50), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zip VARCHAR(20), @Quote_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Quote_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Template VARCHAR(100), @Print_Due_Date BIT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT, @Valid_Until DATETIME AS
+UPDATE tblQuotes SET Customer_ID = @Customer_ID, Inhvoice_ID = @Inhvoice_ID, Date_Created = @Date_Created, Quote_Number = @Quote_Number,
+    Date_Updated = @Date_Updated, Customer_Number = @Customer_Number, Status = @Status, Customer_Email = @Customer_Email, Customer_Name = @Customer_Name,
+    Customer_Phone = @Customer_Phone, Bill_Street1 = @Bill_Street1, Bill_City = @Bill_City, Bill_Street2 = @Bill_Street2, Bill_State = @Bill_State,
+    Bill_State_Other = @Bill_State_Other, Bill_Country = @Bill_Country, Bill_Zip = @Bill_Zip, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1,
+    Ship_City = @Ship_City, Ship_Street2 = @Ship_Street2, Ship_State = @Ship_State, Ship_State_Other = @Ship_State_Other, Ship_Country = @Ship_Country,
+    Ship_Zip = @Ship_Zip, Quote_Notes = @Quote_Notes, SubTotal = @SubTotal, Shipping = @Shipping, Tax = @Tax, Tax2 = @Tax2, BalanceDue = @BalanceDue,
+    Total = @Total, PO = @PO, Ship_Option = @Ship_Option, EmployeeID = @EmployeeID, Terms = @Terms, Quote_Date = @Quote_Date, Pay_By = @Pay_By,
+    Emailed_On = @Emailed_On, Ship_Other = @Ship_Other, Printed_On = @Printed_On, Ship_Address_Same = @Ship_Address_Same, Tax_Rate = @Tax_Rate,
+    Tax_Rate2 = @Tax_Rate2, Template = @Template, Print_Due_Date = @Print_Due_Date, BillTo_Text = @BillTo_Text, No_Batch_Print = @No_Batch_Print,
+    ShipTo_Text = @ShipTo_Text, Bill_Name = @Bill_Name, Recur_Autopay = @Recur_Autopay, Valid_Until = @Valid_Until
+WHERE Quote_ID = @Quote_ID
+GO
+CREATE PROCEDURE sp_Quote_Delete @Quote_ID INT AS
+DELETE FROM tblQuoteItems WHERE Quote_ID = @Quote_ID;
+DELETE FROM tblQuotes WHERE Quote_ID = @Quote_ID
+GO
+CREATE PROCEDURE sp_Quote_Select_Print @Quote_ID INT AS
+SELECT q.*, i.Item_ID, i.Product_ID, i.Product_Number, i.Product_Name, i.SKU, i.Description, i.Quantity, i.Price, i.Cost, i.Taxable, i.Taxable2,
+    i.Item_Order, i.Memo_Item, i.Bin_Location, i.Default_Pricing, i.Price * i.Quantity AS Line_Total
+FROM tblQuotes q LEFT JOIN tblQuoteItems i ON i.Quote_ID = q.Quote_ID
+WHERE q.Quote_ID = @Quote_ID ORDER BY i.Item_Order, i.Item_ID
+GO
+CREATE PROCEDURE sp_QuoteItems_Select @Item_ID INT AS
+SELECT * FROM tblQuoteItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_QuoteItems_Select_All @Quote_ID INT AS
+SELECT * FROM tblQuoteItems WHERE Quote_ID = @Quote_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_QuoteItems_Select_List_By_Quote_ID @Quote_ID INT AS
+SELECT Item_ID, SKU, Product_Name AS [Item Name], Description AS [Item Description], Quantity AS [QTY], Price, Price * Quantity AS [Line Total]
+FROM tblQuoteItems WHERE Quote_ID = @Quote_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_QuoteItems_Insert @Quote_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+INSERT INTO tblQuoteItems (Quote_ID, Product_ID, Product_Number, Product_Name, SKU, Description, Quantity, Price, Cost, Taxable, Taxable2, Item_Order,
+    Memo_Item, Bin_Location, EmployeeID, Default_Pricing)
+VALUES (@Quote_ID, @Product_ID, @Product_Number, @Product_Name, @SKU, @Description, @Quantity, @Price, @Cost, @Taxable, @Taxable2, @Item_Order,
+    @Memo_Item, @Bin_Location, @EmployeeID, @Default_Pricing);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_QuoteItems_Update @Item_ID INT, @Quote_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+UPDATE tblQuoteItems SET Quote_ID = @Quote_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name, SKU = @SKU,
+    Description = @Description, Quantity = @Quantity, Price = @Price, Cost = @Cost, Taxable = @Taxable, Taxable2 = @Taxable2, Item_Order = @Item_Order,
+    Memo_Item = @Memo_Item, Bin_Location = @Bin_Location, EmployeeID = @EmployeeID, Default_Pricing = @Default_Pricing
+WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_QuoteItems_Delete @Item_ID INT AS
+DELETE FROM tblQuoteItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_QuoteItems_Profit @Quote_ID INT AS
+SELECT IFNULL(SUM(Price * Quantity), 0) AS Retail, IFNULL(SUM(Cost * Quantity), 0) AS Cost,
+    IFNULL(SUM((Price - Cost) * Quantity), 0) AS Profit
+FROM tblQuoteItems WHERE Quote_ID = @Quote_ID
+GO
+CREATE PROCEDURE sp_Templates_Select @Template_Name VARCHAR(100), @Template_Category VARCHAR(50) AS
+SELECT * FROM tblTemplates WHERE Template_Name = @Template_Name AND Template_Category = @Template_Category
+GO
+CREATE PROCEDURE sp_Templates_Select_All @Template_Category VARCHAR(50) AS
+SELECT * FROM tblTemplates WHERE Template_Category = @Template_Category ORDER BY Template_Name
+GO
 
 
 
