@@ -14,14 +14,6 @@ namespace Library.Tests
 {
     public class QuotesTests
     {
-        private static void NewDb()
-        {
-            var sDb = Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4");
-            File.WriteAllText(sDb, "");
-            new csGlobal().SetLocation(sDb);
-            csData.ExecuteSql(csGlobal.ConnectionString, Library.Migration.SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
-        }
-
         private static csQuotes AddQuote(string number, string customer, string status)
         {
             var q = new csQuotes { Quote_Number = number, Customer_Name = customer, Status = status, Customer_ID = 3, Total = 10m };
@@ -40,7 +32,7 @@ namespace Library.Tests
         [Fact]
         public void J28_AQuoteIsAddedLoadedUpdatedSearchedPrintedAndDeleted()
         {
-            NewDb();
+            TestDb.Create();
             var q = new csQuotes
             {
                 Quote_Number = "Q-1", Customer_ID = 3, Customer_Name = "Ann", Status = "Pending", Inhvoice_ID = 9, Bill_City = "Oslo",
@@ -110,7 +102,7 @@ namespace Library.Tests
         [Fact]
         public void J29_QuoteItemsAreAddedUpdatedListedSearchedAndDeleted_WithTheQuoteProfit()
         {
-            NewDb();
+            TestDb.Create();
             var bolt = new csQuoteItems
             {
                 Quote_ID = 5, Product_ID = 11, Product_Name = "Bolt", SKU = "B-1", Description = "Steel bolt", Quantity = 4, Price = 2.5m,
@@ -163,7 +155,7 @@ namespace Library.Tests
         [Fact]
         public void J31_TemplatesAreFoundByNameAndCategory_ListedByCategory_AndAMissingOneIsReported()
         {
-            NewDb();
+            TestDb.Create();
             csData.ExecuteSql(csGlobal.ConnectionString,
                 "INSERT INTO tblTemplates (Template_Name, Template_File_Name, Template_File_Type, Template_Category) VALUES " +
                 "('Professional 1', 'Quote Professional 1.repx', 'repx', 'Quote'), ('Professional 1', 'Invoice Professional 1.repx', 'repx', 'Invoice'), " +
