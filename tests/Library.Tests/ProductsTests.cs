@@ -13,15 +13,6 @@ namespace Library.Tests
 {
     public class ProductsTests
     {
-        // Temporary until TestDb gets its database helper.
-        private static void NewDb()
-        {
-            var sDb = Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4");
-            File.WriteAllText(sDb, "");
-            new csGlobal().SetLocation(sDb);
-            TaltaTia.csData.ExecuteSql(csGlobal.ConnectionString, Library.Migration.SqlQueryStore.LoadEmbeddedScript("PCInvXE.sql"));
-        }
-
         private static void Sql(string sql)
         {
             TaltaTia.csData.ExecuteSql(csGlobal.ConnectionString, sql);
@@ -54,7 +45,7 @@ namespace Library.Tests
         [Fact]
         public void J18_ProductIsAddedLoadedUpdatedFoundExportedLabelledAndDeleted()
         {
-            NewDb();
+            TestDb.Create();
             long lngCategory = AddCategory("Tools");
             var added = new csProducts
             {
@@ -110,7 +101,7 @@ namespace Library.Tests
         [Fact]
         public void J19_SearchByNameAndSku_DropDown_AndSalesAndPurchaseHistory()
         {
-            NewDb();
+            TestDb.Create();
             var widget = AddProduct("W-1", "Blue Widget", "SKU-W1", 10m, 4m);
             AddProduct("W-2", "Red Widget", "SKU-W2", 20m, 8m);
             AddProduct("W-3", "Old Widget", "SKU-W3", 5m, 1m, 0, "InActive");
@@ -152,7 +143,7 @@ namespace Library.Tests
         [Fact]
         public void J20_CategoriesAreAddedFoundByNameListedUpdatedAndDeleted()
         {
-            NewDb();
+            TestDb.Create();
             long lngTools = AddCategory("Tools");
             AddCategory("Paint");
 
@@ -181,7 +172,7 @@ namespace Library.Tests
         [Fact]
         public void J21_VendorCostIsAddedUpdatedListedBothWaysAndDeleted()
         {
-            NewDb();
+            TestDb.Create();
             var hammer = AddProduct("P-1", "Hammer", "S1", 10m, 5m);
             var saw = AddProduct("P-2", "Saw", "S2", 20m, 9m);
             var acme = AddVendor("Acme");
@@ -212,6 +203,11 @@ namespace Library.Tests
             var ofProduct = new csVendorProducts { Product_ID = hammer.Product_ID };
             ofProduct.SelectVendorsProducts();
             Assert.Equal(new[] { "Acme", "Bolt Co" }, ofProduct.ProductsVendor.Rows.Cast<System.Data.DataRow>().Select(r => r["Vendor"].ToString()));
+            var twin = new csProductVendors { LineNo = link.LineNo };
+            twin.SelectProductVendors();
+            Assert.Equal(5m, twin.Cost);
+            twin.SelectVendorsDrop();
+            Assert.Equal(new[] { "Acme", "Bolt Co" }, twin.VendorsProduct.Rows.Cast<System.Data.DataRow>().Select(r => r["Vendor"].ToString()));
 
             // Acme keeps only the hammer; the link of another vendor stays.
             var keep = new csVendorProducts { Vendor_ID = acme.Vendor_ID, VendorItems = link.LineNo.ToString() };
@@ -234,7 +230,7 @@ namespace Library.Tests
         [Fact]
         public void J22_CsvImportAddsNewProductsAndUpdatesAnExistingOneWithItsCategory()
         {
-            NewDb();
+            TestDb.Create();
             var existing = AddProduct("P-1", "Hammer", "S1", 10m, 5m);
             string sFile = Path.Combine(TestDb.NewDir(), "products.csv");
             File.WriteAllText(sFile, "Product Number,Product Name,SKU,Category,Price,Stock,Taxable\n" +
@@ -274,7 +270,7 @@ namespace Library.Tests
         [Fact]
         public void J23_VendorIsAddedLoadedUpdatedSearchedAndHasABalanceFromItsPOs()
         {
-            NewDb();
+            TestDb.Create();
             var acme = AddVendor("Acme");
             AddVendor("Acme Parts");
             AddVendor("Bolt Co");
