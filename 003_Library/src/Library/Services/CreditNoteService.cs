@@ -11,6 +11,7 @@ using Library.Tools;
 using Library.Tools.Helpers;
 using Settings;
 using Templates;
+using CreditNote = Library.Infrastructure.Models.CreditNote;
 
 namespace Library.Services
 {
@@ -79,8 +80,7 @@ namespace Library.Services
                      OrderBy = "[CreditNote_Number]",
                      OrderByDesc = true
                  };
-            // Each status flag adds its own equality condition on Status, so setting more than one
-            // flag can match nothing.
+            // The ticked statuses are OR'ed together in one condition on Status.
             if (filter.Applied)
             {
                 sql.AddEqualCondition("Status", "Applied");
@@ -437,7 +437,7 @@ namespace Library.Services
             {
                 dataResult.DataOut.WriteXml(Path.Combine(PathHelper.EvraTixData, "CreditNoteReport.xml"), XmlWriteMode.WriteSchema); //puts data into XML
             }
-            return PrepareResult(dataResult, "Error Printing");
+            return PrepareResult(dataResult, "Error Printing", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         #endregion

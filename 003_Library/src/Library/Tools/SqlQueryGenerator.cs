@@ -5,6 +5,7 @@ namespace Library.Tools
     public class SqlQueryGenerator
     {
         private string _sql;
+        private string _close = "";
         public string OrderBy { get; set; }
         public bool OrderByDesc { get; set; }
         public SqlQueryGenerator(SearchFilter filter, string from)
@@ -23,13 +24,14 @@ namespace Library.Tools
 
         private void AddObjectEqualCondition(string field, object value)
         {
-            if (_sql.Contains("And " + field + " ="))
+            if (_sql.Contains("And (" + field + " ="))
             {
                 _sql += " Or " + field + " = " + value;
             }
             else
             {
-                _sql += " And " + field + " = " + value;
+                _sql += _close + " And (" + field + " = " + value;
+                _close = ")";
             }
         }
 
@@ -50,6 +52,7 @@ namespace Library.Tools
 
         public string GetSqlQuery()
         {
+            _sql += _close;
             if(!string.IsNullOrEmpty(OrderBy))
             {
                 _sql += string.Format(" ORDER BY {0} {1}", OrderBy, OrderByDesc ? "Desc" : "");

@@ -1003,6 +1003,136 @@ GO
 
 
 -- ==== Credit notes (issue 12) ====
+CREATE TABLE CreditNote (
+    CreditNote_ID INTEGER PRIMARY KEY,
+    CreditNote_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CreditNote_Date DATETIME,
+    CreditNote_Notes TEXT NOT NULL DEFAULT '',
+    Date_Created DATETIME,
+    Date_Updated DATETIME,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Status VARCHAR(20) NOT NULL DEFAULT 'Unused',
+    Ship_Option FLOAT NOT NULL DEFAULT 0,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Customer_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Phone VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Tax MONEY NOT NULL DEFAULT 0,
+    Tax2 MONEY NOT NULL DEFAULT 0,
+    BalanceDue MONEY NOT NULL DEFAULT 0,
+    Total MONEY NOT NULL DEFAULT 0,
+    Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    Emailed_On DATETIME,
+    Printed_On DATETIME
+)
+GO
+CREATE TABLE CreditNoteItem (
+    Item_ID INTEGER PRIMARY KEY,
+    CreditNote_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT ''
+)
+GO
+CREATE VIEW vw_CreditNote_Search AS
+SELECT c.*, IFNULL((SELECT SUM(p.Payment_Amount) FROM tblPayments p WHERE p.CreditNote_ID = c.CreditNote_ID AND p.Void = 0), 0) AS Payments
+FROM CreditNote c
+GO
+CREATE VIEW vw_CreditNoteItem_Search AS
+SELECT it.Item_ID, it.CreditNote_ID, c.CreditNote_Number, c.Customer_Name, it.Product_ID, it.Product_Number, it.Product_Name, it.SKU, it.Description,
+    it.Quantity, it.Price, it.Price * it.Quantity AS Line_Total
+FROM CreditNoteItem it LEFT JOIN CreditNote c ON c.CreditNote_ID = it.CreditNote_ID
+GO
+CREATE VIEW vw_Report_CreditNote AS
+SELECT c.*, it.Item_ID, it.Product_ID, it.Product_Number, it.Product_Name, it.SKU, it.Description, it.Quantity, it.Price,
+    it.Price * it.Quantity AS Line_Total, it.Taxable, it.Taxable2
+FROM CreditNote c LEFT JOIN CreditNoteItem it ON it.CreditNote_ID = c.CreditNote_ID
+GO
+CREATE PROCEDURE sp_CreditNote_Select @CreditNote_ID INT AS
+SELECT * FROM CreditNote WHERE CreditNote_ID = @CreditNote_ID
+GO
+CREATE PROCEDURE sp_CreditNote_Update @CreditNote_ID INT, @CreditNote_Number VARCHAR(50), @CreditNote_Date DATETIME, @CreditNote_Notes TEXT, @Date_Created DATETIME, @Date_Updated DATETIME, @Customer_ID INT, @EmployeeID INT, @Status VARCHAR(20), @Ship_Option FLOAT, @Ship_Other VARCHAR(100), @Customer_Name VARCHAR(100), @Customer_Number VARCHAR(50), @Customer_Email VARCHAR(100), @Customer_Phone VARCHAR(50), @Bill_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_Street2 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_State VARCHAR(50), @Bill_Zip VARCHAR(20), @Bill_Country VARCHAR(50), @Ship_Address_Same BIT, @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_Street2 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_State VARCHAR(50), @Ship_Zip VARCHAR(20), @Ship_Country VARCHAR(50), @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Template VARCHAR(100), @Emailed_On DATETIME, @Printed_On DATETIME AS
+UPDATE CreditNote SET CreditNote_Number = @CreditNote_Number, CreditNote_Date = @CreditNote_Date, CreditNote_Notes = @CreditNote_Notes,
+    Date_Created = @Date_Created, Date_Updated = @Date_Updated, Customer_ID = @Customer_ID, EmployeeID = @EmployeeID, Status = @Status,
+    Ship_Option = @Ship_Option, Ship_Other = @Ship_Other, Customer_Name = @Customer_Name, Customer_Number = @Customer_Number,
+    Customer_Email = @Customer_Email, Customer_Phone = @Customer_Phone, Bill_Name = @Bill_Name, Bill_Street1 = @Bill_Street1,
+    Bill_Street2 = @Bill_Street2, Bill_City = @Bill_City, Bill_State = @Bill_State, Bill_Zip = @Bill_Zip, Bill_Country = @Bill_Country,
+    Ship_Address_Same = @Ship_Address_Same, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1, Ship_Street2 = @Ship_Street2,
+    Ship_City = @Ship_City, Ship_State = @Ship_State, Ship_Zip = @Ship_Zip, Ship_Country = @Ship_Country, SubTotal = @SubTotal,
+    Shipping = @Shipping, Tax = @Tax, Tax2 = @Tax2, BalanceDue = @BalanceDue, Total = @Total, Tax_Rate = @Tax_Rate, Tax_Rate2 = @Tax_Rate2,
+    Template = @Template, Emailed_On = @Emailed_On, Printed_On = @Printed_On
+WHERE CreditNote_ID = @CreditNote_ID
+GO
+CREATE PROCEDURE sp_CreditNote_Delete @CreditNote_ID INT AS
+DELETE FROM CreditNoteItem WHERE CreditNote_ID = @CreditNote_ID;
+DELETE FROM CreditNote WHERE CreditNote_ID = @CreditNote_ID
+GO
+CREATE PROCEDURE sp_CreditNote_Number_Check @CreditNote_ID INT, @CreditNote_Number VARCHAR(50) AS
+SELECT COUNT(*) AS Column_1 FROM CreditNote WHERE CreditNote_Number = @CreditNote_Number AND CreditNote_ID <> @CreditNote_ID
+GO
+CREATE PROCEDURE sp_CreditNote_Select_Drop_By_Status @Status VARCHAR(20), @Customer_ID INT AS
+SELECT CreditNote_ID, CreditNote_Number, BalanceDue FROM CreditNote WHERE Status = @Status AND Customer_ID = @Customer_ID ORDER BY CreditNote_Number
+GO
+CREATE PROCEDURE sp_CreditNote_Payments_Select_All_List @CreditNote_ID INT AS
+SELECT p.Payment_ID, p.DateCreated AS Payment_Date, p.Payment_Amount, IFNULL(i.Invoice_Number, p.Payment_Type) AS Payment_Where, p.Notes
+FROM tblPayments p LEFT JOIN tblInvoices i ON i.Invoice_ID = p.Invoice_ID WHERE p.CreditNote_ID = @CreditNote_ID ORDER BY p.DateCreated, p.Payment_ID
+GO
+CREATE PROCEDURE sp_CreditNote_CreditNoteItem_Totals @CreditNote_ID INT AS
+SELECT IFNULL((SELECT SUM(Price * Quantity) FROM CreditNoteItem WHERE CreditNote_ID = @CreditNote_ID), 0) AS ItemsTotal,
+    IFNULL((SELECT SUM(Price * Quantity) FROM CreditNoteItem WHERE CreditNote_ID = @CreditNote_ID AND Taxable = 1), 0) AS ItemsTotalTax1,
+    IFNULL((SELECT SUM(Price * Quantity) FROM CreditNoteItem WHERE CreditNote_ID = @CreditNote_ID AND Taxable2 = 1), 0) AS ItemsTotalTax2,
+    IFNULL((SELECT SUM(Payment_Amount) FROM tblPayments WHERE CreditNote_ID = @CreditNote_ID AND Void = 0), 0) AS PaymentTotal
+GO
+CREATE PROCEDURE sp_CreditNoteItem_Select @Item_ID INT AS
+SELECT * FROM CreditNoteItem WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_CreditNoteItem_Select_List_By_CreditNote_ID @CreditNote_ID INT AS
+SELECT Item_ID, Product_ID, Product_Number, Product_Name, SKU, Description, Quantity, Price, Price * Quantity AS Total, Taxable, Taxable2
+FROM CreditNoteItem WHERE CreditNote_ID = @CreditNote_ID ORDER BY Item_ID
+GO
+CREATE PROCEDURE sp_CreditNoteItem_Insert @Item_ID INT, @CreditNote_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Default_Pricing VARCHAR(10) AS
+INSERT INTO CreditNoteItem (CreditNote_ID, Product_ID, Product_Number, Product_Name, SKU, Description, Quantity, Price, Cost, Taxable, Taxable2, Default_Pricing)
+VALUES (@CreditNote_ID, @Product_ID, @Product_Number, @Product_Name, @SKU, @Description, @Quantity, @Price, @Cost, @Taxable, @Taxable2, @Default_Pricing);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_CreditNoteItem_Update @Item_ID INT, @CreditNote_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Default_Pricing VARCHAR(10) AS
+UPDATE CreditNoteItem SET CreditNote_ID = @CreditNote_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name,
+    SKU = @SKU, Description = @Description, Quantity = @Quantity, Price = @Price, Cost = @Cost, Taxable = @Taxable, Taxable2 = @Taxable2,
+    Default_Pricing = @Default_Pricing
+WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_CreditNoteItem_Delete @Item_ID INT AS
+DELETE FROM CreditNoteItem WHERE Item_ID = @Item_ID
+GO
 
 
 
