@@ -1143,5 +1143,85 @@ GO
 
 
 -- ==== Employees (issue 14) ====
+CREATE TABLE tblEmployees (
+    EmployeeId INTEGER PRIMARY KEY,
+    PayTypeID INT NOT NULL DEFAULT 0,
+    Supervisor VARCHAR(50) NOT NULL DEFAULT '',
+    SearchKey VARCHAR(50) NOT NULL DEFAULT '',
+    Firstname VARCHAR(50) NOT NULL DEFAULT '',
+    Middlename VARCHAR(50) NOT NULL DEFAULT '',
+    Lastname VARCHAR(50) NOT NULL DEFAULT '',
+    JrSr VARCHAR(10) NOT NULL DEFAULT '',
+    Addr1 VARCHAR(100) NOT NULL DEFAULT '',
+    Addr2 VARCHAR(100) NOT NULL DEFAULT '',
+    City VARCHAR(50) NOT NULL DEFAULT '',
+    State VARCHAR(50) NOT NULL DEFAULT '',
+    country VARCHAR(50) NOT NULL DEFAULT '',
+    Zip VARCHAR(20) NOT NULL DEFAULT '',
+    SSNNo VARCHAR(20) NOT NULL DEFAULT '',
+    HomePhone VARCHAR(30) NOT NULL DEFAULT '',
+    FaxPhone VARCHAR(30) NOT NULL DEFAULT '',
+    EmailAddr VARCHAR(100) NOT NULL DEFAULT '',
+    SexMale BIT NOT NULL DEFAULT 0,
+    BirthDate DATETIME,
+    HireDate DATETIME,
+    TerminationDate DATETIME,
+    LastReview DATETIME,
+    NextReview DATETIME,
+    EmergNotify VARCHAR(100) NOT NULL DEFAULT '',
+    Pay MONEY NOT NULL DEFAULT 0,
+    CurrentStatus VARCHAR(50) NOT NULL DEFAULT '',
+    Comments TEXT NOT NULL DEFAULT '',
+    Active BIT NOT NULL DEFAULT 0,
+    UserID VARCHAR(50) NOT NULL DEFAULT '',
+    CommissionRate DECIMAL(10,4) NOT NULL DEFAULT 0,
+    SalesLicense VARCHAR(50) NOT NULL DEFAULT '',
+    SecLevel VARCHAR(20) NOT NULL DEFAULT '',
+    EmpUserName VARCHAR(50) NOT NULL DEFAULT '',
+    EmpPassword VARCHAR(50) NOT NULL DEFAULT '',
+    Title VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_Employees_Select @EmployeeId INT AS
+SELECT EmployeeId, PayTypeID, Supervisor, SearchKey, Firstname, Middlename, Lastname, JrSr, Addr1,
+    Addr2, City, State, country, Zip, SSNNo, HomePhone, FaxPhone,
+    EmailAddr, SexMale, BirthDate, HireDate, TerminationDate, LastReview, NextReview, EmergNotify,
+    Pay, CurrentStatus, Comments, Active, UserID, CommissionRate, SalesLicense, SecLevel,
+    EmpUserName, EmpPassword, Title
+FROM tblEmployees WHERE EmployeeId = @EmployeeId
+GO
+CREATE PROCEDURE sp_Employees_Select_All AS
+SELECT EmployeeId, Firstname AS [First Name], Lastname AS [Last Name], Title, HomePhone AS Phone, EmailAddr AS Email
+FROM tblEmployees ORDER BY Lastname, Firstname
+GO
+CREATE PROCEDURE sp_Employees_Select_Drop AS
+SELECT EmployeeId, Firstname || ' ' || Lastname AS Employee FROM tblEmployees WHERE Active = 1 ORDER BY Lastname, Firstname
+GO
+CREATE PROCEDURE sp_Employees_Insert @EmployeeId INT, @PayTypeID INT, @Supervisor VARCHAR(50), @SearchKey VARCHAR(50), @Firstname VARCHAR(50), @Middlename VARCHAR(50), @Lastname VARCHAR(50), @JrSr VARCHAR(10), @Addr1 VARCHAR(100), @Addr2 VARCHAR(100), @City VARCHAR(50), @State VARCHAR(50), @country VARCHAR(50), @Zip VARCHAR(20), @SSNNo VARCHAR(20), @HomePhone VARCHAR(30), @FaxPhone VARCHAR(30), @EmailAddr VARCHAR(100), @SexMale BIT, @BirthDate DATETIME, @HireDate DATETIME, @TerminationDate DATETIME, @LastReview DATETIME, @NextReview DATETIME, @EmergNotify VARCHAR(100), @Pay MONEY, @CurrentStatus VARCHAR(50), @Comments TEXT, @Active BIT, @UserID VARCHAR(50), @CommissionRate DECIMAL(10,4), @SalesLicense VARCHAR(50), @SecLevel VARCHAR(20), @EmpUserName VARCHAR(50), @EmpPassword VARCHAR(50), @Title VARCHAR(50) AS
+INSERT INTO tblEmployees (PayTypeID, Supervisor, SearchKey, Firstname, Middlename, Lastname, JrSr, Addr1,
+    Addr2, City, State, country, Zip, SSNNo, HomePhone, FaxPhone,
+    EmailAddr, SexMale, BirthDate, HireDate, TerminationDate, LastReview, NextReview, EmergNotify,
+    Pay, CurrentStatus, Comments, Active, UserID, CommissionRate, SalesLicense, SecLevel,
+    EmpUserName, EmpPassword, Title)
+VALUES (@PayTypeID, @Supervisor, @SearchKey, @Firstname, @Middlename, @Lastname, @JrSr, @Addr1,
+    @Addr2, @City, @State, @country, @Zip, @SSNNo, @HomePhone, @FaxPhone,
+    @EmailAddr, @SexMale, @BirthDate, @HireDate, @TerminationDate, @LastReview, @NextReview, @EmergNotify,
+    @Pay, @CurrentStatus, @Comments, @Active, @UserID, @CommissionRate, @SalesLicense, @SecLevel,
+    @EmpUserName, @EmpPassword, @Title);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Employees_Update @EmployeeId INT, @PayTypeID INT, @Supervisor VARCHAR(50), @SearchKey VARCHAR(50), @Firstname VARCHAR(50), @Middlename VARCHAR(50), @Lastname VARCHAR(50), @JrSr VARCHAR(10), @Addr1 VARCHAR(100), @Addr2 VARCHAR(100), @City VARCHAR(50), @State VARCHAR(50), @country VARCHAR(50), @Zip VARCHAR(20), @SSNNo VARCHAR(20), @HomePhone VARCHAR(30), @FaxPhone VARCHAR(30), @EmailAddr VARCHAR(100), @SexMale BIT, @BirthDate DATETIME, @HireDate DATETIME, @TerminationDate DATETIME, @LastReview DATETIME, @NextReview DATETIME, @EmergNotify VARCHAR(100), @Pay MONEY, @CurrentStatus VARCHAR(50), @Comments TEXT, @Active BIT, @UserID VARCHAR(50), @CommissionRate DECIMAL(10,4), @SalesLicense VARCHAR(50), @SecLevel VARCHAR(20), @EmpUserName VARCHAR(50), @EmpPassword VARCHAR(50), @Title VARCHAR(50) AS
+UPDATE tblEmployees SET PayTypeID = @PayTypeID, Supervisor = @Supervisor, SearchKey = @SearchKey, Firstname = @Firstname, Middlename = @Middlename,
+    Lastname = @Lastname, JrSr = @JrSr, Addr1 = @Addr1, Addr2 = @Addr2, City = @City,
+    State = @State, country = @country, Zip = @Zip, SSNNo = @SSNNo, HomePhone = @HomePhone,
+    FaxPhone = @FaxPhone, EmailAddr = @EmailAddr, SexMale = @SexMale, BirthDate = @BirthDate, HireDate = @HireDate,
+    TerminationDate = @TerminationDate, LastReview = @LastReview, NextReview = @NextReview, EmergNotify = @EmergNotify, Pay = @Pay,
+    CurrentStatus = @CurrentStatus, Comments = @Comments, Active = @Active, UserID = @UserID, CommissionRate = @CommissionRate,
+    SalesLicense = @SalesLicense, SecLevel = @SecLevel, EmpUserName = @EmpUserName, EmpPassword = @EmpPassword, Title = @Title
+WHERE EmployeeId = @EmployeeId
+GO
+CREATE PROCEDURE sp_Employees_Delete @EmployeeId INT AS
+DELETE FROM tblEmployees WHERE EmployeeId = @EmployeeId
+GO
 
 
