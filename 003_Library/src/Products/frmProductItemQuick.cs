@@ -79,9 +79,9 @@ namespace Products
                     this.txtQuantity.Text = "1";
                 }
                 frmProductItem item = new frmProductItem(this._productItemType, this._id);
-                // The item number and the description are each passed twice, and the tax 1 box
-                // fills both tax arguments, so the tax 2 box never reaches SetUpItem.
-                item.SetUpItem(this.txtQuantity.Text, this.txtProductPrice.Value, this.txtProductCost.Value, this.txtProductNumber.Text, this.txtProductNumber.Text, this.txtProductDescription.Text, this.txtProductDescription.Text, this.chkProductTaxable1.Checked, this.chkProductTaxable1.Checked, true);
+                // The item number and the description are each passed twice: as number and SKU,
+                // and as name and description.
+                item.SetUpItem(this.txtQuantity.Text, this.txtProductPrice.Value, this.txtProductCost.Value, this.txtProductNumber.Text, this.txtProductNumber.Text, this.txtProductDescription.Text, this.txtProductDescription.Text, this.chkProductTaxable1.Checked, this.chkProductTaxable2.Checked, true);
                 item.PricingLevel = "A";
                 item.MoveItemToObject();
                 // Item_ID and Product_ID are set only on this path; after Cancel or a failed check

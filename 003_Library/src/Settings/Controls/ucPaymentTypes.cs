@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Library.Classes;
-using Library.DAO;
 using Library.Tools;
 using Infragistics.Win;
 using Infragistics.Win.Misc;

@@ -6,6 +6,7 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Misc;
 using Infragistics.Win;
 using Products;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Vendors.Controls
 {
