@@ -38,9 +38,15 @@ namespace Library.Tests
         }
 
         // Clicks a toolbar button whose handler opens a modal dialog (a message box or an edit form),
-        // and lets answer deal with the dialog once it shows. A further dialog (an error message) is
-        // cancelled, so that a failure ends the test instead of waiting for a user.
+        // and lets answer deal with the dialog once it shows.
         private static void ClickWithDialog(Control owner, string button, Action<Form> answer)
+        {
+            WithDialog(() => Find<ToolStrip>(owner, "tsVendors").Items[button].PerformClick(), answer);
+        }
+
+        // Runs act, which opens a modal dialog that answer deals with. A further dialog (an error
+        // message) is cancelled, so that a failure ends the test instead of waiting for a user.
+        private static void WithDialog(Action act, Action<Form> answer)
         {
             var timer = new Timer { Interval = 50 };
             bool blAnswered = false;
@@ -58,7 +64,7 @@ namespace Library.Tests
                 answer(dialog);
             };
             timer.Start();
-            Find<ToolStrip>(owner, "tsVendors").Items[button].PerformClick();
+            act();
             timer.Dispose();
         }
 
@@ -156,6 +162,115 @@ namespace Library.Tests
                 Select(ugEmployees, 0);
                 ClickWithDialog(employees, "tsbDeleteEmployee", d => d.DialogResult = DialogResult.Yes);
                 Assert.Equal(new[] { "Cole", "Lee" }, Column(ugEmployees, 2));
+            }
+        }
+
+        private static long AddProduct(string number, string name, decimal cost)
+        {
+            var product = new csProducts { Product_Number = number, Product_Name = name, Cost = cost, Stock = 10, Status = "Active" };
+            product.InsertProducts();
+            return product.Product_ID;
+        }
+
+        private static DataTable VendorLines(long vendorId)
+        {
+            var lines = new csVendorProducts { Vendor_ID = vendorId };
+            lines.SelectProductsVendor();
+            return lines.ProductsVendor;
+        }
+
+        [Fact]
+        public void J24_VendorProductsGridListsTheVendorsProducts_AndSavesEditsAddsAndDeletes()
+        {
+            TestDb.Create();
+            long lngNail = AddProduct("N1", "Nail", 0.1m), lngSaw = AddProduct("S1", "Saw", 12m), lngTape = AddProduct("T1", "Tape", 2m);
+            var vendor = new csVendors { Company_Name = "Acme" };
+            vendor.InsertVendors();
+            new csVendorProducts { Vendor_ID = vendor.Vendor_ID, Product_ID = lngNail, Cost = 0.08m }.InsertProductVendors();
+            new csVendorProducts { Vendor_ID = 99, Product_ID = lngSaw, Cost = 11m }.InsertProductVendors();
+
+            using (var form = new Form())
+            {
+                var control = new ucVendorProducts { Dock = DockStyle.Fill };
+                form.Controls.Add(control);
+                form.Show();
+                control.Vendor_ID = vendor.Vendor_ID;
+                var grid = Find<UltraGrid>(control, "ugVendorProducts");
+                Assert.Equal(new[] { "Nail" }, Column(grid, 3));
+                Assert.Equal("N1", grid.Rows[0].Cells[2].Text);
+
+                // Values written to the grid's data source, as the grid writes a row the user leaves. A
+                // new row is added to the source first (the add row of Mono's DataGridView is unreliable).
+                var table = (DataTable)grid.DataSource;
+                table.Rows[0]["Cost"] = 0.09m;
+                table.Rows.Add();
+                table.Rows[1]["Item"] = lngSaw;
+                Application.DoEvents();
+                Assert.Equal(new object[] { "Nail", 0.09m, "Saw", 12m },
+                             VendorLines(vendor.Vendor_ID).Rows.Cast<DataRow>().SelectMany(r => new[] { r["Product_Name"], r["Cost"] }));
+                Assert.Equal(new[] { "Nail", "Saw" }, Column(grid, 3));
+
+                // A product that is not in the catalogue is refused and its row removed.
+                bool blTold = false;
+                WithDialog(() =>
+                {
+                    table.Rows.Add();
+                    table.Rows[2]["Item"] = 999;
+                    Application.DoEvents();
+                }, d => { blTold = true; d.DialogResult = DialogResult.OK; });
+                Application.DoEvents();
+                Assert.True(blTold);
+                Assert.Equal(2, grid.Rows.Count);
+
+                table.Rows[0].Delete();
+                Application.DoEvents();
+                Assert.Equal(new[] { "Saw" }, VendorLines(vendor.Vendor_ID).Rows.Cast<DataRow>().Select(r => r["Product_Name"]));
+                Assert.Equal(1, VendorLines(99).Rows.Count);
+            }
+        }
+
+        private static frmProductItemQuick Quick(ProductItemTypeEnum type, long id, string number, string quantity, bool tax1)
+        {
+            var dialog = new frmProductItemQuick(type, id) { Item_Number = number };
+            dialog.txtProductDescription.Text = "Fitting " + number;
+            dialog.txtQuantity.Text = quantity;
+            dialog.txtProductPrice.Text = "15.50";
+            dialog.txtProductCost.Text = "6";
+            dialog.chkProductTaxable1.Checked = tax1;
+            dialog.Show();
+            Find<Button>(dialog, "cmdOK").PerformClick();
+            return dialog;
+        }
+
+        [Fact]
+        public void J25_QuickDialogMakesALineItemFromTheValuesEntered_WithBothTaxFlagsAsTicked()
+        {
+            TestDb.Create();
+            long lngSaw = AddProduct("S1", "Saw", 12m);
+            // The settings tick the tax 2 box of a new dialog.
+            TaltaTia.csData.ExecuteSql(csGlobal.ConnectionString, "UPDATE tblSettings SET Product_Tax_2_Default = 1");
+
+            // A catalogue number links the line to its product, whose stock follows the quantity.
+            using (var dialog = Quick(ProductItemTypeEnum.Invoice, 7, "S1", "2", false))
+            {
+                var item = new csInvoiceItem { Item_ID = dialog.Item_ID };
+                item.Select();
+                Assert.Equal(new object[] { 7L, lngSaw, "S1", "S1", "Fitting S1", "Fitting S1", 2m, 15.5m, 6m, false, true, "A" },
+                             new object[] { item.Invoice_ID, item.Product_ID, item.Product_Number, item.SKU, item.Product_Name, item.Description,
+                                            item.Quantity, item.Price, item.Cost, item.Taxable, item.Taxable2, item.Default_Pricing });
+                Assert.Equal(lngSaw, dialog.Product_ID);
+                var saw = new csProducts { Product_ID = lngSaw };
+                saw.SelectProducts();
+                Assert.Equal(8, saw.Stock);
+            }
+
+            // An ad-hoc number has no product; a blank quantity is one.
+            using (var dialog = Quick(ProductItemTypeEnum.Quote, 3, "X9", "", true))
+            {
+                var item = new csQuoteItems { Item_ID = dialog.Item_ID };
+                item.SelectQuoteItems();
+                Assert.Equal(new object[] { 3L, 0L, "X9", 1m, true, true }, new object[] { item.Quote_ID, item.Product_ID, item.Product_Number, item.Quantity, item.Taxable, item.Taxable2 });
+                Assert.Equal(0, dialog.Product_ID);
             }
         }
     }
