@@ -792,10 +792,9 @@ namespace PurchaseOrder
 
             foreach (var customFields in customFieldIdentificatorsGroup)
             {
-                // Product fields are loaded for every group with no ContainsKey check, unlike
-                // invoices and customers. A product that appears on several lines is loaded once
-                // for each line.
-                settingsService.LoadAndStoreCustomFields(dictionaryOfProductsCustomFields, CustomFieldType.Product, customFields.Product_ID);
+                // A product that appears on several lines is loaded only once.
+                if (!dictionaryOfProductsCustomFields.ContainsKey(customFields.Product_ID))
+                    settingsService.LoadAndStoreCustomFields(dictionaryOfProductsCustomFields, CustomFieldType.Product, customFields.Product_ID);
 
                 // An Invoice_ID of 0 means the line has no invoice. Customer fields are only
                 // looked up inside this branch, so a line without an invoice never contributes

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using Library.Tools;
 using TaltaTia;
-using InterfacePopulate = Library.Infrastructure.Interface.IPopulate;
 
 namespace PurchaseOrder
 {

@@ -61,7 +61,7 @@ namespace PurchaseOrder
                 string strSQL = "";
 
                 strSQL = strSQL + "Select Top " + sRecords;
-                strSQL = strSQL + "PO_ID ";
+                strSQL = strSQL + " PO_ID ";
                 strSQL = strSQL + ", PO_Number as [PO Number] ";
                 strSQL = strSQL + ", PO_Date as [Order Date] ";
                 strSQL = strSQL + ", PO_Status as [Status] ";

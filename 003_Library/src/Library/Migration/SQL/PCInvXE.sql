@@ -998,6 +998,210 @@ CREATE TABLE tblPOItemsOrdered (
     DiscPercent BIT NOT NULL DEFAULT 0
 )
 GO
+CREATE TABLE tblPOItemsReceived (
+    PO_Receive_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Vendor_Code VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Date_Received DATETIME,
+    Item_Received BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPOItemsReturned (
+    PO_Return_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Vendor_Code VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Discount MONEY NOT NULL DEFAULT 0,
+    Unit_Price MONEY NOT NULL DEFAULT 0,
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    DiscPercent BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPOItemsUnstock (
+    PO_Unstock_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Date_Unstocked DATETIME,
+    Item_Unstocked BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPOPayments (
+    PO_Payment_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    DateCreated DATETIME,
+    Payment_Type VARCHAR(50) NOT NULL DEFAULT '',
+    Payment_Amount MONEY NOT NULL DEFAULT 0,
+    Check_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Name VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_City VARCHAR(50) NOT NULL DEFAULT '',
+    CC_State VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    CC_Country VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Auth_ID VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Exp_Month VARCHAR(10) NOT NULL DEFAULT '',
+    CC_Exp_Year VARCHAR(10) NOT NULL DEFAULT '',
+    CC_CVV2 VARCHAR(10) NOT NULL DEFAULT '',
+    Notes TEXT NOT NULL DEFAULT '',
+    Void BIT NOT NULL DEFAULT 0,
+    Transaction_Log TEXT NOT NULL DEFAULT '',
+    Payment_Applied MONEY NOT NULL DEFAULT 0
+)
+GO
+CREATE PROCEDURE sp_PO_Select @PO_ID INT AS
+SELECT * FROM tblPO WHERE PO_ID = @PO_ID
+GO
+CREATE PROCEDURE sp_PO_Select_All AS
+SELECT * FROM tblPO ORDER BY PO_Number
+GO
+CREATE PROCEDURE sp_PO_Insert @PO_ID INT, @Vendor_ID INT, @Invoice_ID INT, @EmployeeID INT, @PO_Number VARCHAR(50), @Invoice_Number VARCHAR(50), @PO_Date_Created DATETIME, @PO_Date_Updated DATETIME, @PO_Status VARCHAR(20), @Vendor_Email VARCHAR(100), @Vendor_Name VARCHAR(100), @Vendor_Phone VARCHAR(30), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zip VARCHAR(20), @PO_Notes TEXT, @PO_SubTotal MONEY, @PO_Shipping MONEY, @PO_Tax MONEY, @PO_Tax2 MONEY, @PO_BalanceDue MONEY, @PO_Total MONEY, @Ship_Option FLOAT, @Terms VARCHAR(50), @PO_Date DATETIME, @PO_Pay_By DATETIME, @Ship_Other VARCHAR(100), @PO_Printed_On DATETIME, @Ship_Address_Same BIT, @PO_Tax_Rate FLOAT, @PO_Tax_Rate2 FLOAT, @Template VARCHAR(100), @BillTo_Text TEXT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100) AS
+INSERT INTO tblPO (Vendor_ID, Invoice_ID, EmployeeID, PO_Number, Invoice_Number, PO_Date_Created, PO_Date_Updated, PO_Status, Vendor_Email, Vendor_Name,
+    Vendor_Phone, Bill_Street1, Bill_City, Bill_Street2, Bill_State, Bill_State_Other, Bill_Country, Bill_Zip, Ship_Name, Ship_Street1,
+    Ship_City, Ship_Street2, Ship_State, Ship_State_Other, Ship_Country, Ship_Zip, PO_Notes, PO_SubTotal, PO_Shipping, PO_Tax, PO_Tax2,
+    PO_BalanceDue, PO_Total, Ship_Option, Terms, PO_Date, PO_Pay_By, Ship_Other, PO_Printed_On, Ship_Address_Same, PO_Tax_Rate, PO_Tax_Rate2,
+    Template, BillTo_Text, ShipTo_Text, Bill_Name)
+VALUES (@Vendor_ID, @Invoice_ID, @EmployeeID, @PO_Number, @Invoice_Number, @PO_Date_Created, @PO_Date_Updated, @PO_Status, @Vendor_Email,
+    @Vendor_Name, @Vendor_Phone, @Bill_Street1, @Bill_City, @Bill_Street2, @Bill_State, @Bill_State_Other, @Bill_Country, @Bill_Zip,
+    @Ship_Name, @Ship_Street1, @Ship_City, @Ship_Street2, @Ship_State, @Ship_State_Other, @Ship_Country, @Ship_Zip, @PO_Notes, @PO_SubTotal,
+    @PO_Shipping, @PO_Tax, @PO_Tax2, @PO_BalanceDue, @PO_Total, @Ship_Option, @Terms, @PO_Date, @PO_Pay_By, @Ship_Other, @PO_Printed_On,
+    @Ship_Address_Same, @PO_Tax_Rate, @PO_Tax_Rate2, @Template, @BillTo_Text, @ShipTo_Text, @Bill_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_PO_Update @PO_ID INT, @Vendor_ID INT, @Invoice_ID INT, @EmployeeID INT, @PO_Number VARCHAR(50), @Invoice_Number VARCHAR(50), @PO_Date_Created DATETIME, @PO_Date_Updated DATETIME, @PO_Status VARCHAR(20), @Vendor_Email VARCHAR(100), @Vendor_Name VARCHAR(100), @Vendor_Phone VARCHAR(30), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zip VARCHAR(20), @PO_Notes TEXT, @PO_SubTotal MONEY, @PO_Shipping MONEY, @PO_Tax MONEY, @PO_Tax2 MONEY, @PO_BalanceDue MONEY, @PO_Total MONEY, @Ship_Option FLOAT, @Terms VARCHAR(50), @PO_Date DATETIME, @PO_Pay_By DATETIME, @Ship_Other VARCHAR(100), @PO_Printed_On DATETIME, @Ship_Address_Same BIT, @PO_Tax_Rate FLOAT, @PO_Tax_Rate2 FLOAT, @Template VARCHAR(100), @BillTo_Text TEXT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100) AS
+UPDATE tblPO SET Vendor_ID = @Vendor_ID, Invoice_ID = @Invoice_ID, EmployeeID = @EmployeeID, PO_Number = @PO_Number, Invoice_Number = @Invoice_Number,
+    PO_Date_Created = @PO_Date_Created, PO_Date_Updated = @PO_Date_Updated, PO_Status = @PO_Status, Vendor_Email = @Vendor_Email,
+    Vendor_Name = @Vendor_Name, Vendor_Phone = @Vendor_Phone, Bill_Street1 = @Bill_Street1, Bill_City = @Bill_City,
+    Bill_Street2 = @Bill_Street2, Bill_State = @Bill_State, Bill_State_Other = @Bill_State_Other, Bill_Country = @Bill_Country,
+    Bill_Zip = @Bill_Zip, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1, Ship_City = @Ship_City, Ship_Street2 = @Ship_Street2,
+    Ship_State = @Ship_State, Ship_State_Other = @Ship_State_Other, Ship_Country = @Ship_Country, Ship_Zip = @Ship_Zip, PO_Notes = @PO_Notes,
+    PO_SubTotal = @PO_SubTotal, PO_Shipping = @PO_Shipping, PO_Tax = @PO_Tax, PO_Tax2 = @PO_Tax2, PO_BalanceDue = @PO_BalanceDue,
+    PO_Total = @PO_Total, Ship_Option = @Ship_Option, Terms = @Terms, PO_Date = @PO_Date, PO_Pay_By = @PO_Pay_By, Ship_Other = @Ship_Other,
+    PO_Printed_On = @PO_Printed_On, Ship_Address_Same = @Ship_Address_Same, PO_Tax_Rate = @PO_Tax_Rate, PO_Tax_Rate2 = @PO_Tax_Rate2,
+    Template = @Template, BillTo_Text = @BillTo_Text, ShipTo_Text = @ShipTo_Text, Bill_Name = @Bill_Name
+WHERE PO_ID = @PO_ID
+GO
+CREATE PROCEDURE sp_PO_Delete @PO_ID INT AS
+DELETE FROM tblPOItemsOrdered WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOItemsReceived WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOItemsReturned WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOItemsUnstock WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOPayments WHERE PO_ID = @PO_ID;
+DELETE FROM tblPO WHERE PO_ID = @PO_ID
+GO
+CREATE PROCEDURE sp_PO_Select_Print @PO_ID INT AS
+SELECT p.*, i.Customer_ID, it.PO_Order_Item_ID, it.Product_ID, it.Product_Number, it.Product_Name, it.Vendor_Code, it.Quantity, it.Discount,
+    it.Unit_Price, it.SubTotal, it.DiscPercent
+FROM tblPO p LEFT JOIN tblPOItemsOrdered it ON it.PO_ID = p.PO_ID LEFT JOIN tblInvoices i ON i.Invoice_ID = p.Invoice_ID
+WHERE p.PO_ID = @PO_ID ORDER BY it.PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Select @PO_Order_Item_ID INT AS
+SELECT * FROM tblPOItemsOrdered WHERE PO_Order_Item_ID = @PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Select_All AS
+SELECT * FROM tblPOItemsOrdered ORDER BY PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsOrdered WHERE PO_ID = @PO_ID ORDER BY PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Insert @PO_Order_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+INSERT INTO tblPOItemsOrdered (PO_ID, Product_ID, Product_Number, Product_Name, Vendor_Code, Quantity, Discount, Unit_Price, SubTotal, DiscPercent)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Product_Name, @Vendor_Code, @Quantity, @Discount, @Unit_Price, @SubTotal, @DiscPercent);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Update @PO_Order_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+UPDATE tblPOItemsOrdered SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name, Vendor_Code = @Vendor_Code,
+    Quantity = @Quantity, Discount = @Discount, Unit_Price = @Unit_Price, SubTotal = @SubTotal, DiscPercent = @DiscPercent
+WHERE PO_Order_Item_ID = @PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Select @PO_Receive_Item_ID INT AS
+SELECT * FROM tblPOItemsReceived WHERE PO_Receive_Item_ID = @PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Select_All AS
+SELECT * FROM tblPOItemsReceived ORDER BY PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsReceived WHERE PO_ID = @PO_ID ORDER BY PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Insert @PO_Receive_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Date_Received DATETIME,, @Item_Received BIT AS
+INSERT INTO tblPOItemsReceived (PO_ID, Product_ID, Product_Number, Vendor_Code, Quantity, Date_Received, Item_Received)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Vendor_Code, @Quantity, @Date_Received, @Item_Received);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsReceived_Update @PO_Receive_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Date_Received DATETIME,, @Item_Received BIT AS
+UPDATE tblPOItemsReceived SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Vendor_Code = @Vendor_Code, Quantity = @Quantity,
+    Date_Received = @Date_Received, Item_Received = @Item_Received
+WHERE PO_Receive_Item_ID = @PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Select @PO_Return_Item_ID INT AS
+SELECT * FROM tblPOItemsReturned WHERE PO_Return_Item_ID = @PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Select_All AS
+SELECT * FROM tblPOItemsReturned ORDER BY PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsReturned WHERE PO_ID = @PO_ID ORDER BY PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Insert @PO_Return_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+INSERT INTO tblPOItemsReturned (PO_ID, Product_ID, Product_Number, Vendor_Code, Quantity, Discount, Unit_Price, SubTotal, DiscPercent)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Vendor_Code, @Quantity, @Discount, @Unit_Price, @SubTotal, @DiscPercent);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsReturned_Update @PO_Return_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+UPDATE tblPOItemsReturned SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Vendor_Code = @Vendor_Code, Quantity = @Quantity,
+    Discount = @Discount, Unit_Price = @Unit_Price, SubTotal = @SubTotal, DiscPercent = @DiscPercent
+WHERE PO_Return_Item_ID = @PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Select @PO_Unstock_Item_ID INT AS
+SELECT * FROM tblPOItemsUnstock WHERE PO_Unstock_Item_ID = @PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Select_All AS
+SELECT * FROM tblPOItemsUnstock ORDER BY PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsUnstock WHERE PO_ID = @PO_ID ORDER BY PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Insert @PO_Unstock_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Quantity DECIMAL, @Date_Unstocked DATETIME,, @Item_Unstocked BIT AS
+INSERT INTO tblPOItemsUnstock (PO_ID, Product_ID, Product_Number, Quantity, Date_Unstocked, Item_Unstocked)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Quantity, @Date_Unstocked, @Item_Unstocked);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Update @PO_Unstock_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Quantity DECIMAL, @Date_Unstocked DATETIME,, @Item_Unstocked BIT AS
+UPDATE tblPOItemsUnstock SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Quantity = @Quantity, Date_Unstocked = @Date_Unstocked,
+    Item_Unstocked = @Item_Unstocked
+WHERE PO_Unstock_Item_ID = @PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POPayments_Select @PO_Payment_ID INT AS
+SELECT * FROM tblPOPayments WHERE PO_Payment_ID = @PO_Payment_ID
+GO
+CREATE PROCEDURE sp_POPayments_Select_All AS
+SELECT * FROM tblPOPayments ORDER BY PO_Payment_ID
+GO
+CREATE PROCEDURE sp_POPayments_Select_All_List @PO_ID INT AS
+SELECT * FROM tblPOPayments WHERE PO_ID = @PO_ID ORDER BY PO_Payment_ID
+GO
+CREATE PROCEDURE sp_POPayments_Insert @PO_Payment_ID INT, @PO_ID INT, @DateCreated DATETIME,, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY AS
+INSERT INTO tblPOPayments (PO_ID, DateCreated, Payment_Type, Payment_Amount, Check_Number, CC_Name, CC_Street1, CC_Street2, CC_City, CC_State, CC_Zip, CC_Country,
+    CC_Auth_ID, CC_Number, CC_Exp_Month, CC_Exp_Year, CC_CVV2, Notes, Void, Transaction_Log, Payment_Applied)
+VALUES (@PO_ID, @DateCreated, @Payment_Type, @Payment_Amount, @Check_Number, @CC_Name, @CC_Street1, @CC_Street2, @CC_City, @CC_State, @CC_Zip,
+    @CC_Country, @CC_Auth_ID, @CC_Number, @CC_Exp_Month, @CC_Exp_Year, @CC_CVV2, @Notes, @Void, @Transaction_Log, @Payment_Applied);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POPayments_Update @PO_Payment_ID INT, @PO_ID INT, @DateCreated DATETIME,, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY AS
+UPDATE tblPOPayments SET PO_ID = @PO_ID, DateCreated = @DateCreated, Payment_Type = @Payment_Type, Payment_Amount = @Payment_Amount, Check_Number = @Check_Number,
+    CC_Name = @CC_Name, CC_Street1 = @CC_Street1, CC_Street2 = @CC_Street2, CC_City = @CC_City, CC_State = @CC_State, CC_Zip = @CC_Zip,
+    CC_Country = @CC_Country, CC_Auth_ID = @CC_Auth_ID, CC_Number = @CC_Number, CC_Exp_Month = @CC_Exp_Month, CC_Exp_Year = @CC_Exp_Year,
+    CC_CVV2 = @CC_CVV2, Notes = @Notes, Void = @Void, Transaction_Log = @Transaction_Log, Payment_Applied = @Payment_Applied
+WHERE PO_Payment_ID = @PO_Payment_ID
+GO
 
 
 
