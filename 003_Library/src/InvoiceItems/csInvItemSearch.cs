@@ -91,7 +91,7 @@ namespace InvoiceItems
                 strSQL = strSQL + "    , Price ";
                 strSQL = strSQL + "    , Price * Quantity as [Line Total] ";
                 strSQL = strSQL + " From tblInvoiceItems ";
-                strSQL = strSQL + "WHERE " + sSearchBy.ToString() + " " + sSearchOperator.ToString() + " " + sSearchText.ToString();
+                strSQL = strSQL + "WHERE " + sSearchBy.ToString() + " " + (sSearchOperator.Contains("<value>") ? sSearchOperator.Replace("<value>", sSearchText.Replace("'", "''")) : sSearchOperator.ToString() + " " + sSearchText.ToString());
                 strSQL = strSQL + " Order By Item_Order ";
                 return strSQL;
             }
