@@ -6,7 +6,8 @@
 //   result of its last SELECT is what an adapter fills.
 // - A procedure runs by name (CommandType.StoredProcedure: parameters matched by name, undeclared ones ignored,
 //   missing ones NULL) or from text "sp_Name 5, 'x'" (arguments by position).
-// - T-SQL that SQLite lacks is translated: SELECT TOP n, ISNULL, @@IDENTITY, GETDATE().
+// - T-SQL that SQLite lacks is translated: SELECT TOP n, ISNULL, @@IDENTITY, GETDATE(), and date literals
+//   'MM/dd/yyyy HH:mm' (the reports' ranges, also as procedure arguments) become the stored form 'yyyy-MM-dd HH:mm:ss'.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -68,7 +69,7 @@ namespace VistaDB
                     }
                     var call = Regex.Match(batch, @"^\s*(?:EXEC(?:UTE)?\s+)?(\w+)(.*)$", RegexOptions.Singleline | RegexOptions.IgnoreCase);
                     if (call.Success && FindProcedure(db, call.Groups[1].Value) != null)
-                        RunProcedure(db, call.Groups[1].Value, null, SplitArgs(call.Groups[2].Value), target);
+                        RunProcedure(db, call.Groups[1].Value, null, SplitArgs(UsDates(call.Groups[2].Value)), target);
                     else
                         Query(db, Translate(batch), null, target);
                 }
@@ -128,9 +129,16 @@ namespace VistaDB
             return list;
         }
 
+        /// <summary>Date literals 'MM/dd/yyyy HH:mm' (en-US, as VistaDB reads them) in the stored text form.</summary>
+        private static string UsDates(string sql)
+        {
+            return Regex.Replace(sql, @"'(\d\d)/(\d\d)/(\d{4}) (\d\d:\d\d)'", "'$3-$1-$2 $4:00'");
+        }
+
         /// <summary>Turns the T-SQL the code uses into SQLite SQL.</summary>
         internal static string Translate(string sql)
         {
+            sql = UsDates(sql);
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"@@IDENTITY", "last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);

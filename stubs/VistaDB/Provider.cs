@@ -107,6 +107,7 @@ namespace VistaDB.Provider
         public int Fill(DataTable table)
         {
             Engine.Run(SelectCommand, table);
+            table.AcceptChanges(); // filled rows are Unchanged, as after a DbDataAdapter's Fill
             return table.Rows.Count;
         }
 

@@ -46,8 +46,8 @@ namespace Reporting
 				dtReportOut = p.DataOut;
 				if (deleteFirstRow && dtReportOut.Rows.Count > 0)
 				{
-					// Delete only marks the row as deleted, so WriteXml with WriteSchema still
-					// writes it, as a DiffGram entry.
+					// Delete only marks the row as deleted: ReportOut keeps it in that state,
+					// and WriteXml (not a DiffGram) leaves it out of the file.
 					dtReportOut.Rows[0].Delete();
 				}
 				

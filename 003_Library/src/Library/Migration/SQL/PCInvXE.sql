@@ -1342,6 +1342,80 @@ GO
 
 
 -- ==== Reports (issue 13) ====
+CREATE PROCEDURE sp_Reports_Customers_All AS
+SELECT Customer_ID, Customer_Number, Customer_Name, Bill_Name, Bill_Street1, Bill_Street2, Bill_City, Bill_State, Bill_Zip, Bill_Country,
+    Contact_Name, Contact_Phone1, Contact_Email
+FROM tblCustomers ORDER BY Customer_Name, Customer_ID
+GO
+CREATE PROCEDURE sp_Reports_Customers_Balance AS
+SELECT * FROM vw_Customers_30_60_90 WHERE Cust_Balance <> 0 ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Report_Products_List AS
+SELECT p.Product_ID, p.Product_Number, p.Product_Name, p.SKU, IFNULL(c.Category_Name, '') AS Category_Name, p.Status, p.Stock, p.Low_Limit,
+    p.Price, p.Cost, p.Bin_Location
+FROM tblProducts p LEFT JOIN tblProductCategories c ON c.Category_ID = p.Category_ID ORDER BY p.Product_Number
+GO
+-- The three product sales reports drop their first row (csProductSales and its twins): it is the totals row.
+CREATE PROCEDURE sp_Reports_Product_Sales @FromDate DATETIME, @ToDate DATETIME AS
+WITH s AS (SELECT ii.Product_Number, ii.Product_Name, ii.Quantity, ii.Quantity * ii.Price AS Sales, ii.Quantity * ii.Cost AS Cost
+    FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID
+    WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate)
+SELECT Product_Number, Product_Name, Quantity, Sales, Cost, Profit FROM (
+    SELECT 1 AS Row_Order, Product_Number, Product_Name, SUM(Quantity) AS Quantity, SUM(Sales) AS Sales, SUM(Cost) AS Cost,
+        SUM(Sales - Cost) AS Profit FROM s GROUP BY Product_Number, Product_Name
+    UNION ALL
+    SELECT 0, '', 'Total', IFNULL(SUM(Quantity), 0), IFNULL(SUM(Sales), 0), IFNULL(SUM(Cost), 0), IFNULL(SUM(Sales - Cost), 0) FROM s)
+ORDER BY Row_Order, Product_Number, Product_Name
+GO
+CREATE PROCEDURE sp_Reports_Product_Sales_Alt @FromDate DATETIME, @ToDate DATETIME AS
+WITH s AS (SELECT ii.Product_Number, ii.Product_Name, i.Invoice_Date, i.Invoice_Number, i.Customer_Name, ii.Quantity, ii.Price,
+        ii.Quantity * ii.Price AS Sales
+    FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID
+    WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate)
+SELECT Product_Number, Product_Name, Invoice_Date, Invoice_Number, Customer_Name, Quantity, Price, Sales FROM (
+    SELECT 1 AS Row_Order, Product_Number, Product_Name, Invoice_Date, Invoice_Number, Customer_Name, Quantity, Price, Sales FROM s
+    UNION ALL
+    SELECT 0, '', 'Total', NULL, '', '', IFNULL(SUM(Quantity), 0), NULL, IFNULL(SUM(Sales), 0) FROM s)
+ORDER BY Row_Order, Product_Number, Product_Name, Invoice_Date, Invoice_Number
+GO
+CREATE PROCEDURE sp_Reports_Product_Sales_By_Customer @FromDate DATETIME, @ToDate DATETIME AS
+WITH s AS (SELECT i.Customer_Number, i.Customer_Name, ii.Product_Number, ii.Product_Name, ii.Quantity, ii.Quantity * ii.Price AS Sales
+    FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID
+    WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate)
+SELECT Customer_Number, Customer_Name, Product_Number, Product_Name, Quantity, Sales FROM (
+    SELECT 1 AS Row_Order, Customer_Number, Customer_Name, Product_Number, Product_Name, SUM(Quantity) AS Quantity, SUM(Sales) AS Sales FROM s
+    GROUP BY Customer_Number, Customer_Name, Product_Number, Product_Name
+    UNION ALL
+    SELECT 0, '', 'Total', '', '', IFNULL(SUM(Quantity), 0), IFNULL(SUM(Sales), 0) FROM s)
+ORDER BY Row_Order, Customer_Name, Customer_Number, Product_Number, Product_Name
+GO
+CREATE PROCEDURE sp_Reports_Payments_Received @FromDate DATETIME, @ToDate DATETIME AS
+SELECT p.Payment_ID, p.DateCreated AS Payment_Date, IFNULL(i.Invoice_Number, '') AS Invoice_Number, IFNULL(c.Customer_Name, '') AS Customer_Name,
+    p.Payment_Type, p.Check_Number, p.Payment_Amount
+FROM tblPayments p LEFT JOIN tblInvoices i ON i.Invoice_ID = p.Invoice_ID LEFT JOIN tblCustomers c ON c.Customer_ID = p.Customer_ID
+WHERE p.Void = 0 AND p.DateCreated BETWEEN @FromDate AND @ToDate ORDER BY p.DateCreated, p.Payment_ID
+GO
+CREATE VIEW vw_Reports_Invoice_Details AS
+SELECT Invoice_ID, Invoice_Number, Invoice_Date, Pay_By, Customer_Number, Customer_Name, Status, SubTotal, Shipping, Tax, Tax2, Total,
+    Total - BalanceDue AS Payments, BalanceDue
+FROM tblInvoices WHERE Status <> 'Void'
+GO
+CREATE PROCEDURE sp_Reports_Invoice_Details @FromDate DATETIME, @ToDate DATETIME AS
+SELECT * FROM vw_Reports_Invoice_Details WHERE Invoice_Date BETWEEN @FromDate AND @ToDate ORDER BY Invoice_Date, Invoice_Number
+GO
+CREATE PROCEDURE sp_Reports_Invoice_Profit @FromDate DATETIME, @ToDate DATETIME AS
+SELECT i.Invoice_ID, i.Invoice_Number, i.Invoice_Date, i.Customer_Number, i.Customer_Name, i.Status,
+    IFNULL(SUM(ii.Quantity * ii.Price), 0) AS Sales, IFNULL(SUM(ii.Quantity * ii.Cost), 0) AS Cost,
+    IFNULL(SUM(ii.Quantity * (ii.Price - ii.Cost)), 0) AS Profit
+FROM tblInvoices i LEFT JOIN tblInvoiceItems ii ON ii.Invoice_ID = i.Invoice_ID
+WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate
+GROUP BY i.Invoice_ID, i.Invoice_Number, i.Invoice_Date, i.Customer_Number, i.Customer_Name, i.Status ORDER BY i.Invoice_Date, i.Invoice_Number
+GO
+CREATE VIEW vw_Report_CreditNotes AS
+SELECT CreditNote_ID, CreditNote_Number, CreditNote_Date, Customer_Number, Customer_Name, Status, SubTotal, Shipping, Tax, Tax2, Total, Payments,
+    BalanceDue
+FROM vw_CreditNote_Search
+GO
 
 
 
