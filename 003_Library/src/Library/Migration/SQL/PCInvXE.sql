@@ -8,21 +8,751 @@
 
 
 -- ==== Settings (issue 5) ====
+CREATE TABLE tblSettings (
+    Settings_ID INTEGER PRIMARY KEY,
+    Company_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Prefix VARCHAR(20) NOT NULL DEFAULT '',
+    Next_Customer_Number INT NOT NULL DEFAULT 1,
+    CreditNote_Prefix VARCHAR(20) NOT NULL DEFAULT '',
+    Next_CreditNote_Number INT NOT NULL DEFAULT 1,
+    Tax_shipping BIT NOT NULL DEFAULT 0,
+    Tax_Shipping_Tax2 BIT NOT NULL DEFAULT 0,
+    Apply_Tax2_Tax1 BIT NOT NULL DEFAULT 0,
+    Product_Tax_1_Default BIT NOT NULL DEFAULT 0,
+    Product_Tax_2_Default BIT NOT NULL DEFAULT 0,
+    Disable_Product_Combo BIT NOT NULL DEFAULT 0,
+    Email_Custom_Server BIT NOT NULL DEFAULT 0,
+    Invoice_Email_Server VARCHAR(100) NOT NULL DEFAULT '',
+    Invoice_Email_Port INT NOT NULL DEFAULT 25,
+    Email_Username VARCHAR(100) NOT NULL DEFAULT '',
+    Email_Password VARCHAR(100) NOT NULL DEFAULT '',
+    SMTP_SSL BIT NOT NULL DEFAULT 0,
+    Email_CC_Myself BIT NOT NULL DEFAULT 0,
+    Invoice_Email_From VARCHAR(100) NOT NULL DEFAULT '',
+    Invoice_Email_Subject VARCHAR(200) NOT NULL DEFAULT '',
+    Invoice_Email_Body TEXT NOT NULL DEFAULT '',
+    Quote_Email_Subject VARCHAR(200) NOT NULL DEFAULT '',
+    Quote_Email_Body TEXT NOT NULL DEFAULT ''
+)
+GO
+INSERT INTO tblSettings (Settings_ID, Customer_Prefix, CreditNote_Prefix, Invoice_Email_Subject, Invoice_Email_Body, Quote_Email_Subject, Quote_Email_Body)
+VALUES (1, 'C', 'CN', 'Invoice {Invoice_Number}',
+'<BODY scroll=auto><P>Dear {Customer_Name},</P><P>Attached you will find Invoice&nbsp;{Invoice_Number}.</P><P>Balance Due: {Balance_Due}<BR>Date Due: {Date_Due}</P><P>Thank You</P></BODY>',
+'Quote {Quote_Number}',
+'<BODY scroll=auto><P>Dear {Customer_Name},</P><P>Attached you will find Quote&nbsp;{Quote_Number}.</P><P>Total: {Balance_Due}<BR>Valid Until: {Date_Due}</P><P>Thank You</P></BODY>')
+GO
+CREATE PROCEDURE sp_Settings_Select AS
+SELECT * FROM tblSettings WHERE Settings_ID = 1
+GO
+CREATE PROCEDURE sp_Settings_Update @Company_Name VARCHAR(100), @Customer_Prefix VARCHAR(20), @Next_Customer_Number INT, @CreditNote_Prefix VARCHAR(20), @Next_CreditNote_Number INT, @Tax_shipping BIT, @Tax_Shipping_Tax2 BIT, @Apply_Tax2_Tax1 BIT, @Product_Tax_1_Default BIT, @Product_Tax_2_Default BIT, @Disable_Product_Combo BIT, @Email_Custom_Server BIT, @Invoice_Email_Server VARCHAR(100), @Invoice_Email_Port INT, @Email_Username VARCHAR(100), @Email_Password VARCHAR(100), @SMTP_SSL BIT, @Email_CC_Myself BIT, @Invoice_Email_From VARCHAR(100), @Invoice_Email_Subject VARCHAR(200), @Invoice_Email_Body TEXT, @Quote_Email_Subject VARCHAR(200), @Quote_Email_Body TEXT AS
+UPDATE tblSettings SET Company_Name = @Company_Name, Customer_Prefix = @Customer_Prefix, Next_Customer_Number = @Next_Customer_Number,
+    CreditNote_Prefix = @CreditNote_Prefix, Next_CreditNote_Number = @Next_CreditNote_Number, Tax_shipping = @Tax_shipping,
+    Tax_Shipping_Tax2 = @Tax_Shipping_Tax2, Apply_Tax2_Tax1 = @Apply_Tax2_Tax1, Product_Tax_1_Default = @Product_Tax_1_Default,
+    Product_Tax_2_Default = @Product_Tax_2_Default, Disable_Product_Combo = @Disable_Product_Combo, Email_Custom_Server = @Email_Custom_Server,
+    Invoice_Email_Server = @Invoice_Email_Server, Invoice_Email_Port = @Invoice_Email_Port, Email_Username = @Email_Username,
+    Email_Password = @Email_Password, SMTP_SSL = @SMTP_SSL, Email_CC_Myself = @Email_CC_Myself, Invoice_Email_From = @Invoice_Email_From,
+    Invoice_Email_Subject = @Invoice_Email_Subject, Invoice_Email_Body = @Invoice_Email_Body, Quote_Email_Subject = @Quote_Email_Subject,
+    Quote_Email_Body = @Quote_Email_Body
+WHERE Settings_ID = 1
+GO
+CREATE PROCEDURE sp_CreditNote_Number_Increment AS
+UPDATE tblSettings SET Next_CreditNote_Number = Next_CreditNote_Number + 1 WHERE Settings_ID = 1;
+SELECT Next_CreditNote_Number AS Column_1 FROM tblSettings WHERE Settings_ID = 1
+GO
+CREATE TABLE tblPaymentTypes (
+    Payment_ID INTEGER PRIMARY KEY,
+    Option_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_PaymentTypes_Select @Payment_ID INT AS
+SELECT Payment_ID, Option_Name FROM tblPaymentTypes WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_PaymentTypes_Select_All AS
+SELECT Payment_ID, Option_Name FROM tblPaymentTypes ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTypes_Select_All_Drop AS
+SELECT Payment_ID, Option_Name FROM tblPaymentTypes ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTypes_Insert @Payment_ID INT, @Option_Name VARCHAR(50) AS
+INSERT INTO tblPaymentTypes (Option_Name) VALUES (@Option_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_PaymentTypes_Update @Payment_ID INT, @Option_Name VARCHAR(50) AS
+UPDATE tblPaymentTypes SET Option_Name = @Option_Name WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_PaymentTypes_Delete @Payment_ID INT AS
+DELETE FROM tblPaymentTypes WHERE Payment_ID = @Payment_ID
+GO
+CREATE TABLE tblPaymentTerms (
+    Terms_ID INTEGER PRIMARY KEY,
+    Option_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_PaymentTerms_Select @Terms_ID INT AS
+SELECT Terms_ID, Option_Name FROM tblPaymentTerms WHERE Terms_ID = @Terms_ID
+GO
+CREATE PROCEDURE sp_PaymentTerms_Select_All AS
+SELECT Terms_ID, Option_Name FROM tblPaymentTerms ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTerms_Select_All_Drop AS
+SELECT Terms_ID, Option_Name FROM tblPaymentTerms ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_PaymentTerms_Insert @Terms_ID INT, @Option_Name VARCHAR(50) AS
+INSERT INTO tblPaymentTerms (Option_Name) VALUES (@Option_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_PaymentTerms_Update @Terms_ID INT, @Option_Name VARCHAR(50) AS
+UPDATE tblPaymentTerms SET Option_Name = @Option_Name WHERE Terms_ID = @Terms_ID
+GO
+CREATE PROCEDURE sp_PaymentTerms_Delete @Terms_ID INT AS
+DELETE FROM tblPaymentTerms WHERE Terms_ID = @Terms_ID
+GO
+CREATE TABLE tblShipOptions (
+    Ship_ID INTEGER PRIMARY KEY,
+    Option_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_ShipOptions_Select @Ship_ID INT AS
+SELECT Ship_ID, Option_Name FROM tblShipOptions WHERE Ship_ID = @Ship_ID
+GO
+CREATE PROCEDURE sp_ShipOptions_Select_All AS
+SELECT Ship_ID, Option_Name FROM tblShipOptions ORDER BY Option_Name
+GO
+CREATE PROCEDURE sp_ShipOptions_Insert @Ship_ID INT, @Option_Name VARCHAR(50) AS
+INSERT INTO tblShipOptions (Option_Name) VALUES (@Option_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_ShipOptions_Update @Ship_ID INT, @Option_Name VARCHAR(50) AS
+UPDATE tblShipOptions SET Option_Name = @Option_Name WHERE Ship_ID = @Ship_ID
+GO
+CREATE PROCEDURE sp_ShipOptions_Delete @Ship_ID INT AS
+DELETE FROM tblShipOptions WHERE Ship_ID = @Ship_ID
+GO
+CREATE TABLE tblEmailHosts (
+    EmailHostsID INTEGER PRIMARY KEY,
+    EmailHostsName VARCHAR(50) NOT NULL DEFAULT '',
+    EmailHostsSMTP VARCHAR(100) NOT NULL DEFAULT '',
+    EmailHostsPort INT NOT NULL DEFAULT 25
+)
+GO
+INSERT INTO tblEmailHosts (EmailHostsName, EmailHostsSMTP, EmailHostsPort) VALUES
+('Gmail', 'smtp.gmail.com', 587), ('Outlook.com', 'smtp-mail.outlook.com', 587), ('Yahoo', 'smtp.mail.yahoo.com', 587)
+GO
+CREATE PROCEDURE sp_EmailHosts_Select_All AS
+SELECT EmailHostsID, EmailHostsName, EmailHostsSMTP, EmailHostsPort FROM tblEmailHosts ORDER BY EmailHostsID
+GO
+CREATE PROCEDURE sp_EmailHosts_Select @EmailHostsID INT AS
+SELECT EmailHostsID, EmailHostsName, EmailHostsSMTP, EmailHostsPort FROM tblEmailHosts WHERE EmailHostsID = @EmailHostsID
+GO
+CREATE PROCEDURE sp_EmailHosts_Update @EmailHostsID INT, @EmailHostsName VARCHAR(50), @EmailHostsSMTP VARCHAR(100), @EmailHostsPort INT AS
+UPDATE tblEmailHosts SET EmailHostsName = @EmailHostsName, EmailHostsSMTP = @EmailHostsSMTP, EmailHostsPort = @EmailHostsPort WHERE EmailHostsID = @EmailHostsID
+GO
+CREATE PROCEDURE sp_System_Count_Cust_Prods AS
+SELECT (SELECT COUNT(*) FROM tblCustomers) AS Customers, (SELECT COUNT(*) FROM tblProducts) AS Products
+GO
+CREATE TABLE tblSearchSettings (
+    SearchSetID INTEGER PRIMARY KEY,
+    SearchTable VARCHAR(50) NOT NULL,
+    SearchField VARCHAR(50) NOT NULL,
+    DisplayAs VARCHAR(50) NOT NULL
+)
+GO
+INSERT INTO tblSearchSettings (SearchTable, SearchField, DisplayAs) VALUES
+('tblCustomers', 'Customer_Name', 'Customer Name'), ('tblCustomers', 'Customer_Number', 'Customer Number'),
+('tblProducts', 'Product_Name', 'Product Name'), ('tblProducts', 'Product_Number', 'Product Number'), ('tblProducts', 'SKU', 'SKU'),
+('tblInvoices', 'Customer_Name', 'Customer Name'), ('tblInvoices', 'Invoice_Number', 'Invoice Number'),
+('tblQuotes', 'Customer_Name', 'Customer Name'), ('tblQuotes', 'Quote_Number', 'Quote Number'),
+('tblVendors', 'Company_Name', 'Company Name'), ('tblPO', 'PO_Number', 'PO Number'),
+('CreditNote', 'Customer_Name', 'Customer Name'), ('CreditNote', 'CreditNote_Number', 'Credit Note Number')
+GO
+CREATE PROCEDURE sp_SearchSettings_Select_All @SearchTable VARCHAR(50) AS
+SELECT SearchSetID, SearchTable, SearchField, DisplayAs FROM tblSearchSettings WHERE SearchTable = @SearchTable ORDER BY SearchSetID
+GO
+CREATE PROCEDURE sp_SearchSettings_Select_Settings_Field @SearchTable VARCHAR(50), @DisplayAs VARCHAR(50) AS
+SELECT SearchSetID, SearchTable, SearchField, DisplayAs FROM tblSearchSettings WHERE SearchTable = @SearchTable AND DisplayAs = @DisplayAs
+GO
+CREATE TABLE tblCustomFields (
+    CustomFieldId INTEGER PRIMARY KEY,
+    CustomFieldTypeId INT NOT NULL,
+    FieldDisplayName VARCHAR(50) NOT NULL DEFAULT '',
+    IsSelected BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblCustomFieldValues (
+    CustomFieldValueId INTEGER PRIMARY KEY,
+    CustomFieldId INT NOT NULL,
+    EntityId INT NOT NULL,
+    FieldValue VARCHAR(255)
+)
+GO
+CREATE PROCEDURE sp_CustomField_Select_By_Type @CustomFieldTypeId INT AS
+SELECT CustomFieldId, CustomFieldTypeId, FieldDisplayName, IsSelected FROM tblCustomFields
+WHERE @CustomFieldTypeId = 0 OR CustomFieldTypeId = @CustomFieldTypeId ORDER BY CustomFieldId
+GO
+CREATE PROCEDURE sp_CustomField_Insert @CustomFieldTypeId INT, @FieldDisplayName VARCHAR(50), @IsSelected BIT AS
+INSERT INTO tblCustomFields (CustomFieldTypeId, FieldDisplayName, IsSelected) VALUES (@CustomFieldTypeId, @FieldDisplayName, @IsSelected);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_CustomField_Update @CustomFieldId INT, @FieldDisplayName VARCHAR(50), @IsSelected BIT AS
+UPDATE tblCustomFields SET FieldDisplayName = @FieldDisplayName, IsSelected = @IsSelected WHERE CustomFieldId = @CustomFieldId
+GO
+CREATE PROCEDURE sp_CustomFieldAndValue_Select_Active_By_Type_And_Id @CustomFieldTypeId INT, @EntityId INT AS
+SELECT f.CustomFieldId AS Id, f.FieldDisplayName AS DisplayName, v.FieldValue AS Value FROM tblCustomFields f
+LEFT JOIN tblCustomFieldValues v ON v.CustomFieldId = f.CustomFieldId AND v.EntityId = @EntityId
+WHERE f.CustomFieldTypeId = @CustomFieldTypeId AND f.IsSelected = 1 ORDER BY f.CustomFieldId
+GO
+CREATE PROCEDURE sp_CustomFieldValue_Update @CustomFieldId INT, @EntityId INT, @FieldValue VARCHAR(255) AS
+UPDATE tblCustomFieldValues SET FieldValue = @FieldValue WHERE CustomFieldId = @CustomFieldId AND EntityId = @EntityId;
+INSERT INTO tblCustomFieldValues (CustomFieldId, EntityId, FieldValue) SELECT @CustomFieldId, @EntityId, @FieldValue
+WHERE NOT EXISTS (SELECT 1 FROM tblCustomFieldValues WHERE CustomFieldId = @CustomFieldId AND EntityId = @EntityId)
+GO
+CREATE TABLE tblWhichWeekOptions (
+    WeekOptionId INTEGER PRIMARY KEY,
+    WeekOptionName VARCHAR(20) NOT NULL
+)
+GO
+INSERT INTO tblWhichWeekOptions (WeekOptionId, WeekOptionName) VALUES (1, 'First'), (2, 'Second'), (3, 'Third')
+GO
+CREATE PROCEDURE sp_WhichWeekOption_Select AS
+SELECT WeekOptionId, WeekOptionName FROM tblWhichWeekOptions ORDER BY WeekOptionId
+GO
+CREATE TABLE tblBackupSettings (
+    BackupSettingsId INTEGER PRIMARY KEY,
+    Location VARCHAR(255) NOT NULL DEFAULT '',
+    FrequencyId INT NOT NULL DEFAULT 1,
+    WeekOptionId INT NOT NULL DEFAULT 1,
+    Day VARCHAR(10) NOT NULL DEFAULT 'Monday',
+    Hour VARCHAR(2) NOT NULL DEFAULT '12',
+    Minute VARCHAR(2) NOT NULL DEFAULT '00',
+    TimeFormat VARCHAR(2) NOT NULL DEFAULT 'AM'
+)
+GO
+INSERT INTO tblBackupSettings (BackupSettingsId) VALUES (1)
+GO
+CREATE PROCEDURE sp_BackupSettings_Select AS
+SELECT BackupSettingsId, Location, FrequencyId, WeekOptionId, Day, Hour, Minute, TimeFormat FROM tblBackupSettings WHERE BackupSettingsId = 1
+GO
+CREATE PROCEDURE sp_BackupSettings_Update @BackupSettingsId INT, @Location VARCHAR(255), @FrequencyId INT, @WeekOptionId INT, @Day VARCHAR(10), @Hour VARCHAR(2), @Minute VARCHAR(2), @TimeFormat VARCHAR(2) AS
+UPDATE tblBackupSettings SET Location = @Location, FrequencyId = @FrequencyId, WeekOptionId = @WeekOptionId, Day = @Day, Hour = @Hour,
+    Minute = @Minute, TimeFormat = @TimeFormat WHERE BackupSettingsId = @BackupSettingsId
+GO
 
 
 
 
 -- ==== Customers (issue 6) ====
+CREATE TABLE tblCustomers (
+    Customer_ID INTEGER PRIMARY KEY,
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Name VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Exp_Month VARCHAR(10) NOT NULL DEFAULT '',
+    CC_Exp_Year VARCHAR(10) NOT NULL DEFAULT '',
+    CC_CVV2 VARCHAR(10) NOT NULL DEFAULT '',
+    Contact_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Contact_Phone1 VARCHAR(50) NOT NULL DEFAULT '',
+    Contact_Phone2 VARCHAR(50) NOT NULL DEFAULT '',
+    Contact_Fax VARCHAR(50) NOT NULL DEFAULT '',
+    Contact_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Contact_Title VARCHAR(50) NOT NULL DEFAULT '',
+    Customer_Notes TEXT NOT NULL DEFAULT '',
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT 'A',
+    Default_Payment_Type VARCHAR(50) NOT NULL DEFAULT '',
+    Tax_Exempt BIT NOT NULL DEFAULT 0,
+    Past_Due_30 MONEY NOT NULL DEFAULT 0,
+    Past_Due_60 MONEY NOT NULL DEFAULT 0,
+    Past_Due_90 MONEY NOT NULL DEFAULT 0,
+    Cust_Balance MONEY NOT NULL DEFAULT 0
+)
+GO
+CREATE PROCEDURE sp_Customers_Select @Customer_ID INT AS
+SELECT * FROM tblCustomers WHERE Customer_ID = @Customer_ID
+GO
+CREATE PROCEDURE sp_Customers_Insert @Customer_ID INT, @Customer_Number VARCHAR(50), @Customer_Name VARCHAR(100), @Bill_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_Street2 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_State VARCHAR(50), @Bill_Zip VARCHAR(20), @Bill_Country VARCHAR(50), @Ship_Address_Same BIT, @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_Street2 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_State VARCHAR(50), @Ship_Zip VARCHAR(20), @Ship_Country VARCHAR(50), @CC_Name VARCHAR(100), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Contact_Name VARCHAR(100), @Contact_Phone1 VARCHAR(50), @Contact_Phone2 VARCHAR(50), @Contact_Fax VARCHAR(50), @Contact_Email VARCHAR(100), @Contact_Title VARCHAR(50), @Customer_Notes TEXT, @Default_Pricing VARCHAR(10), @Default_Payment_Type VARCHAR(50), @Tax_Exempt BIT AS
+INSERT INTO tblCustomers (Customer_Number, Customer_Name, Bill_Name, Bill_Street1, Bill_Street2, Bill_City, Bill_State, Bill_Zip, Bill_Country,
+    Ship_Address_Same, Ship_Name, Ship_Street1, Ship_Street2, Ship_City, Ship_State, Ship_Zip, Ship_Country, CC_Name, CC_Number, CC_Exp_Month,
+    CC_Exp_Year, CC_CVV2, Contact_Name, Contact_Phone1, Contact_Phone2, Contact_Fax, Contact_Email, Contact_Title, Customer_Notes, Default_Pricing,
+    Default_Payment_Type, Tax_Exempt)
+VALUES (@Customer_Number, @Customer_Name, @Bill_Name, @Bill_Street1, @Bill_Street2, @Bill_City, @Bill_State, @Bill_Zip, @Bill_Country,
+    @Ship_Address_Same, @Ship_Name, @Ship_Street1, @Ship_Street2, @Ship_City, @Ship_State, @Ship_Zip, @Ship_Country, @CC_Name, @CC_Number, @CC_Exp_Month,
+    @CC_Exp_Year, @CC_CVV2, @Contact_Name, @Contact_Phone1, @Contact_Phone2, @Contact_Fax, @Contact_Email, @Contact_Title, @Customer_Notes, @Default_Pricing,
+    @Default_Payment_Type, @Tax_Exempt);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Customers_Update @Customer_ID INT, @Customer_Number VARCHAR(50), @Customer_Name VARCHAR(100), @Bill_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_Street2 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_State VARCHAR(50), @Bill_Zip VARCHAR(20), @Bill_Country VARCHAR(50), @Ship_Address_Same BIT, @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_Street2 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_State VARCHAR(50), @Ship_Zip VARCHAR(20), @Ship_Country VARCHAR(50), @CC_Name VARCHAR(100), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Contact_Name VARCHAR(100), @Contact_Phone1 VARCHAR(50), @Contact_Phone2 VARCHAR(50), @Contact_Fax VARCHAR(50), @Contact_Email VARCHAR(100), @Contact_Title VARCHAR(50), @Customer_Notes TEXT, @Default_Pricing VARCHAR(10), @Default_Payment_Type VARCHAR(50), @Tax_Exempt BIT AS
+UPDATE tblCustomers SET Customer_Number = @Customer_Number, Customer_Name = @Customer_Name, Bill_Name = @Bill_Name, Bill_Street1 = @Bill_Street1,
+    Bill_Street2 = @Bill_Street2, Bill_City = @Bill_City, Bill_State = @Bill_State, Bill_Zip = @Bill_Zip, Bill_Country = @Bill_Country,
+    Ship_Address_Same = @Ship_Address_Same, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1, Ship_Street2 = @Ship_Street2, Ship_City = @Ship_City,
+    Ship_State = @Ship_State, Ship_Zip = @Ship_Zip, Ship_Country = @Ship_Country, CC_Name = @CC_Name, CC_Number = @CC_Number, CC_Exp_Month = @CC_Exp_Month,
+    CC_Exp_Year = @CC_Exp_Year, CC_CVV2 = @CC_CVV2, Contact_Name = @Contact_Name, Contact_Phone1 = @Contact_Phone1, Contact_Phone2 = @Contact_Phone2,
+    Contact_Fax = @Contact_Fax, Contact_Email = @Contact_Email, Contact_Title = @Contact_Title, Customer_Notes = @Customer_Notes,
+    Default_Pricing = @Default_Pricing, Default_Payment_Type = @Default_Payment_Type, Tax_Exempt = @Tax_Exempt
+WHERE Customer_ID = @Customer_ID
+GO
+CREATE PROCEDURE sp_Customers_Get_Customer_ID @Customer_Number VARCHAR(50) AS
+RETURN IFNULL((SELECT MIN(Customer_ID) FROM tblCustomers WHERE Customer_Number = @Customer_Number), 0)
+GO
+CREATE PROCEDURE sp_Customers_Search @Records INT AS
+SELECT * FROM tblCustomers ORDER BY Customer_Name, Customer_ID LIMIT @Records
+GO
+CREATE PROCEDURE sp_Customers_Select_Invoice_Drop_All AS
+SELECT Customer_ID, Customer_Number, Customer_Name FROM tblCustomers ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Select_Quote_Drop_All AS
+SELECT Customer_ID, Customer_Number, Customer_Name FROM tblCustomers ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Invoices @Customer_ID INT AS
+SELECT Invoice_ID, Invoice_Date AS [Invoice Date], Invoice_Number AS [Invoice #], Status, Total, Total - BalanceDue AS [Payments],
+    BalanceDue AS [Balance], Pay_By AS [Date Due]
+FROM tblInvoices WHERE Customer_ID = @Customer_ID ORDER BY Invoice_Number DESC
+GO
+CREATE PROCEDURE sp_Customers_Quotes @Customer_ID INT AS
+SELECT Quote_ID, Quote_Date AS [Quote Date], Quote_Number AS [Quote #], Status, Total, Valid_Until AS [Valid Until]
+FROM tblQuotes WHERE Customer_ID = @Customer_ID ORDER BY Quote_Number DESC
+GO
+CREATE VIEW vw_Customers_30_60_90 AS
+SELECT c.Customer_ID, c.Customer_Number, c.Customer_Name,
+    IFNULL(SUM(CASE WHEN a.Age < 30 THEN a.BalanceDue END), 0) AS [Current],
+    IFNULL(SUM(CASE WHEN a.Age >= 30 AND a.Age < 60 THEN a.BalanceDue END), 0) AS Past_Due_30,
+    IFNULL(SUM(CASE WHEN a.Age >= 60 AND a.Age < 90 THEN a.BalanceDue END), 0) AS Past_Due_60,
+    IFNULL(SUM(CASE WHEN a.Age >= 90 THEN a.BalanceDue END), 0) AS Past_Due_90,
+    IFNULL(SUM(a.BalanceDue), 0) AS Cust_Balance
+FROM tblCustomers c LEFT JOIN (SELECT Customer_ID, BalanceDue, julianday(date('now', 'localtime')) - julianday(date(Invoice_Date)) AS Age
+    FROM tblInvoices WHERE Status <> 'Paid' AND Status <> 'Void') a ON a.Customer_ID = c.Customer_ID
+GROUP BY c.Customer_ID, c.Customer_Number, c.Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Get_30_60_90 @Customer_ID INT AS
+SELECT * FROM vw_Customers_30_60_90 WHERE Customer_ID = @Customer_ID
+GO
+CREATE PROCEDURE sp_Customers_Get_30_60_90_ALL AS
+SELECT * FROM vw_Customers_30_60_90 WHERE Cust_Balance <> 0 ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Customers_Update_30_60_90 @Customer_ID INT, @Past_Due_30 MONEY, @Past_Due_60 MONEY, @Past_Due_90 MONEY, @Cust_Balance MONEY AS
+UPDATE tblCustomers SET Past_Due_30 = @Past_Due_30, Past_Due_60 = @Past_Due_60, Past_Due_90 = @Past_Due_90, Cust_Balance = @Cust_Balance
+WHERE Customer_ID = @Customer_ID
+GO
+CREATE VIEW vw_Report_CustomerStatement AS
+SELECT c.Customer_ID, c.Customer_Number, c.Customer_Name, c.Bill_Name, c.Bill_Street1, c.Bill_Street2, c.Bill_City, c.Bill_State, c.Bill_Zip,
+    c.Bill_Country, c.Contact_Name, c.Contact_Email, c.Past_Due_30, c.Past_Due_60, c.Past_Due_90, c.Cust_Balance,
+    i.Invoice_ID, i.Invoice_Number, i.Invoice_Date AS [Date], i.Pay_By, i.Status, i.Total, i.Total - i.BalanceDue AS Payments, i.BalanceDue
+FROM tblInvoices i INNER JOIN tblCustomers c ON c.Customer_ID = i.Customer_ID
+GO
 
 
 
 
 -- ==== Products and vendors (issue 7) ====
+CREATE TABLE tblProductCategories (
+    Category_ID INTEGER PRIMARY KEY,
+    Category_Name VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_ProductCategories_Select @Category_ID INT AS
+SELECT Category_ID, Category_Name FROM tblProductCategories WHERE Category_ID = @Category_ID
+GO
+CREATE PROCEDURE sp_ProductCategories_Select_All AS
+SELECT Category_ID, Category_Name FROM tblProductCategories ORDER BY Category_Name
+GO
+CREATE PROCEDURE sp_ProductCategories_Insert @Category_ID INT, @Category_Name VARCHAR(50) AS
+INSERT INTO tblProductCategories (Category_Name) VALUES (@Category_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_ProductCategories_Update @Category_ID INT, @Category_Name VARCHAR(50) AS
+UPDATE tblProductCategories SET Category_Name = @Category_Name WHERE Category_ID = @Category_ID
+GO
+CREATE PROCEDURE sp_ProductCategories_Delete @Category_ID INT AS
+DELETE FROM tblProductCategories WHERE Category_ID = @Category_ID
+GO
+CREATE TABLE tblProducts (
+    Product_ID INTEGER PRIMARY KEY,
+    Category_ID INT NOT NULL DEFAULT 0,
+    Status VARCHAR(20) NOT NULL DEFAULT 'Active',
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Stock INT NOT NULL DEFAULT 0,
+    Low_Limit INT NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    PriceB MONEY NOT NULL DEFAULT 0,
+    PriceC MONEY NOT NULL DEFAULT 0,
+    PriceD MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Service BIT NOT NULL DEFAULT 0,
+    Private_Notes TEXT NOT NULL DEFAULT '',
+    Bin_Location VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Image IMAGE
+)
+GO
+CREATE PROCEDURE sp_Products_Select @Product_ID INT AS
+SELECT Product_ID, Category_ID, Status, Product_Number, Product_Name, SKU, Description, Stock, Low_Limit, Price, PriceB, PriceC, PriceD,
+    Cost, Shipping, Taxable, Taxable2, Service, Private_Notes, Bin_Location, Product_Image FROM tblProducts WHERE Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Products_Insert @Product_ID INT, @Category_ID INT, @Status VARCHAR(20), @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Stock INT, @Low_Limit INT, @Price MONEY, @PriceB MONEY, @PriceC MONEY, @PriceD MONEY, @Cost MONEY, @Shipping MONEY, @Taxable BIT, @Taxable2 BIT, @Service BIT, @Private_Notes TEXT, @Bin_Location VARCHAR(50), @Product_Image IMAGE AS
+INSERT INTO tblProducts (Category_ID, Status, Product_Number, Product_Name, SKU, Description, Stock, Low_Limit, Price, PriceB, PriceC, PriceD,
+    Cost, Shipping, Taxable, Taxable2, Service, Private_Notes, Bin_Location, Product_Image)
+VALUES (@Category_ID, @Status, @Product_Number, @Product_Name, @SKU, @Description, @Stock, @Low_Limit, @Price, @PriceB, @PriceC, @PriceD,
+    @Cost, @Shipping, @Taxable, @Taxable2, @Service, @Private_Notes, @Bin_Location, @Product_Image);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Products_Update @Product_ID INT, @Category_ID INT, @Status VARCHAR(20), @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Stock INT, @Low_Limit INT, @Price MONEY, @PriceB MONEY, @PriceC MONEY, @PriceD MONEY, @Cost MONEY, @Shipping MONEY, @Taxable BIT, @Taxable2 BIT, @Service BIT, @Private_Notes TEXT, @Bin_Location VARCHAR(50), @Product_Image IMAGE AS
+UPDATE tblProducts SET Category_ID = @Category_ID, Status = @Status, Product_Number = @Product_Number, Product_Name = @Product_Name, SKU = @SKU,
+    Description = @Description, Stock = @Stock, Low_Limit = @Low_Limit, Price = @Price, PriceB = @PriceB, PriceC = @PriceC, PriceD = @PriceD,
+    Cost = @Cost, Shipping = @Shipping, Taxable = @Taxable, Taxable2 = @Taxable2, Service = @Service, Private_Notes = @Private_Notes,
+    Bin_Location = @Bin_Location, Product_Image = @Product_Image
+WHERE Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Products_Delete @Product_ID INT AS
+DELETE FROM tblProducts WHERE Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Products_Select_DropDown AS
+SELECT Product_ID, Product_Number AS Item, Product_Name FROM tblProducts ORDER BY Product_Number
+GO
+CREATE PROCEDURE sp_Product_Sales_History @Product_ID INT AS
+SELECT i.Invoice_ID, i.Invoice_Number, i.Invoice_Date, i.Customer_Name, ii.Quantity, ii.Price, ii.Cost, ii.Quantity * ii.Price AS Total
+FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID WHERE ii.Product_ID = @Product_ID ORDER BY i.Invoice_Date DESC
+GO
+CREATE PROCEDURE sp_Product_Sales_History_Total @Product_ID INT AS
+SELECT SUM(ii.Quantity * ii.Price) AS Total, SUM(ii.Quantity * ii.Cost) AS Cost, SUM(ii.Quantity * (ii.Price - ii.Cost)) AS Profit
+FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID WHERE ii.Product_ID = @Product_ID
+GO
+CREATE PROCEDURE sp_Product_Purchase_History @Product_ID INT AS
+SELECT p.PO_ID, p.PO_Number, p.PO_Date, p.Vendor_Name, o.Quantity, o.Unit_Price, o.SubTotal
+FROM tblPOItemsOrdered o INNER JOIN tblPO p ON p.PO_ID = o.PO_ID WHERE o.Product_ID = @Product_ID ORDER BY p.PO_Date DESC
+GO
+CREATE TABLE tblVendors (
+    Vendor_ID INTEGER PRIMARY KEY,
+    Terms VARCHAR(50) NOT NULL DEFAULT '',
+    Acct_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Company_Name VARCHAR(100) NOT NULL DEFAULT '',
+    First_Name VARCHAR(50) NOT NULL DEFAULT '',
+    Last_Name VARCHAR(50) NOT NULL DEFAULT '',
+    Address VARCHAR(100) NOT NULL DEFAULT '',
+    City VARCHAR(50) NOT NULL DEFAULT '',
+    State VARCHAR(50) NOT NULL DEFAULT '',
+    Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Country VARCHAR(50) NOT NULL DEFAULT '',
+    Phone VARCHAR(30) NOT NULL DEFAULT '',
+    Fax VARCHAR(30) NOT NULL DEFAULT '',
+    email VARCHAR(100) NOT NULL DEFAULT '',
+    website VARCHAR(100) NOT NULL DEFAULT '',
+    Contact_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Date_Started DATETIME,
+    FedTaxNo VARCHAR(30) NOT NULL DEFAULT '',
+    StateTaxNo VARCHAR(30) NOT NULL DEFAULT '',
+    LastCrg DATETIME,
+    AmtLastCrg MONEY NOT NULL DEFAULT 0,
+    LastPayment DATETIME,
+    AmtLastPayment MONEY NOT NULL DEFAULT 0,
+    CreditLimit MONEY NOT NULL DEFAULT 0,
+    Comments TEXT NOT NULL DEFAULT '',
+    UserID VARCHAR(50) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_Vendors_Select @Vendor_ID INT AS
+SELECT Vendor_ID, Terms, Acct_Number, Company_Name, First_Name, Last_Name, Address, City, State, Zip, Country, Phone, Fax, email, website,
+    Contact_Name, Date_Started, FedTaxNo, StateTaxNo, LastCrg, AmtLastCrg, LastPayment, AmtLastPayment, CreditLimit, Comments, UserID
+FROM tblVendors WHERE Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_Vendors_Insert @Vendor_ID INT, @Terms VARCHAR(50), @Acct_Number VARCHAR(50), @Company_Name VARCHAR(100), @First_Name VARCHAR(50), @Last_Name VARCHAR(50), @Address VARCHAR(100), @City VARCHAR(50), @State VARCHAR(50), @Zip VARCHAR(20), @Country VARCHAR(50), @Phone VARCHAR(30), @Fax VARCHAR(30), @email VARCHAR(100), @website VARCHAR(100), @Contact_Name VARCHAR(100), @Date_Started DATETIME, @FedTaxNo VARCHAR(30), @StateTaxNo VARCHAR(30), @LastCrg DATETIME, @AmtLastCrg MONEY, @LastPayment DATETIME, @AmtLastPayment MONEY, @CreditLimit MONEY, @Comments TEXT, @UserID VARCHAR(50) AS
+INSERT INTO tblVendors (Terms, Acct_Number, Company_Name, First_Name, Last_Name, Address, City, State, Zip, Country, Phone, Fax, email, website,
+    Contact_Name, Date_Started, FedTaxNo, StateTaxNo, LastCrg, AmtLastCrg, LastPayment, AmtLastPayment, CreditLimit, Comments, UserID)
+VALUES (@Terms, @Acct_Number, @Company_Name, @First_Name, @Last_Name, @Address, @City, @State, @Zip, @Country, @Phone, @Fax, @email, @website,
+    @Contact_Name, @Date_Started, @FedTaxNo, @StateTaxNo, @LastCrg, @AmtLastCrg, @LastPayment, @AmtLastPayment, @CreditLimit, @Comments, @UserID);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Vendors_Update @Vendor_ID INT, @Terms VARCHAR(50), @Acct_Number VARCHAR(50), @Company_Name VARCHAR(100), @First_Name VARCHAR(50), @Last_Name VARCHAR(50), @Address VARCHAR(100), @City VARCHAR(50), @State VARCHAR(50), @Zip VARCHAR(20), @Country VARCHAR(50), @Phone VARCHAR(30), @Fax VARCHAR(30), @email VARCHAR(100), @website VARCHAR(100), @Contact_Name VARCHAR(100), @Date_Started DATETIME, @FedTaxNo VARCHAR(30), @StateTaxNo VARCHAR(30), @LastCrg DATETIME, @AmtLastCrg MONEY, @LastPayment DATETIME, @AmtLastPayment MONEY, @CreditLimit MONEY, @Comments TEXT, @UserID VARCHAR(50) AS
+UPDATE tblVendors SET Terms = @Terms, Acct_Number = @Acct_Number, Company_Name = @Company_Name, First_Name = @First_Name, Last_Name = @Last_Name,
+    Address = @Address, City = @City, State = @State, Zip = @Zip, Country = @Country, Phone = @Phone, Fax = @Fax, email = @email, website = @website,
+    Contact_Name = @Contact_Name, Date_Started = @Date_Started, FedTaxNo = @FedTaxNo, StateTaxNo = @StateTaxNo, LastCrg = @LastCrg,
+    AmtLastCrg = @AmtLastCrg, LastPayment = @LastPayment, AmtLastPayment = @AmtLastPayment, CreditLimit = @CreditLimit, Comments = @Comments,
+    UserID = @UserID
+WHERE Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_Vendors_Delete @Vendor_ID INT AS
+DELETE FROM tblVendors WHERE Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_Vendor_PO_History @Vendor_ID INT AS
+SELECT PO_ID, PO_Number, PO_Date, PO_Status, PO_Total, PO_BalanceDue AS Balance FROM tblPO WHERE Vendor_ID = @Vendor_ID ORDER BY PO_Date DESC
+GO
+CREATE TABLE tblProductVendors (
+    [LineNo] INTEGER PRIMARY KEY,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Vendor_ID INT NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Last_Cost MONEY NOT NULL DEFAULT 0,
+    Ave_Cost MONEY NOT NULL DEFAULT 0
+)
+GO
+CREATE PROCEDURE sp_ProductVendors_Select @LineNo INT AS
+SELECT [LineNo], Product_ID, Vendor_ID, Cost, Last_Cost, Ave_Cost FROM tblProductVendors WHERE [LineNo] = @LineNo
+GO
+CREATE PROCEDURE sp_ProductVendors_Select_By_Vendor_and_Product @Product_ID INT, @Vendor_ID INT AS
+SELECT [LineNo], Product_ID, Vendor_ID, Cost, Last_Cost, Ave_Cost FROM tblProductVendors WHERE Product_ID = @Product_ID AND Vendor_ID = @Vendor_ID
+GO
+CREATE PROCEDURE sp_ProductVendors_Insert @LineNo INT, @Product_ID INT, @Vendor_ID INT, @Cost MONEY, @Last_Cost MONEY, @Ave_Cost MONEY AS
+INSERT INTO tblProductVendors (Product_ID, Vendor_ID, Cost, Last_Cost, Ave_Cost) VALUES (@Product_ID, @Vendor_ID, @Cost, @Last_Cost, @Ave_Cost);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_ProductVendors_Update @LineNo INT, @Product_ID INT, @Vendor_ID INT, @Cost MONEY, @Last_Cost MONEY, @Ave_Cost MONEY AS
+UPDATE tblProductVendors SET Product_ID = @Product_ID, Vendor_ID = @Vendor_ID, Cost = @Cost, Last_Cost = @Last_Cost, Ave_Cost = @Ave_Cost
+WHERE [LineNo] = @LineNo
+GO
+CREATE PROCEDURE sp_Vendor_Products_Select_All @Vendor_ID INT AS
+SELECT pv.[LineNo], pv.Product_ID, pv.Product_ID AS Item, p.Product_Name, pv.Cost, pv.Last_Cost, pv.Ave_Cost
+FROM tblProductVendors pv INNER JOIN tblProducts p ON p.Product_ID = pv.Product_ID WHERE pv.Vendor_ID = @Vendor_ID ORDER BY p.Product_Name
+GO
+CREATE PROCEDURE sp_Products_Vendors_Select @Product_ID INT AS
+SELECT pv.[LineNo], pv.Vendor_ID, v.Company_Name AS Vendor, pv.Cost, pv.Last_Cost, pv.Ave_Cost
+FROM tblProductVendors pv INNER JOIN tblVendors v ON v.Vendor_ID = pv.Vendor_ID WHERE pv.Product_ID = @Product_ID ORDER BY v.Company_Name
+GO
 
 
 
 
 -- ==== Invoices (issue 8) ====
+CREATE TABLE tblInvoices (
+    Invoice_ID INTEGER PRIMARY KEY,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    Date_Created DATETIME,
+    Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Date_Updated DATETIME,
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Status VARCHAR(20) NOT NULL DEFAULT '',
+    Customer_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Phone VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zi VARCHAR(20) NOT NULL DEFAULT '',
+    Invoice_Notes TEXT NOT NULL DEFAULT '',
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Tax MONEY NOT NULL DEFAULT 0,
+    Tax2 MONEY NOT NULL DEFAULT 0,
+    BalanceDue MONEY NOT NULL DEFAULT 0,
+    Total MONEY NOT NULL DEFAULT 0,
+    Recur_Master INT NOT NULL DEFAULT 0,
+    Next_Invoice DATETIME,
+    Recur_Type VARCHAR(20) NOT NULL DEFAULT '',
+    Past_Due BIT NOT NULL DEFAULT 0,
+    Recur_Error BIT NOT NULL DEFAULT 0,
+    PO VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Option INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Terms VARCHAR(255) NOT NULL DEFAULT '',
+    Invoice_Date DATETIME,
+    Pay_By DATETIME,
+    Emailed_On DATETIME,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    Printed_On DATETIME,
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Last_Invoice DATETIME,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    Print_Due_Date BIT NOT NULL DEFAULT 0,
+    Recur_Days INT NOT NULL DEFAULT 0,
+    BillTo_Text TEXT NOT NULL DEFAULT '',
+    No_Batch_Print BIT NOT NULL DEFAULT 0,
+    ShipTo_Text TEXT NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Recur_Autopay BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPayments (
+    Payment_ID INTEGER PRIMARY KEY,
+    Invoice_ID INT NOT NULL DEFAULT 0,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    DateCreated DATETIME,
+    Payment_Type VARCHAR(50) NOT NULL DEFAULT '',
+    Payment_Amount MONEY NOT NULL DEFAULT 0,
+    Check_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Name VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_City VARCHAR(50) NOT NULL DEFAULT '',
+    CC_State VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    CC_Country VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Auth_ID VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Exp_Month VARCHAR(10) NOT NULL DEFAULT '',
+    CC_Exp_Year VARCHAR(10) NOT NULL DEFAULT '',
+    CC_CVV2 VARCHAR(10) NOT NULL DEFAULT '',
+    Notes TEXT NOT NULL DEFAULT '',
+    Void BIT NOT NULL DEFAULT 0,
+    Transaction_Log TEXT NOT NULL DEFAULT '',
+    Payment_Applied MONEY NOT NULL DEFAULT 0,
+    Credit_ID INT NOT NULL DEFAULT 0,
+    CreditNote_ID INT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblInvoiceItems (
+    Item_ID INTEGER PRIMARY KEY,
+    Invoice_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Item_Order INT NOT NULL DEFAULT 0,
+    Memo_Item BIT NOT NULL DEFAULT 0,
+    Bin_Location VARCHAR(50) NOT NULL DEFAULT '',
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_Invoices_Insert @Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Customer_Phone VARCHAR(50), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+INSERT INTO tblInvoices (Customer_ID, Date_Created, Invoice_Number, Date_Updated, Customer_Number, Status, Customer_Email, Customer_Name, Customer_Phone, Bill_Street1,
+    Bill_City, Bill_Street2, Bill_State, Bill_State_Other, Bill_Country, Bill_Zip, Ship_Name, Ship_Street1, Ship_City, Ship_Street2, Ship_State,
+    Ship_State_Other, Ship_Country, Ship_Zi, Invoice_Notes, SubTotal, Shipping, Tax, Tax2, BalanceDue, Total, Recur_Master, Next_Invoice, Recur_Type,
+    Past_Due, Recur_Error, PO, Ship_Option, EmployeeID, Terms, Invoice_Date, Pay_By, Emailed_On, Ship_Other, Printed_On, Ship_Address_Same, Tax_Rate,
+    Tax_Rate2, Last_Invoice, Template, Print_Due_Date, Recur_Days, BillTo_Text, No_Batch_Print, ShipTo_Text, Bill_Name, Recur_Autopay)
+VALUES (@Customer_ID, @Date_Created, @Invoice_Number, @Date_Updated, @Customer_Number, @Status, @Customer_Email, @Customer_Name, @Customer_Phone,
+    @Bill_Street1, @Bill_City, @Bill_Street2, @Bill_State, @Bill_State_Other, @Bill_Country, @Bill_Zip, @Ship_Name, @Ship_Street1, @Ship_City,
+    @Ship_Street2, @Ship_State, @Ship_State_Other, @Ship_Country, @Ship_Zi, @Invoice_Notes, @SubTotal, @Shipping, @Tax, @Tax2, @BalanceDue, @Total,
+    @Recur_Master, @Next_Invoice, @Recur_Type, @Past_Due, @Recur_Error, @PO, @Ship_Option, @EmployeeID, @Terms, @Invoice_Date, @Pay_By, @Emailed_On,
+    @Ship_Other, @Printed_On, @Ship_Address_Same, @Tax_Rate, @Tax_Rate2, @Last_Invoice, @Template, @Print_Due_Date, @Recur_Days, @BillTo_Text,
+    @No_Batch_Print, @ShipTo_Text, @Bill_Name, @Recur_Autopay);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Invoices_Update @Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Customer_Phone VARCHAR(50), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+UPDATE tblInvoices SET Customer_ID = @Customer_ID, Date_Created = @Date_Created, Invoice_Number = @Invoice_Number, Date_Updated = @Date_Updated,
+    Customer_Number = @Customer_Number, Status = @Status, Customer_Email = @Customer_Email, Customer_Name = @Customer_Name,
+    Customer_Phone = @Customer_Phone, Bill_Street1 = @Bill_Street1, Bill_City = @Bill_City, Bill_Street2 = @Bill_Street2, Bill_State = @Bill_State,
+    Bill_State_Other = @Bill_State_Other, Bill_Country = @Bill_Country, Bill_Zip = @Bill_Zip, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1,
+    Ship_City = @Ship_City, Ship_Street2 = @Ship_Street2, Ship_State = @Ship_State, Ship_State_Other = @Ship_State_Other, Ship_Country = @Ship_Country,
+    Ship_Zi = @Ship_Zi, Invoice_Notes = @Invoice_Notes, SubTotal = @SubTotal, Shipping = @Shipping, Tax = @Tax, Tax2 = @Tax2, BalanceDue = @BalanceDue,
+    Total = @Total, Recur_Master = @Recur_Master, Next_Invoice = @Next_Invoice, Recur_Type = @Recur_Type, Past_Due = @Past_Due,
+    Recur_Error = @Recur_Error, PO = @PO, Ship_Option = @Ship_Option, EmployeeID = @EmployeeID, Terms = @Terms, Invoice_Date = @Invoice_Date,
+    Pay_By = @Pay_By, Emailed_On = @Emailed_On, Ship_Other = @Ship_Other, Printed_On = @Printed_On, Ship_Address_Same = @Ship_Address_Same,
+    Tax_Rate = @Tax_Rate, Tax_Rate2 = @Tax_Rate2, Last_Invoice = @Last_Invoice, Template = @Template, Print_Due_Date = @Print_Due_Date,
+    Recur_Days = @Recur_Days, BillTo_Text = @BillTo_Text, No_Batch_Print = @No_Batch_Print, ShipTo_Text = @ShipTo_Text, Bill_Name = @Bill_Name,
+    Recur_Autopay = @Recur_Autopay
+WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_InvoiceItems_Insert @Item_ID INT, @Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+INSERT INTO tblInvoiceItems (Invoice_ID, Product_ID, Product_Number, Product_Name, SKU, Description, Quantity, Price, Cost, Taxable, Taxable2, Item_Order, Memo_Item, Bin_Location,
+    EmployeeID, Default_Pricing)
+VALUES (@Invoice_ID, @Product_ID, @Product_Number, @Product_Name, @SKU, @Description, @Quantity, @Price, @Cost, @Taxable, @Taxable2, @Item_Order, @Memo_Item,
+    @Bin_Location, @EmployeeID, @Default_Pricing);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_InvoiceItems_Update @Item_ID INT, @Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+UPDATE tblInvoiceItems SET Invoice_ID = @Invoice_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name, SKU = @SKU,
+    Description = @Description, Quantity = @Quantity, Price = @Price, Cost = @Cost, Taxable = @Taxable, Taxable2 = @Taxable2, Item_Order = @Item_Order,
+    Memo_Item = @Memo_Item, Bin_Location = @Bin_Location, EmployeeID = @EmployeeID, Default_Pricing = @Default_Pricing
+WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_Payments_Insert @Payment_ID INT, @Invoice_ID INT, @Customer_ID INT, @DateCreated DATETIME, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY, @Credit_ID INT, @CreditNote_ID INT AS
+INSERT INTO tblPayments (Invoice_ID, Customer_ID, DateCreated, Payment_Type, Payment_Amount, Check_Number, CC_Name, CC_Street1, CC_Street2, CC_City, CC_State, CC_Zip,
+    CC_Country, CC_Auth_ID, CC_Number, CC_Exp_Month, CC_Exp_Year, CC_CVV2, Notes, Void, Transaction_Log, Payment_Applied, Credit_ID, CreditNote_ID)
+VALUES (@Invoice_ID, @Customer_ID, @DateCreated, @Payment_Type, @Payment_Amount, @Check_Number, @CC_Name, @CC_Street1, @CC_Street2, @CC_City, @CC_State,
+    @CC_Zip, @CC_Country, @CC_Auth_ID, @CC_Number, @CC_Exp_Month, @CC_Exp_Year, @CC_CVV2, @Notes, @Void, @Transaction_Log, @Payment_Applied,
+    @Credit_ID, @CreditNote_ID);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_Payments_Update @Payment_ID INT, @Invoice_ID INT, @Customer_ID INT, @DateCreated DATETIME, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY, @Credit_ID INT, @CreditNote_ID INT AS
+UPDATE tblPayments SET Invoice_ID = @Invoice_ID, Customer_ID = @Customer_ID, DateCreated = @DateCreated, Payment_Type = @Payment_Type, Payment_Amount = @Payment_Amount,
+    Check_Number = @Check_Number, CC_Name = @CC_Name, CC_Street1 = @CC_Street1, CC_Street2 = @CC_Street2, CC_City = @CC_City, CC_State = @CC_State,
+    CC_Zip = @CC_Zip, CC_Country = @CC_Country, CC_Auth_ID = @CC_Auth_ID, CC_Number = @CC_Number, CC_Exp_Month = @CC_Exp_Month,
+    CC_Exp_Year = @CC_Exp_Year, CC_CVV2 = @CC_CVV2, Notes = @Notes, Void = @Void, Transaction_Log = @Transaction_Log,
+    Payment_Applied = @Payment_Applied, Credit_ID = @Credit_ID, CreditNote_ID = @CreditNote_ID
+WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_Invoices_Select @Invoice_ID INT AS
+SELECT * FROM tblInvoices WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_Invoices_Update_Customer_ID @Invoice_ID INT, @Customer_ID FLOAT AS
+UPDATE tblInvoices SET Customer_ID = @Customer_ID WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_Invoice_Delete @Invoice_ID INT AS
+DELETE FROM tblInvoices WHERE Invoice_ID = @Invoice_ID
+GO
+CREATE PROCEDURE sp_Invoices_Update_Template @Template VARCHAR(100) AS
+UPDATE tblInvoices SET Template = @Template
+GO
+CREATE PROCEDURE sp_Invoices_Update_Terms @Terms VARCHAR(255) AS
+UPDATE tblInvoices SET Terms = @Terms
+GO
+CREATE PROCEDURE sp_InvoiceItems_Select @Item_ID INT AS
+SELECT * FROM tblInvoiceItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_InvoiceItems_Select_List_By_Invoice_ID @Invoice_ID INT AS
+SELECT Item_ID, Product_ID, Product_Number, SKU, Product_Name AS [Item Name], Description AS [Item Description], Quantity AS [QTY], Price,
+    Price * Quantity AS [Line Total], Taxable, Taxable2, Memo_Item
+FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_InvoiceItems_Delete @Item_ID INT AS
+DELETE FROM tblInvoiceItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_Payments_Select @Payment_ID INT AS
+SELECT * FROM tblPayments WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Select_All @Invoice_ID INT AS
+SELECT * FROM tblPayments WHERE Invoice_ID = @Invoice_ID ORDER BY DateCreated, Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Select_All_List @Invoice_ID INT AS
+SELECT Payment_ID, DateCreated AS [Date], Payment_Type AS [Payment Type], Payment_Amount AS [Amount], Check_Number AS [Check #], Void, Notes
+FROM tblPayments WHERE Invoice_ID = @Invoice_ID ORDER BY DateCreated, Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Select_All_Customer @Customer_ID INT AS
+SELECT p.Payment_ID, p.Invoice_ID, i.Invoice_Number AS [Invoice #], p.DateCreated AS [Date], p.Payment_Type AS [Payment Type],
+    p.Payment_Amount AS [Amount], p.Check_Number AS [Check #], p.Void, p.Notes
+FROM tblPayments p LEFT JOIN tblInvoices i ON i.Invoice_ID = p.Invoice_ID WHERE p.Customer_ID = @Customer_ID ORDER BY p.DateCreated, p.Payment_ID
+GO
+CREATE PROCEDURE sp_Payments_Delete @Payment_ID INT AS
+DELETE FROM tblPayments WHERE Payment_ID = @Payment_ID
+GO
+CREATE PROCEDURE sp_Invoice_Select_Print @Invoice_ID INT AS
+SELECT i.*, it.Item_ID, it.Product_ID, it.Product_Number, it.Product_Name, it.SKU, it.Description, it.Quantity, it.Price,
+    it.Price * it.Quantity AS Line_Total, it.Taxable, it.Taxable2, it.Item_Order, it.Memo_Item, it.Bin_Location
+FROM tblInvoices i LEFT JOIN tblInvoiceItems it ON it.Invoice_ID = i.Invoice_ID
+WHERE i.Invoice_ID = @Invoice_ID ORDER BY it.Item_Order, it.Item_ID
+GO
+CREATE PROCEDURE sp_Invoice_InvoiceItem_Totals @Invoice_ID INT AS
+SELECT IFNULL((SELECT SUM(Price * Quantity) FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID), 0) AS ItemsTotal,
+    IFNULL((SELECT SUM(Price * Quantity) FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID AND Taxable = 1), 0) AS ItemsTotalTax1,
+    IFNULL((SELECT SUM(Price * Quantity) FROM tblInvoiceItems WHERE Invoice_ID = @Invoice_ID AND Taxable2 = 1), 0) AS ItemsTotalTax2,
+    IFNULL((SELECT SUM(Payment_Amount) FROM tblPayments WHERE Invoice_ID = @Invoice_ID AND Void = 0), 0) AS PaymentTotal
+GO
 
 
 
@@ -38,6 +768,70 @@
 
 
 -- ==== Purchase orders (issue 11) ====
+CREATE TABLE tblPO (
+    PO_ID INTEGER PRIMARY KEY,
+    Vendor_ID INT NOT NULL DEFAULT 0,
+    Invoice_ID INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    PO_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
+    PO_Date_Created DATETIME,
+    PO_Date_Updated DATETIME,
+    PO_Status VARCHAR(20) NOT NULL DEFAULT '',
+    Vendor_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Vendor_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Vendor_Phone VARCHAR(30) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    PO_Notes TEXT NOT NULL DEFAULT '',
+    PO_SubTotal MONEY NOT NULL DEFAULT 0,
+    PO_Shipping MONEY NOT NULL DEFAULT 0,
+    PO_Tax MONEY NOT NULL DEFAULT 0,
+    PO_Tax2 MONEY NOT NULL DEFAULT 0,
+    PO_BalanceDue MONEY NOT NULL DEFAULT 0,
+    PO_Total MONEY NOT NULL DEFAULT 0,
+    Ship_Option FLOAT NOT NULL DEFAULT 0,
+    Terms VARCHAR(50) NOT NULL DEFAULT '',
+    PO_Date DATETIME,
+    PO_Pay_By DATETIME,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    PO_Printed_On DATETIME,
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    PO_Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    PO_Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    BillTo_Text TEXT NOT NULL DEFAULT '',
+    ShipTo_Text TEXT NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT ''
+)
+GO
+CREATE TABLE tblPOItemsOrdered (
+    PO_Order_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Vendor_Code VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Discount MONEY NOT NULL DEFAULT 0,
+    Unit_Price MONEY NOT NULL DEFAULT 0,
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    DiscPercent BIT NOT NULL DEFAULT 0
+)
+GO
 
 
 
