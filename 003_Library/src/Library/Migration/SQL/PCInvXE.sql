@@ -758,6 +758,164 @@ GO
 
 
 -- ==== Recurring invoices (issue 9) ====
+CREATE TABLE tblRecurringInvoices (
+    Rec_Invoice_ID INTEGER PRIMARY KEY,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    Date_Created DATETIME,
+    Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Date_Updated DATETIME,
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Status VARCHAR(20) NOT NULL DEFAULT '',
+    Customer_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zi VARCHAR(20) NOT NULL DEFAULT '',
+    Invoice_Notes TEXT NOT NULL DEFAULT '',
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Tax MONEY NOT NULL DEFAULT 0,
+    Tax2 MONEY NOT NULL DEFAULT 0,
+    BalanceDue MONEY NOT NULL DEFAULT 0,
+    Total MONEY NOT NULL DEFAULT 0,
+    Recur_Master INT NOT NULL DEFAULT 0,
+    Next_Invoice DATETIME,
+    Recur_Type VARCHAR(20) NOT NULL DEFAULT '',
+    Past_Due BIT NOT NULL DEFAULT 0,
+    Recur_Error BIT NOT NULL DEFAULT 0,
+    PO VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Option INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Terms VARCHAR(255) NOT NULL DEFAULT '',
+    Invoice_Date DATETIME,
+    Pay_By DATETIME,
+    Emailed_On DATETIME,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    Printed_On DATETIME,
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Last_Invoice DATETIME,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    Print_Due_Date BIT NOT NULL DEFAULT 0,
+    Recur_Days INT NOT NULL DEFAULT 0,
+    BillTo_Text TEXT NOT NULL DEFAULT '',
+    No_Batch_Print BIT NOT NULL DEFAULT 0,
+    ShipTo_Text TEXT NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Recur_Autopay BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblRecurringInvoiceItems (
+    Item_ID INTEGER PRIMARY KEY,
+    Rec_Invoice_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Item_Order INT NOT NULL DEFAULT 0,
+    Memo_Item BIT NOT NULL DEFAULT 0,
+    Bin_Location VARCHAR(50) NOT NULL DEFAULT '',
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_RecurringInvoices_Insert @Rec_Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+INSERT INTO tblRecurringInvoices (Customer_ID, Date_Created, Invoice_Number, Date_Updated, Customer_Number, Status, Customer_Email, Customer_Name, Bill_Street1,
+    Bill_City, Bill_Street2, Bill_State, Bill_State_Other, Bill_Country, Bill_Zip, Ship_Name, Ship_Street1, Ship_City, Ship_Street2, Ship_State,
+    Ship_State_Other, Ship_Country, Ship_Zi, Invoice_Notes, SubTotal, Shipping, Tax, Tax2, BalanceDue, Total, Recur_Master, Next_Invoice, Recur_Type,
+    Past_Due, Recur_Error, PO, Ship_Option, EmployeeID, Terms, Invoice_Date, Pay_By, Emailed_On, Ship_Other, Printed_On, Ship_Address_Same, Tax_Rate,
+    Tax_Rate2, Last_Invoice, Template, Print_Due_Date, Recur_Days, BillTo_Text, No_Batch_Print, ShipTo_Text, Bill_Name, Recur_Autopay)
+VALUES (@Customer_ID, @Date_Created, @Invoice_Number, @Date_Updated, @Customer_Number, @Status, @Customer_Email, @Customer_Name,
+    @Bill_Street1, @Bill_City, @Bill_Street2, @Bill_State, @Bill_State_Other, @Bill_Country, @Bill_Zip, @Ship_Name, @Ship_Street1, @Ship_City,
+    @Ship_Street2, @Ship_State, @Ship_State_Other, @Ship_Country, @Ship_Zi, @Invoice_Notes, @SubTotal, @Shipping, @Tax, @Tax2, @BalanceDue, @Total,
+    @Recur_Master, @Next_Invoice, @Recur_Type, @Past_Due, @Recur_Error, @PO, @Ship_Option, @EmployeeID, @Terms, @Invoice_Date, @Pay_By, @Emailed_On,
+    @Ship_Other, @Printed_On, @Ship_Address_Same, @Tax_Rate, @Tax_Rate2, @Last_Invoice, @Template, @Print_Due_Date, @Recur_Days, @BillTo_Text,
+    @No_Batch_Print, @ShipTo_Text, @Bill_Name, @Recur_Autopay);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_RecurringInvoices_Update @Rec_Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+UPDATE tblRecurringInvoices SET Customer_ID = @Customer_ID, Date_Created = @Date_Created, Invoice_Number = @Invoice_Number, Date_Updated = @Date_Updated,
+    Customer_Number = @Customer_Number, Status = @Status, Customer_Email = @Customer_Email, Customer_Name = @Customer_Name,
+    Bill_Street1 = @Bill_Street1, Bill_City = @Bill_City, Bill_Street2 = @Bill_Street2, Bill_State = @Bill_State,
+    Bill_State_Other = @Bill_State_Other, Bill_Country = @Bill_Country, Bill_Zip = @Bill_Zip, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1,
+    Ship_City = @Ship_City, Ship_Street2 = @Ship_Street2, Ship_State = @Ship_State, Ship_State_Other = @Ship_State_Other, Ship_Country = @Ship_Country,
+    Ship_Zi = @Ship_Zi, Invoice_Notes = @Invoice_Notes, SubTotal = @SubTotal, Shipping = @Shipping, Tax = @Tax, Tax2 = @Tax2, BalanceDue = @BalanceDue,
+    Total = @Total, Recur_Master = @Recur_Master, Next_Invoice = @Next_Invoice, Recur_Type = @Recur_Type, Past_Due = @Past_Due,
+    Recur_Error = @Recur_Error, PO = @PO, Ship_Option = @Ship_Option, EmployeeID = @EmployeeID, Terms = @Terms, Invoice_Date = @Invoice_Date,
+    Pay_By = @Pay_By, Emailed_On = @Emailed_On, Ship_Other = @Ship_Other, Printed_On = @Printed_On, Ship_Address_Same = @Ship_Address_Same,
+    Tax_Rate = @Tax_Rate, Tax_Rate2 = @Tax_Rate2, Last_Invoice = @Last_Invoice, Template = @Template, Print_Due_Date = @Print_Due_Date,
+    Recur_Days = @Recur_Days, BillTo_Text = @BillTo_Text, No_Batch_Print = @No_Batch_Print, ShipTo_Text = @ShipTo_Text, Bill_Name = @Bill_Name,
+    Recur_Autopay = @Recur_Autopay
+WHERE Rec_Invoice_ID = @Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Insert @Item_ID INT, @Rec_Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+INSERT INTO tblRecurringInvoiceItems (Rec_Invoice_ID, Product_ID, Product_Number, Product_Name, SKU, Description, Quantity, Price, Cost, Taxable, Taxable2, Item_Order, Memo_Item, Bin_Location,
+    EmployeeID, Default_Pricing)
+VALUES (@Rec_Invoice_ID, @Product_ID, @Product_Number, @Product_Name, @SKU, @Description, @Quantity, @Price, @Cost, @Taxable, @Taxable2, @Item_Order, @Memo_Item,
+    @Bin_Location, @EmployeeID, @Default_Pricing);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Update @Item_ID INT, @Rec_Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+UPDATE tblRecurringInvoiceItems SET Rec_Invoice_ID = @Rec_Invoice_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name, SKU = @SKU,
+    Description = @Description, Quantity = @Quantity, Price = @Price, Cost = @Cost, Taxable = @Taxable, Taxable2 = @Taxable2, Item_Order = @Item_Order,
+    Memo_Item = @Memo_Item, Bin_Location = @Bin_Location, EmployeeID = @EmployeeID, Default_Pricing = @Default_Pricing
+WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_Select @Rec_Invoice_ID INT AS
+SELECT * FROM tblRecurringInvoices WHERE Rec_Invoice_ID = @Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoice_Delete @Rec_Invoice_ID INT AS
+DELETE FROM tblRecurringInvoiceItems WHERE Rec_Invoice_ID = @Rec_Invoice_ID;
+DELETE FROM tblRecurringInvoices WHERE Rec_Invoice_ID = @Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_CurrentlyDue AS
+SELECT Rec_Invoice_ID, Customer_ID, Customer_Name AS [Customer], Invoice_Number AS [Invoice #], Recur_Type AS [Recurs], Next_Invoice AS [Next Invoice],
+    Last_Invoice AS [Last Invoice], Total
+FROM tblRecurringInvoices WHERE Next_Invoice <= GETDATE() ORDER BY Next_Invoice, Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_AllSearch AS
+SELECT Rec_Invoice_ID, Customer_ID, Customer_Name AS [Customer], Invoice_Number AS [Invoice #], Recur_Type AS [Recurs], Next_Invoice AS [Next Invoice],
+    Last_Invoice AS [Last Invoice], Total
+FROM tblRecurringInvoices ORDER BY Next_Invoice, Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_AllSearch_Customer @Customer_ID INT AS
+SELECT Rec_Invoice_ID, Customer_ID, Customer_Name AS [Customer], Invoice_Number AS [Invoice #], Recur_Type AS [Recurs], Next_Invoice AS [Next Invoice],
+    Last_Invoice AS [Last Invoice], Total
+FROM tblRecurringInvoices WHERE Customer_ID = @Customer_ID ORDER BY Next_Invoice, Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Select @Item_ID INT AS
+SELECT * FROM tblRecurringInvoiceItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Select_List_By_Invoice_ID @Rec_Invoice_ID INT AS
+SELECT Item_ID, Product_ID, Product_Number, SKU, Product_Name AS [Item Name], Description AS [Item Description], Quantity AS [QTY], Price,
+    Price * Quantity AS [Line Total], Taxable, Taxable2, Memo_Item
+FROM tblRecurringInvoiceItems WHERE Rec_Invoice_ID = @Rec_Invoice_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Select_All_Rec_Invoice_ID @Rec_Invoice_ID INT AS
+SELECT * FROM tblRecurringInvoiceItems WHERE Rec_Invoice_ID = @Rec_Invoice_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Delete @Item_ID INT AS
+DELETE FROM tblRecurringInvoiceItems WHERE Item_ID = @Item_ID
+GO
 
 
 
