@@ -758,6 +758,164 @@ GO
 
 
 -- ==== Recurring invoices (issue 9) ====
+CREATE TABLE tblRecurringInvoices (
+    Rec_Invoice_ID INTEGER PRIMARY KEY,
+    Customer_ID INT NOT NULL DEFAULT 0,
+    Date_Created DATETIME,
+    Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Date_Updated DATETIME,
+    Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Status VARCHAR(20) NOT NULL DEFAULT '',
+    Customer_Email VARCHAR(100) NOT NULL DEFAULT '',
+    Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_City VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Bill_State VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Bill_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    Ship_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_City VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    Ship_State VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_State_Other VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Country VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Zi VARCHAR(20) NOT NULL DEFAULT '',
+    Invoice_Notes TEXT NOT NULL DEFAULT '',
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    Shipping MONEY NOT NULL DEFAULT 0,
+    Tax MONEY NOT NULL DEFAULT 0,
+    Tax2 MONEY NOT NULL DEFAULT 0,
+    BalanceDue MONEY NOT NULL DEFAULT 0,
+    Total MONEY NOT NULL DEFAULT 0,
+    Recur_Master INT NOT NULL DEFAULT 0,
+    Next_Invoice DATETIME,
+    Recur_Type VARCHAR(20) NOT NULL DEFAULT '',
+    Past_Due BIT NOT NULL DEFAULT 0,
+    Recur_Error BIT NOT NULL DEFAULT 0,
+    PO VARCHAR(50) NOT NULL DEFAULT '',
+    Ship_Option INT NOT NULL DEFAULT 0,
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Terms VARCHAR(255) NOT NULL DEFAULT '',
+    Invoice_Date DATETIME,
+    Pay_By DATETIME,
+    Emailed_On DATETIME,
+    Ship_Other VARCHAR(100) NOT NULL DEFAULT '',
+    Printed_On DATETIME,
+    Ship_Address_Same BIT NOT NULL DEFAULT 0,
+    Tax_Rate FLOAT NOT NULL DEFAULT 0,
+    Tax_Rate2 FLOAT NOT NULL DEFAULT 0,
+    Last_Invoice DATETIME,
+    Template VARCHAR(100) NOT NULL DEFAULT '',
+    Print_Due_Date BIT NOT NULL DEFAULT 0,
+    Recur_Days INT NOT NULL DEFAULT 0,
+    BillTo_Text TEXT NOT NULL DEFAULT '',
+    No_Batch_Print BIT NOT NULL DEFAULT 0,
+    ShipTo_Text TEXT NOT NULL DEFAULT '',
+    Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
+    Recur_Autopay BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblRecurringInvoiceItems (
+    Item_ID INTEGER PRIMARY KEY,
+    Rec_Invoice_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Product_Name VARCHAR(100) NOT NULL DEFAULT '',
+    SKU VARCHAR(50) NOT NULL DEFAULT '',
+    Description TEXT NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Price MONEY NOT NULL DEFAULT 0,
+    Cost MONEY NOT NULL DEFAULT 0,
+    Taxable BIT NOT NULL DEFAULT 0,
+    Taxable2 BIT NOT NULL DEFAULT 0,
+    Item_Order INT NOT NULL DEFAULT 0,
+    Memo_Item BIT NOT NULL DEFAULT 0,
+    Bin_Location VARCHAR(50) NOT NULL DEFAULT '',
+    EmployeeID INT NOT NULL DEFAULT 0,
+    Default_Pricing VARCHAR(10) NOT NULL DEFAULT ''
+)
+GO
+CREATE PROCEDURE sp_RecurringInvoices_Insert @Rec_Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+INSERT INTO tblRecurringInvoices (Customer_ID, Date_Created, Invoice_Number, Date_Updated, Customer_Number, Status, Customer_Email, Customer_Name, Bill_Street1,
+    Bill_City, Bill_Street2, Bill_State, Bill_State_Other, Bill_Country, Bill_Zip, Ship_Name, Ship_Street1, Ship_City, Ship_Street2, Ship_State,
+    Ship_State_Other, Ship_Country, Ship_Zi, Invoice_Notes, SubTotal, Shipping, Tax, Tax2, BalanceDue, Total, Recur_Master, Next_Invoice, Recur_Type,
+    Past_Due, Recur_Error, PO, Ship_Option, EmployeeID, Terms, Invoice_Date, Pay_By, Emailed_On, Ship_Other, Printed_On, Ship_Address_Same, Tax_Rate,
+    Tax_Rate2, Last_Invoice, Template, Print_Due_Date, Recur_Days, BillTo_Text, No_Batch_Print, ShipTo_Text, Bill_Name, Recur_Autopay)
+VALUES (@Customer_ID, @Date_Created, @Invoice_Number, @Date_Updated, @Customer_Number, @Status, @Customer_Email, @Customer_Name,
+    @Bill_Street1, @Bill_City, @Bill_Street2, @Bill_State, @Bill_State_Other, @Bill_Country, @Bill_Zip, @Ship_Name, @Ship_Street1, @Ship_City,
+    @Ship_Street2, @Ship_State, @Ship_State_Other, @Ship_Country, @Ship_Zi, @Invoice_Notes, @SubTotal, @Shipping, @Tax, @Tax2, @BalanceDue, @Total,
+    @Recur_Master, @Next_Invoice, @Recur_Type, @Past_Due, @Recur_Error, @PO, @Ship_Option, @EmployeeID, @Terms, @Invoice_Date, @Pay_By, @Emailed_On,
+    @Ship_Other, @Printed_On, @Ship_Address_Same, @Tax_Rate, @Tax_Rate2, @Last_Invoice, @Template, @Print_Due_Date, @Recur_Days, @BillTo_Text,
+    @No_Batch_Print, @ShipTo_Text, @Bill_Name, @Recur_Autopay);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_RecurringInvoices_Update @Rec_Invoice_ID INT, @Customer_ID FLOAT, @Date_Created DATETIME, @Invoice_Number VARCHAR(50), @Date_Updated DATETIME, @Customer_Number VARCHAR(50), @Status VARCHAR(20), @Customer_Email VARCHAR(100), @Customer_Name VARCHAR(100), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zi VARCHAR(20), @Invoice_Notes TEXT, @SubTotal MONEY, @Shipping MONEY, @Tax MONEY, @Tax2 MONEY, @BalanceDue MONEY, @Total MONEY, @Recur_Master FLOAT, @Next_Invoice DATETIME, @Recur_Type VARCHAR(20), @Past_Due BIT, @Recur_Error BIT, @PO VARCHAR(50), @Ship_Option FLOAT, @EmployeeID INT, @Terms VARCHAR(255), @Invoice_Date DATETIME, @Pay_By DATETIME, @Emailed_On DATETIME, @Ship_Other VARCHAR(100), @Printed_On DATETIME, @Ship_Address_Same BIT, @Tax_Rate FLOAT, @Tax_Rate2 FLOAT, @Last_Invoice DATETIME, @Template VARCHAR(100), @Print_Due_Date BIT, @Recur_Days FLOAT, @BillTo_Text TEXT, @No_Batch_Print BIT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100), @Recur_Autopay BIT AS
+UPDATE tblRecurringInvoices SET Customer_ID = @Customer_ID, Date_Created = @Date_Created, Invoice_Number = @Invoice_Number, Date_Updated = @Date_Updated,
+    Customer_Number = @Customer_Number, Status = @Status, Customer_Email = @Customer_Email, Customer_Name = @Customer_Name,
+    Bill_Street1 = @Bill_Street1, Bill_City = @Bill_City, Bill_Street2 = @Bill_Street2, Bill_State = @Bill_State,
+    Bill_State_Other = @Bill_State_Other, Bill_Country = @Bill_Country, Bill_Zip = @Bill_Zip, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1,
+    Ship_City = @Ship_City, Ship_Street2 = @Ship_Street2, Ship_State = @Ship_State, Ship_State_Other = @Ship_State_Other, Ship_Country = @Ship_Country,
+    Ship_Zi = @Ship_Zi, Invoice_Notes = @Invoice_Notes, SubTotal = @SubTotal, Shipping = @Shipping, Tax = @Tax, Tax2 = @Tax2, BalanceDue = @BalanceDue,
+    Total = @Total, Recur_Master = @Recur_Master, Next_Invoice = @Next_Invoice, Recur_Type = @Recur_Type, Past_Due = @Past_Due,
+    Recur_Error = @Recur_Error, PO = @PO, Ship_Option = @Ship_Option, EmployeeID = @EmployeeID, Terms = @Terms, Invoice_Date = @Invoice_Date,
+    Pay_By = @Pay_By, Emailed_On = @Emailed_On, Ship_Other = @Ship_Other, Printed_On = @Printed_On, Ship_Address_Same = @Ship_Address_Same,
+    Tax_Rate = @Tax_Rate, Tax_Rate2 = @Tax_Rate2, Last_Invoice = @Last_Invoice, Template = @Template, Print_Due_Date = @Print_Due_Date,
+    Recur_Days = @Recur_Days, BillTo_Text = @BillTo_Text, No_Batch_Print = @No_Batch_Print, ShipTo_Text = @ShipTo_Text, Bill_Name = @Bill_Name,
+    Recur_Autopay = @Recur_Autopay
+WHERE Rec_Invoice_ID = @Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Insert @Item_ID INT, @Rec_Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+INSERT INTO tblRecurringInvoiceItems (Rec_Invoice_ID, Product_ID, Product_Number, Product_Name, SKU, Description, Quantity, Price, Cost, Taxable, Taxable2, Item_Order, Memo_Item, Bin_Location,
+    EmployeeID, Default_Pricing)
+VALUES (@Rec_Invoice_ID, @Product_ID, @Product_Number, @Product_Name, @SKU, @Description, @Quantity, @Price, @Cost, @Taxable, @Taxable2, @Item_Order, @Memo_Item,
+    @Bin_Location, @EmployeeID, @Default_Pricing);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Update @Item_ID INT, @Rec_Invoice_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @SKU VARCHAR(50), @Description TEXT, @Quantity DECIMAL, @Price MONEY, @Cost MONEY, @Taxable BIT, @Taxable2 BIT, @Item_Order INT, @Memo_Item BIT, @Bin_Location VARCHAR(50), @EmployeeID INT, @Default_Pricing VARCHAR(10) AS
+UPDATE tblRecurringInvoiceItems SET Rec_Invoice_ID = @Rec_Invoice_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name, SKU = @SKU,
+    Description = @Description, Quantity = @Quantity, Price = @Price, Cost = @Cost, Taxable = @Taxable, Taxable2 = @Taxable2, Item_Order = @Item_Order,
+    Memo_Item = @Memo_Item, Bin_Location = @Bin_Location, EmployeeID = @EmployeeID, Default_Pricing = @Default_Pricing
+WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_Select @Rec_Invoice_ID INT AS
+SELECT * FROM tblRecurringInvoices WHERE Rec_Invoice_ID = @Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoice_Delete @Rec_Invoice_ID INT AS
+DELETE FROM tblRecurringInvoiceItems WHERE Rec_Invoice_ID = @Rec_Invoice_ID;
+DELETE FROM tblRecurringInvoices WHERE Rec_Invoice_ID = @Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_CurrentlyDue AS
+SELECT Rec_Invoice_ID, Customer_ID, Customer_Name AS [Customer], Invoice_Number AS [Invoice #], Recur_Type AS [Recurs], Next_Invoice AS [Next Invoice],
+    Last_Invoice AS [Last Invoice], Total
+FROM tblRecurringInvoices WHERE Next_Invoice <= GETDATE() ORDER BY Next_Invoice, Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_AllSearch AS
+SELECT Rec_Invoice_ID, Customer_ID, Customer_Name AS [Customer], Invoice_Number AS [Invoice #], Recur_Type AS [Recurs], Next_Invoice AS [Next Invoice],
+    Last_Invoice AS [Last Invoice], Total
+FROM tblRecurringInvoices ORDER BY Next_Invoice, Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoices_AllSearch_Customer @Customer_ID INT AS
+SELECT Rec_Invoice_ID, Customer_ID, Customer_Name AS [Customer], Invoice_Number AS [Invoice #], Recur_Type AS [Recurs], Next_Invoice AS [Next Invoice],
+    Last_Invoice AS [Last Invoice], Total
+FROM tblRecurringInvoices WHERE Customer_ID = @Customer_ID ORDER BY Next_Invoice, Rec_Invoice_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Select @Item_ID INT AS
+SELECT * FROM tblRecurringInvoiceItems WHERE Item_ID = @Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Select_List_By_Invoice_ID @Rec_Invoice_ID INT AS
+SELECT Item_ID, Product_ID, Product_Number, SKU, Product_Name AS [Item Name], Description AS [Item Description], Quantity AS [QTY], Price,
+    Price * Quantity AS [Line Total], Taxable, Taxable2, Memo_Item
+FROM tblRecurringInvoiceItems WHERE Rec_Invoice_ID = @Rec_Invoice_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Select_All_Rec_Invoice_ID @Rec_Invoice_ID INT AS
+SELECT * FROM tblRecurringInvoiceItems WHERE Rec_Invoice_ID = @Rec_Invoice_ID ORDER BY Item_Order, Item_ID
+GO
+CREATE PROCEDURE sp_RecurringInvoiceItems_Delete @Item_ID INT AS
+DELETE FROM tblRecurringInvoiceItems WHERE Item_ID = @Item_ID
+GO
 
 
 
@@ -998,6 +1156,210 @@ CREATE TABLE tblPOItemsOrdered (
     DiscPercent BIT NOT NULL DEFAULT 0
 )
 GO
+CREATE TABLE tblPOItemsReceived (
+    PO_Receive_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Vendor_Code VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Date_Received DATETIME,
+    Item_Received BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPOItemsReturned (
+    PO_Return_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Vendor_Code VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Discount MONEY NOT NULL DEFAULT 0,
+    Unit_Price MONEY NOT NULL DEFAULT 0,
+    SubTotal MONEY NOT NULL DEFAULT 0,
+    DiscPercent BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPOItemsUnstock (
+    PO_Unstock_Item_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    Product_ID INT NOT NULL DEFAULT 0,
+    Product_Number VARCHAR(50) NOT NULL DEFAULT '',
+    Quantity DECIMAL NOT NULL DEFAULT 0,
+    Date_Unstocked DATETIME,
+    Item_Unstocked BIT NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE tblPOPayments (
+    PO_Payment_ID INTEGER PRIMARY KEY,
+    PO_ID INT NOT NULL DEFAULT 0,
+    DateCreated DATETIME,
+    Payment_Type VARCHAR(50) NOT NULL DEFAULT '',
+    Payment_Amount MONEY NOT NULL DEFAULT 0,
+    Check_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Name VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street1 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_Street2 VARCHAR(100) NOT NULL DEFAULT '',
+    CC_City VARCHAR(50) NOT NULL DEFAULT '',
+    CC_State VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Zip VARCHAR(20) NOT NULL DEFAULT '',
+    CC_Country VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Auth_ID VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Number VARCHAR(50) NOT NULL DEFAULT '',
+    CC_Exp_Month VARCHAR(10) NOT NULL DEFAULT '',
+    CC_Exp_Year VARCHAR(10) NOT NULL DEFAULT '',
+    CC_CVV2 VARCHAR(10) NOT NULL DEFAULT '',
+    Notes TEXT NOT NULL DEFAULT '',
+    Void BIT NOT NULL DEFAULT 0,
+    Transaction_Log TEXT NOT NULL DEFAULT '',
+    Payment_Applied MONEY NOT NULL DEFAULT 0
+)
+GO
+CREATE PROCEDURE sp_PO_Select @PO_ID INT AS
+SELECT * FROM tblPO WHERE PO_ID = @PO_ID
+GO
+CREATE PROCEDURE sp_PO_Select_All AS
+SELECT * FROM tblPO ORDER BY PO_Number
+GO
+CREATE PROCEDURE sp_PO_Insert @PO_ID INT, @Vendor_ID INT, @Invoice_ID INT, @EmployeeID INT, @PO_Number VARCHAR(50), @Invoice_Number VARCHAR(50), @PO_Date_Created DATETIME, @PO_Date_Updated DATETIME, @PO_Status VARCHAR(20), @Vendor_Email VARCHAR(100), @Vendor_Name VARCHAR(100), @Vendor_Phone VARCHAR(30), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zip VARCHAR(20), @PO_Notes TEXT, @PO_SubTotal MONEY, @PO_Shipping MONEY, @PO_Tax MONEY, @PO_Tax2 MONEY, @PO_BalanceDue MONEY, @PO_Total MONEY, @Ship_Option FLOAT, @Terms VARCHAR(50), @PO_Date DATETIME, @PO_Pay_By DATETIME, @Ship_Other VARCHAR(100), @PO_Printed_On DATETIME, @Ship_Address_Same BIT, @PO_Tax_Rate FLOAT, @PO_Tax_Rate2 FLOAT, @Template VARCHAR(100), @BillTo_Text TEXT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100) AS
+INSERT INTO tblPO (Vendor_ID, Invoice_ID, EmployeeID, PO_Number, Invoice_Number, PO_Date_Created, PO_Date_Updated, PO_Status, Vendor_Email, Vendor_Name,
+    Vendor_Phone, Bill_Street1, Bill_City, Bill_Street2, Bill_State, Bill_State_Other, Bill_Country, Bill_Zip, Ship_Name, Ship_Street1,
+    Ship_City, Ship_Street2, Ship_State, Ship_State_Other, Ship_Country, Ship_Zip, PO_Notes, PO_SubTotal, PO_Shipping, PO_Tax, PO_Tax2,
+    PO_BalanceDue, PO_Total, Ship_Option, Terms, PO_Date, PO_Pay_By, Ship_Other, PO_Printed_On, Ship_Address_Same, PO_Tax_Rate, PO_Tax_Rate2,
+    Template, BillTo_Text, ShipTo_Text, Bill_Name)
+VALUES (@Vendor_ID, @Invoice_ID, @EmployeeID, @PO_Number, @Invoice_Number, @PO_Date_Created, @PO_Date_Updated, @PO_Status, @Vendor_Email,
+    @Vendor_Name, @Vendor_Phone, @Bill_Street1, @Bill_City, @Bill_Street2, @Bill_State, @Bill_State_Other, @Bill_Country, @Bill_Zip,
+    @Ship_Name, @Ship_Street1, @Ship_City, @Ship_Street2, @Ship_State, @Ship_State_Other, @Ship_Country, @Ship_Zip, @PO_Notes, @PO_SubTotal,
+    @PO_Shipping, @PO_Tax, @PO_Tax2, @PO_BalanceDue, @PO_Total, @Ship_Option, @Terms, @PO_Date, @PO_Pay_By, @Ship_Other, @PO_Printed_On,
+    @Ship_Address_Same, @PO_Tax_Rate, @PO_Tax_Rate2, @Template, @BillTo_Text, @ShipTo_Text, @Bill_Name);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_PO_Update @PO_ID INT, @Vendor_ID INT, @Invoice_ID INT, @EmployeeID INT, @PO_Number VARCHAR(50), @Invoice_Number VARCHAR(50), @PO_Date_Created DATETIME, @PO_Date_Updated DATETIME, @PO_Status VARCHAR(20), @Vendor_Email VARCHAR(100), @Vendor_Name VARCHAR(100), @Vendor_Phone VARCHAR(30), @Bill_Street1 VARCHAR(100), @Bill_City VARCHAR(50), @Bill_Street2 VARCHAR(100), @Bill_State VARCHAR(50), @Bill_State_Other VARCHAR(50), @Bill_Country VARCHAR(50), @Bill_Zip VARCHAR(20), @Ship_Name VARCHAR(100), @Ship_Street1 VARCHAR(100), @Ship_City VARCHAR(50), @Ship_Street2 VARCHAR(100), @Ship_State VARCHAR(50), @Ship_State_Other VARCHAR(50), @Ship_Country VARCHAR(50), @Ship_Zip VARCHAR(20), @PO_Notes TEXT, @PO_SubTotal MONEY, @PO_Shipping MONEY, @PO_Tax MONEY, @PO_Tax2 MONEY, @PO_BalanceDue MONEY, @PO_Total MONEY, @Ship_Option FLOAT, @Terms VARCHAR(50), @PO_Date DATETIME, @PO_Pay_By DATETIME, @Ship_Other VARCHAR(100), @PO_Printed_On DATETIME, @Ship_Address_Same BIT, @PO_Tax_Rate FLOAT, @PO_Tax_Rate2 FLOAT, @Template VARCHAR(100), @BillTo_Text TEXT, @ShipTo_Text TEXT, @Bill_Name VARCHAR(100) AS
+UPDATE tblPO SET Vendor_ID = @Vendor_ID, Invoice_ID = @Invoice_ID, EmployeeID = @EmployeeID, PO_Number = @PO_Number, Invoice_Number = @Invoice_Number,
+    PO_Date_Created = @PO_Date_Created, PO_Date_Updated = @PO_Date_Updated, PO_Status = @PO_Status, Vendor_Email = @Vendor_Email,
+    Vendor_Name = @Vendor_Name, Vendor_Phone = @Vendor_Phone, Bill_Street1 = @Bill_Street1, Bill_City = @Bill_City,
+    Bill_Street2 = @Bill_Street2, Bill_State = @Bill_State, Bill_State_Other = @Bill_State_Other, Bill_Country = @Bill_Country,
+    Bill_Zip = @Bill_Zip, Ship_Name = @Ship_Name, Ship_Street1 = @Ship_Street1, Ship_City = @Ship_City, Ship_Street2 = @Ship_Street2,
+    Ship_State = @Ship_State, Ship_State_Other = @Ship_State_Other, Ship_Country = @Ship_Country, Ship_Zip = @Ship_Zip, PO_Notes = @PO_Notes,
+    PO_SubTotal = @PO_SubTotal, PO_Shipping = @PO_Shipping, PO_Tax = @PO_Tax, PO_Tax2 = @PO_Tax2, PO_BalanceDue = @PO_BalanceDue,
+    PO_Total = @PO_Total, Ship_Option = @Ship_Option, Terms = @Terms, PO_Date = @PO_Date, PO_Pay_By = @PO_Pay_By, Ship_Other = @Ship_Other,
+    PO_Printed_On = @PO_Printed_On, Ship_Address_Same = @Ship_Address_Same, PO_Tax_Rate = @PO_Tax_Rate, PO_Tax_Rate2 = @PO_Tax_Rate2,
+    Template = @Template, BillTo_Text = @BillTo_Text, ShipTo_Text = @ShipTo_Text, Bill_Name = @Bill_Name
+WHERE PO_ID = @PO_ID
+GO
+CREATE PROCEDURE sp_PO_Delete @PO_ID INT AS
+DELETE FROM tblPOItemsOrdered WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOItemsReceived WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOItemsReturned WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOItemsUnstock WHERE PO_ID = @PO_ID;
+DELETE FROM tblPOPayments WHERE PO_ID = @PO_ID;
+DELETE FROM tblPO WHERE PO_ID = @PO_ID
+GO
+CREATE PROCEDURE sp_PO_Select_Print @PO_ID INT AS
+SELECT p.*, i.Customer_ID, it.PO_Order_Item_ID, it.Product_ID, it.Product_Number, it.Product_Name, it.Vendor_Code, it.Quantity, it.Discount,
+    it.Unit_Price, it.SubTotal, it.DiscPercent
+FROM tblPO p LEFT JOIN tblPOItemsOrdered it ON it.PO_ID = p.PO_ID LEFT JOIN tblInvoices i ON i.Invoice_ID = p.Invoice_ID
+WHERE p.PO_ID = @PO_ID ORDER BY it.PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Select @PO_Order_Item_ID INT AS
+SELECT * FROM tblPOItemsOrdered WHERE PO_Order_Item_ID = @PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Select_All AS
+SELECT * FROM tblPOItemsOrdered ORDER BY PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsOrdered WHERE PO_ID = @PO_ID ORDER BY PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Insert @PO_Order_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+INSERT INTO tblPOItemsOrdered (PO_ID, Product_ID, Product_Number, Product_Name, Vendor_Code, Quantity, Discount, Unit_Price, SubTotal, DiscPercent)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Product_Name, @Vendor_Code, @Quantity, @Discount, @Unit_Price, @SubTotal, @DiscPercent);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsOrdered_Update @PO_Order_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Product_Name VARCHAR(100), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+UPDATE tblPOItemsOrdered SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Product_Name = @Product_Name, Vendor_Code = @Vendor_Code,
+    Quantity = @Quantity, Discount = @Discount, Unit_Price = @Unit_Price, SubTotal = @SubTotal, DiscPercent = @DiscPercent
+WHERE PO_Order_Item_ID = @PO_Order_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Select @PO_Receive_Item_ID INT AS
+SELECT * FROM tblPOItemsReceived WHERE PO_Receive_Item_ID = @PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Select_All AS
+SELECT * FROM tblPOItemsReceived ORDER BY PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsReceived WHERE PO_ID = @PO_ID ORDER BY PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReceived_Insert @PO_Receive_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Date_Received DATETIME,, @Item_Received BIT AS
+INSERT INTO tblPOItemsReceived (PO_ID, Product_ID, Product_Number, Vendor_Code, Quantity, Date_Received, Item_Received)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Vendor_Code, @Quantity, @Date_Received, @Item_Received);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsReceived_Update @PO_Receive_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Date_Received DATETIME,, @Item_Received BIT AS
+UPDATE tblPOItemsReceived SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Vendor_Code = @Vendor_Code, Quantity = @Quantity,
+    Date_Received = @Date_Received, Item_Received = @Item_Received
+WHERE PO_Receive_Item_ID = @PO_Receive_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Select @PO_Return_Item_ID INT AS
+SELECT * FROM tblPOItemsReturned WHERE PO_Return_Item_ID = @PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Select_All AS
+SELECT * FROM tblPOItemsReturned ORDER BY PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsReturned WHERE PO_ID = @PO_ID ORDER BY PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsReturned_Insert @PO_Return_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+INSERT INTO tblPOItemsReturned (PO_ID, Product_ID, Product_Number, Vendor_Code, Quantity, Discount, Unit_Price, SubTotal, DiscPercent)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Vendor_Code, @Quantity, @Discount, @Unit_Price, @SubTotal, @DiscPercent);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsReturned_Update @PO_Return_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Vendor_Code VARCHAR(50), @Quantity DECIMAL, @Discount MONEY, @Unit_Price MONEY, @SubTotal MONEY, @DiscPercent BIT AS
+UPDATE tblPOItemsReturned SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Vendor_Code = @Vendor_Code, Quantity = @Quantity,
+    Discount = @Discount, Unit_Price = @Unit_Price, SubTotal = @SubTotal, DiscPercent = @DiscPercent
+WHERE PO_Return_Item_ID = @PO_Return_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Select @PO_Unstock_Item_ID INT AS
+SELECT * FROM tblPOItemsUnstock WHERE PO_Unstock_Item_ID = @PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Select_All AS
+SELECT * FROM tblPOItemsUnstock ORDER BY PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Select_All_PO @PO_ID INT AS
+SELECT * FROM tblPOItemsUnstock WHERE PO_ID = @PO_ID ORDER BY PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Insert @PO_Unstock_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Quantity DECIMAL, @Date_Unstocked DATETIME,, @Item_Unstocked BIT AS
+INSERT INTO tblPOItemsUnstock (PO_ID, Product_ID, Product_Number, Quantity, Date_Unstocked, Item_Unstocked)
+VALUES (@PO_ID, @Product_ID, @Product_Number, @Quantity, @Date_Unstocked, @Item_Unstocked);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POItemsUnstock_Update @PO_Unstock_Item_ID INT, @PO_ID INT, @Product_ID INT, @Product_Number VARCHAR(50), @Quantity DECIMAL, @Date_Unstocked DATETIME,, @Item_Unstocked BIT AS
+UPDATE tblPOItemsUnstock SET PO_ID = @PO_ID, Product_ID = @Product_ID, Product_Number = @Product_Number, Quantity = @Quantity, Date_Unstocked = @Date_Unstocked,
+    Item_Unstocked = @Item_Unstocked
+WHERE PO_Unstock_Item_ID = @PO_Unstock_Item_ID
+GO
+CREATE PROCEDURE sp_POPayments_Select @PO_Payment_ID INT AS
+SELECT * FROM tblPOPayments WHERE PO_Payment_ID = @PO_Payment_ID
+GO
+CREATE PROCEDURE sp_POPayments_Select_All AS
+SELECT * FROM tblPOPayments ORDER BY PO_Payment_ID
+GO
+CREATE PROCEDURE sp_POPayments_Select_All_List @PO_ID INT AS
+SELECT * FROM tblPOPayments WHERE PO_ID = @PO_ID ORDER BY PO_Payment_ID
+GO
+CREATE PROCEDURE sp_POPayments_Insert @PO_Payment_ID INT, @PO_ID INT, @DateCreated DATETIME,, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY AS
+INSERT INTO tblPOPayments (PO_ID, DateCreated, Payment_Type, Payment_Amount, Check_Number, CC_Name, CC_Street1, CC_Street2, CC_City, CC_State, CC_Zip, CC_Country,
+    CC_Auth_ID, CC_Number, CC_Exp_Month, CC_Exp_Year, CC_CVV2, Notes, Void, Transaction_Log, Payment_Applied)
+VALUES (@PO_ID, @DateCreated, @Payment_Type, @Payment_Amount, @Check_Number, @CC_Name, @CC_Street1, @CC_Street2, @CC_City, @CC_State, @CC_Zip,
+    @CC_Country, @CC_Auth_ID, @CC_Number, @CC_Exp_Month, @CC_Exp_Year, @CC_CVV2, @Notes, @Void, @Transaction_Log, @Payment_Applied);
+RETURN @@IDENTITY
+GO
+CREATE PROCEDURE sp_POPayments_Update @PO_Payment_ID INT, @PO_ID INT, @DateCreated DATETIME,, @Payment_Type VARCHAR(50), @Payment_Amount MONEY, @Check_Number VARCHAR(50), @CC_Name VARCHAR(100), @CC_Street1 VARCHAR(100), @CC_Street2 VARCHAR(100), @CC_City VARCHAR(50), @CC_State VARCHAR(50), @CC_Zip VARCHAR(20), @CC_Country VARCHAR(50), @CC_Auth_ID VARCHAR(50), @CC_Number VARCHAR(50), @CC_Exp_Month VARCHAR(10), @CC_Exp_Year VARCHAR(10), @CC_CVV2 VARCHAR(10), @Notes TEXT, @Void BIT, @Transaction_Log TEXT, @Payment_Applied MONEY AS
+UPDATE tblPOPayments SET PO_ID = @PO_ID, DateCreated = @DateCreated, Payment_Type = @Payment_Type, Payment_Amount = @Payment_Amount, Check_Number = @Check_Number,
+    CC_Name = @CC_Name, CC_Street1 = @CC_Street1, CC_Street2 = @CC_Street2, CC_City = @CC_City, CC_State = @CC_State, CC_Zip = @CC_Zip,
+    CC_Country = @CC_Country, CC_Auth_ID = @CC_Auth_ID, CC_Number = @CC_Number, CC_Exp_Month = @CC_Exp_Month, CC_Exp_Year = @CC_Exp_Year,
+    CC_CVV2 = @CC_CVV2, Notes = @Notes, Void = @Void, Transaction_Log = @Transaction_Log, Payment_Applied = @Payment_Applied
+WHERE PO_Payment_ID = @PO_Payment_ID
+GO
 
 
 
@@ -1138,6 +1500,80 @@ GO
 
 
 -- ==== Reports (issue 13) ====
+CREATE PROCEDURE sp_Reports_Customers_All AS
+SELECT Customer_ID, Customer_Number, Customer_Name, Bill_Name, Bill_Street1, Bill_Street2, Bill_City, Bill_State, Bill_Zip, Bill_Country,
+    Contact_Name, Contact_Phone1, Contact_Email
+FROM tblCustomers ORDER BY Customer_Name, Customer_ID
+GO
+CREATE PROCEDURE sp_Reports_Customers_Balance AS
+SELECT * FROM vw_Customers_30_60_90 WHERE Cust_Balance <> 0 ORDER BY Customer_Name
+GO
+CREATE PROCEDURE sp_Report_Products_List AS
+SELECT p.Product_ID, p.Product_Number, p.Product_Name, p.SKU, IFNULL(c.Category_Name, '') AS Category_Name, p.Status, p.Stock, p.Low_Limit,
+    p.Price, p.Cost, p.Bin_Location
+FROM tblProducts p LEFT JOIN tblProductCategories c ON c.Category_ID = p.Category_ID ORDER BY p.Product_Number
+GO
+-- The three product sales reports drop their first row (csProductSales and its twins): it is the totals row.
+CREATE PROCEDURE sp_Reports_Product_Sales @FromDate DATETIME, @ToDate DATETIME AS
+WITH s AS (SELECT ii.Product_Number, ii.Product_Name, ii.Quantity, ii.Quantity * ii.Price AS Sales, ii.Quantity * ii.Cost AS Cost
+    FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID
+    WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate)
+SELECT Product_Number, Product_Name, Quantity, Sales, Cost, Profit FROM (
+    SELECT 1 AS Row_Order, Product_Number, Product_Name, SUM(Quantity) AS Quantity, SUM(Sales) AS Sales, SUM(Cost) AS Cost,
+        SUM(Sales - Cost) AS Profit FROM s GROUP BY Product_Number, Product_Name
+    UNION ALL
+    SELECT 0, '', 'Total', IFNULL(SUM(Quantity), 0), IFNULL(SUM(Sales), 0), IFNULL(SUM(Cost), 0), IFNULL(SUM(Sales - Cost), 0) FROM s)
+ORDER BY Row_Order, Product_Number, Product_Name
+GO
+CREATE PROCEDURE sp_Reports_Product_Sales_Alt @FromDate DATETIME, @ToDate DATETIME AS
+WITH s AS (SELECT ii.Product_Number, ii.Product_Name, i.Invoice_Date, i.Invoice_Number, i.Customer_Name, ii.Quantity, ii.Price,
+        ii.Quantity * ii.Price AS Sales
+    FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID
+    WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate)
+SELECT Product_Number, Product_Name, Invoice_Date, Invoice_Number, Customer_Name, Quantity, Price, Sales FROM (
+    SELECT 1 AS Row_Order, Product_Number, Product_Name, Invoice_Date, Invoice_Number, Customer_Name, Quantity, Price, Sales FROM s
+    UNION ALL
+    SELECT 0, '', 'Total', NULL, '', '', IFNULL(SUM(Quantity), 0), NULL, IFNULL(SUM(Sales), 0) FROM s)
+ORDER BY Row_Order, Product_Number, Product_Name, Invoice_Date, Invoice_Number
+GO
+CREATE PROCEDURE sp_Reports_Product_Sales_By_Customer @FromDate DATETIME, @ToDate DATETIME AS
+WITH s AS (SELECT i.Customer_Number, i.Customer_Name, ii.Product_Number, ii.Product_Name, ii.Quantity, ii.Quantity * ii.Price AS Sales
+    FROM tblInvoiceItems ii INNER JOIN tblInvoices i ON i.Invoice_ID = ii.Invoice_ID
+    WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate)
+SELECT Customer_Number, Customer_Name, Product_Number, Product_Name, Quantity, Sales FROM (
+    SELECT 1 AS Row_Order, Customer_Number, Customer_Name, Product_Number, Product_Name, SUM(Quantity) AS Quantity, SUM(Sales) AS Sales FROM s
+    GROUP BY Customer_Number, Customer_Name, Product_Number, Product_Name
+    UNION ALL
+    SELECT 0, '', 'Total', '', '', IFNULL(SUM(Quantity), 0), IFNULL(SUM(Sales), 0) FROM s)
+ORDER BY Row_Order, Customer_Name, Customer_Number, Product_Number, Product_Name
+GO
+CREATE PROCEDURE sp_Reports_Payments_Received @FromDate DATETIME, @ToDate DATETIME AS
+SELECT p.Payment_ID, p.DateCreated AS Payment_Date, IFNULL(i.Invoice_Number, '') AS Invoice_Number, IFNULL(c.Customer_Name, '') AS Customer_Name,
+    p.Payment_Type, p.Check_Number, p.Payment_Amount
+FROM tblPayments p LEFT JOIN tblInvoices i ON i.Invoice_ID = p.Invoice_ID LEFT JOIN tblCustomers c ON c.Customer_ID = p.Customer_ID
+WHERE p.Void = 0 AND p.DateCreated BETWEEN @FromDate AND @ToDate ORDER BY p.DateCreated, p.Payment_ID
+GO
+CREATE VIEW vw_Reports_Invoice_Details AS
+SELECT Invoice_ID, Invoice_Number, Invoice_Date, Pay_By, Customer_Number, Customer_Name, Status, SubTotal, Shipping, Tax, Tax2, Total,
+    Total - BalanceDue AS Payments, BalanceDue
+FROM tblInvoices WHERE Status <> 'Void'
+GO
+CREATE PROCEDURE sp_Reports_Invoice_Details @FromDate DATETIME, @ToDate DATETIME AS
+SELECT * FROM vw_Reports_Invoice_Details WHERE Invoice_Date BETWEEN @FromDate AND @ToDate ORDER BY Invoice_Date, Invoice_Number
+GO
+CREATE PROCEDURE sp_Reports_Invoice_Profit @FromDate DATETIME, @ToDate DATETIME AS
+SELECT i.Invoice_ID, i.Invoice_Number, i.Invoice_Date, i.Customer_Number, i.Customer_Name, i.Status,
+    IFNULL(SUM(ii.Quantity * ii.Price), 0) AS Sales, IFNULL(SUM(ii.Quantity * ii.Cost), 0) AS Cost,
+    IFNULL(SUM(ii.Quantity * (ii.Price - ii.Cost)), 0) AS Profit
+FROM tblInvoices i LEFT JOIN tblInvoiceItems ii ON ii.Invoice_ID = i.Invoice_ID
+WHERE i.Status <> 'Void' AND i.Invoice_Date BETWEEN @FromDate AND @ToDate
+GROUP BY i.Invoice_ID, i.Invoice_Number, i.Invoice_Date, i.Customer_Number, i.Customer_Name, i.Status ORDER BY i.Invoice_Date, i.Invoice_Number
+GO
+CREATE VIEW vw_Report_CreditNotes AS
+SELECT CreditNote_ID, CreditNote_Number, CreditNote_Date, Customer_Number, Customer_Name, Status, SubTotal, Shipping, Tax, Tax2, Total, Payments,
+    BalanceDue
+FROM vw_CreditNote_Search
+GO
 
 
 
