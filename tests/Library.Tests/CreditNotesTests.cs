@@ -39,13 +39,6 @@ namespace Library.Tests
             return prod.Product_ID;
         }
 
-        private static long Stock(long lngProduct)
-        {
-            var prod = new csProducts { Product_ID = lngProduct };
-            prod.SelectProducts();
-            return prod.Stock;
-        }
-
         [Fact]
         public void J30_ItemsFromProductsMoveStock_ProductChangeRestoresIt_TotalsAddTaxAndShipping()
         {
@@ -62,7 +55,7 @@ namespace Library.Tests
 
             var line = svc.AddItem(iNote, products.GetProduct(lngHammer), "B", 2);
             Assert.Equal(15m, line.Price);
-            Assert.Equal(8, Stock(lngHammer));
+            Assert.Equal(8, TestDb.Stock(lngHammer));
 
             // The line is changed to the saw: the hammer gets its two back and the saw gives three.
             var edit = svc.GetItem(line.Item_ID);
@@ -74,15 +67,15 @@ namespace Library.Tests
             edit.Taxable = true;
             edit.Taxable2 = false;
             svc.UpdateItem(edit);
-            Assert.Equal(10, Stock(lngHammer));
-            Assert.Equal(7, Stock(lngSaw));
+            Assert.Equal(10, TestDb.Stock(lngHammer));
+            Assert.Equal(7, TestDb.Stock(lngSaw));
             var stored = svc.GetItem(line.Item_ID);
             Assert.Equal(12m, stored.Cost);
             Assert.Equal("Saw", stored.Description);
             Assert.Equal(3m, stored.QuantityHold);
 
             var hammerLine = svc.AddItem(iNote, products.GetProduct(lngHammer), "A", 1);
-            Assert.Equal(9, Stock(lngHammer));
+            Assert.Equal(9, TestDb.Stock(lngHammer));
             new csInvoicePayments { CreditNote_ID = iNote, Customer_ID = 5, Payment_Amount = 31m, Payment_Type = "Credit Note" }.InsertPayments();
 
             // Items 90 + 20; tax 10% of the taxable 90 and the shipping 10; tax2 5% of 20; less 31 paid.
@@ -93,9 +86,9 @@ namespace Library.Tests
             Assert.Equal(new[] { line.Item_ID, hammerLine.Item_ID }, svc.GetItems(iNote).DataTableToList<CreditNoteItemGrid>().Select(g => g.Item_ID));
 
             svc.DeleteItem((int)hammerLine.Item_ID);
-            Assert.Equal(10, Stock(lngHammer));
+            Assert.Equal(10, TestDb.Stock(lngHammer));
             svc.DeleteItems(iNote);
-            Assert.Equal(10, Stock(lngSaw));
+            Assert.Equal(10, TestDb.Stock(lngSaw));
         }
 
         [Fact]
@@ -176,7 +169,7 @@ namespace Library.Tests
             noteItem.Select();
             Assert.Equal(new object[] { 9L, 1m, -3m, true }, new object[] { noteItem.CreditNote_ID, noteItem.Quantity, noteItem.Price, noteItem.Taxable2 });
             Assert.Null(svc.AddDiscount(ProductItemTypeEnum.Quote, 9, "x", "x", 1m, false, false));
-            Assert.Equal(5, Stock(lngBrush));
+            Assert.Equal(5, TestDb.Stock(lngBrush));
 
             svc.DeleteProduct(lngBrush);
             Assert.Equal(0, svc.GetProductIdBySku("SKU-B1"));

@@ -52,13 +52,6 @@ namespace Library.Tests
             return prod.Product_ID;
         }
 
-        private static long Stock(long lngProduct)
-        {
-            var prod = new csProducts { Product_ID = lngProduct };
-            prod.SelectProducts();
-            return prod.Stock;
-        }
-
         [Fact]
         public void J11_InvoiceIsAddedLoadedUpdatedAndDeleted_BulkTemplateAndTerms_PaidWithoutPayments()
         {
@@ -149,7 +142,7 @@ namespace Library.Tests
             var lngService = AddProduct(50, true);
             var item = AddItem(1, lngProduct, 3, 2m);
             Assert.True(item.Item_ID > 0);
-            Assert.Equal(7, Stock(lngProduct));
+            Assert.Equal(7, TestDb.Stock(lngProduct));
 
             var loaded = new csInvoiceItem { Item_ID = item.Item_ID };
             loaded.Select();
@@ -158,16 +151,16 @@ namespace Library.Tests
             loaded.Quantity = 5;
             loaded.Update();
             Assert.Equal("", loaded.ErrorReturn);
-            Assert.Equal(5, Stock(lngProduct));
+            Assert.Equal(5, TestDb.Stock(lngProduct));
 
             new csInvoiceItem { Item_ID = item.Item_ID }.Delete();
-            Assert.Equal(10, Stock(lngProduct));
+            Assert.Equal(10, TestDb.Stock(lngProduct));
             var gone = new csInvoiceItem { Item_ID = item.Item_ID };
             gone.Select();
             Assert.Equal(0, gone.Product_ID);
 
             AddItem(1, lngService, 4, 1m);
-            Assert.Equal(50, Stock(lngService));
+            Assert.Equal(50, TestDb.Stock(lngService));
         }
 
         [Fact]

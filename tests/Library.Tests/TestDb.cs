@@ -39,5 +39,13 @@ namespace Library.Tests
             new csGlobal().SetLocation(sDb);
             return sDb;
         }
+
+        // The stock a product holds now, as the stock-keeping data classes leave it.
+        public static long Stock(long lngProduct)
+        {
+            var prod = new Products.csProducts { Product_ID = lngProduct };
+            prod.SelectProducts();
+            return prod.Stock;
+        }
     }
 }
