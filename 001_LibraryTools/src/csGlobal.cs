@@ -166,8 +166,8 @@ namespace Library.Tools
             	return null;
             }
 
-            // WriteLine in SetLocation appends CRLF to the stored line, so it is removed here.
-            return sReturnLoc.Replace("\r\n", "");
+            // WriteLine in SetLocation appends Environment.NewLine to the stored line, so it is removed here.
+            return sReturnLoc.Replace(Environment.NewLine, "");
         }
 
 

@@ -87,8 +87,9 @@ namespace Library.Tests
             var sVdb3 = Path.ChangeExtension(sDb, ".vdb3");
             File.Move(sDb, sVdb3);
             File.WriteAllText(sDb, "old");
+            new csGlobal().SetLocation(sVdb3);
 
-            var data = new csData { ConnVistaDB = "Data Source = " + sVdb3 };
+            var data = new csData { ConnVistaDB = new csGlobal().Conn };
             data.VerifyFileName3to4();
 
             Assert.Equal("Data Source = " + sDb, data.ConnVistaDB);

@@ -17,7 +17,7 @@ namespace Library.Tests
             var global = new csGlobal();
 
             global.SetLocation(sDb);
-            Assert.Equal("Data Source = " + sDb, global.Conn.Trim());
+            Assert.Equal("Data Source = " + sDb, global.Conn);
             Assert.Equal(sDb, global.GetDatabaseFilePath());
             Assert.Equal(global.Conn, csGlobal.ConnectionString);
 
