@@ -194,8 +194,11 @@ namespace VistaDB
                         target.Columns.Clear();
                         for (var i = 0; i < r.FieldCount; i++)
                         {
-                            var type = r.GetDataTypeName(i) != "" ? r.GetFieldType(i)
-                                : rows.Select(x => x[i]).Where(x => x != DBNull.Value).Select(x => x.GetType()).FirstOrDefault() ?? typeof(string);
+                            // A column with no declared type (an expression) takes a type that holds all of its values:
+                            // SQLite hands back whole amounts as Int64 and the others as Double.
+                            var types = rows.Select(x => x[i]).Where(x => x != DBNull.Value).Select(x => x.GetType()).Distinct().ToList();
+                            var type = r.GetDataTypeName(i) != "" ? r.GetFieldType(i) : types.Count == 0 ? typeof(string)
+                                : types.Count == 1 ? types[0] : types.Contains(typeof(string)) ? typeof(string) : typeof(double);
                             var colName = r.GetName(i);
                             for (var n = 1; target.Columns.Contains(colName); n++) colName = r.GetName(i) + n;
                             target.Columns.Add(colName, type);

@@ -153,7 +153,7 @@ namespace Library.Tests
             Directory.CreateDirectory(Library.Tools.Helpers.PathHelper.EvraTixData);
             var cust = AddCustomer("C1", "Bob");
             var other = AddCustomer("C2", "Al");
-            AddInvoice(cust.Customer_ID, "INV1", "Pending", 100m, 40m, 40);
+            AddInvoice(cust.Customer_ID, "INV1", "Pending", 100m, 39.50m, 40);
             AddInvoice(cust.Customer_ID, "INV2", "Paid", 50m, 0m, 5);
             AddInvoice(cust.Customer_ID, "INV3", "Void", 70m, 70m, 5);
             AddInvoice(other.Customer_ID, "INV4", "Pending", 10m, 10m, 5);
@@ -174,13 +174,17 @@ namespace Library.Tests
 
             var history = service.GetCustomerStatement(cust.Customer_ID, true);
             Assert.Equal(new[] { "INV1", "INV2" }, history.ReportOut.Rows.Cast<DataRow>().Select(r => r["Invoice_Number"].ToString()).OrderBy(s => s));
-            Assert.Contains("INV2", File.ReadAllText(Library.Tools.Helpers.PathHelper.GetXmlFromData("CustomerStatementAll.xml")));
+            // INV2's whole payments come first and INV1 keeps its cents.
+            Assert.Equal(60.50m, Convert.ToDecimal(history.ReportOut.Rows[1]["Payments"]));
+            var xml = new DataTable();
+            xml.ReadXml(Library.Tools.Helpers.PathHelper.GetXmlFromData("CustomerStatementAll.xml"));
+            Assert.Equal(new[] { 50m, 60.50m }, xml.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["Payments"])));
 
             // The statement stored the customer's balances first.
             var loaded = service.GetCustomer(cust.Customer_ID);
-            Assert.Equal(40m, loaded.Cust_Balance);
-            Assert.Equal(40m, loaded.Past_Due_30);
-            Assert.Equal(40m, Convert.ToDecimal(history.ReportOut.Rows[0]["Cust_Balance"]));
+            Assert.Equal(39.50m, loaded.Cust_Balance);
+            Assert.Equal(39.50m, loaded.Past_Due_30);
+            Assert.Equal(39.50m, Convert.ToDecimal(history.ReportOut.Rows[0]["Cust_Balance"]));
         }
 
         [Fact]

@@ -80,12 +80,12 @@ namespace Library.Tests
 
             // January, its last minute included; a void invoice and February's are left out.
             var lngA = AddInvoice(2, "Acme", "1001", "Pending", new DateTime(2024, 1, 10), 50m, 20m);
-            var lngB = AddInvoice(1, "Bolt", "1002", "Paid", new DateTime(2024, 1, 31, 23, 59, 0), 30m, 0m);
+            var lngB = AddInvoice(1, "Bolt", "1002", "Paid", new DateTime(2024, 1, 31, 23, 59, 0), 30m, 0.50m);
             var lngVoid = AddInvoice(2, "Acme", "1003", "Void", new DateTime(2024, 1, 12), 1000m, 0m);
             var lngFeb = AddInvoice(1, "Bolt", "1004", "Paid", new DateTime(2024, 2, 1), 150m, 0m);
             AddItem(lngA, hammer.Product_ID, "H1", 2, 10m, 8m);
             AddItem(lngA, 0, "S1", 1, 30m, 12m);
-            AddItem(lngB, hammer.Product_ID, "H1", 3, 10m, 8m);
+            AddItem(lngB, hammer.Product_ID, "H1", 3, 10m, 7.75m);
             AddItem(lngVoid, hammer.Product_ID, "H1", 100, 10m, 8m);
             AddItem(lngFeb, 0, "S1", 5, 30m, 12m);
             AddPayment(lngA, 2, 30m, new DateTime(2024, 1, 15));
@@ -105,10 +105,11 @@ namespace Library.Tests
             var details = Xml("Invoice_Summary.xml");
             Assert.Equal(new[] { "1001", "1002" }, Col(details, "Invoice_Number"));
             Assert.Equal(80m, Sum(details, "Total"));
-            Assert.Equal(60m, Sum(details, "Payments"));
+            // A whole amount in the first row keeps the cents of the next.
+            Assert.Equal(new[] { 30m, 29.50m }, Col(details, "Payments").Select(decimal.Parse));
             var profit = service.GetInvoiceDetailsForPrint(dtFrom, dtTo, true);
             Assert.Equal(2, profit.ReportOut.Rows.Count);
-            Assert.Equal(new[] { "22", "6" }, Col(Xml("Invoice_Summary.xml"), "Profit").Select(p => decimal.Parse(p).ToString("0")));
+            Assert.Equal(new[] { 22m, 6.75m }, Col(Xml("Invoice_Summary.xml"), "Profit").Select(decimal.Parse));
             Assert.Equal(2, service.GetInvoiceSummaryForPrint().ReportOut.Rows.Count);
             Assert.Equal(2, Xml("Invoice_Summary.xml").Rows.Count);
 
@@ -125,7 +126,7 @@ namespace Library.Tests
             var dtSales = Xml("Product_Sales.xml");
             Assert.Equal(new[] { "H1", "S1" }, Col(dtSales, "Product_Number"));
             Assert.Equal(new[] { 5m, 1m }, dtSales.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["Quantity"])));
-            Assert.Equal(new[] { 10m, 18m }, dtSales.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["Profit"])));
+            Assert.Equal(new[] { 10.75m, 18m }, dtSales.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["Profit"])));
             new csProductSalesAlt { FromDate = dtFrom, ToDate = dtTo }.ProductSalesAlt();
             Assert.Equal(new[] { "1001", "1002", "1001" }, Col(Xml("Product_Sales_Alt.xml"), "Invoice_Number"));
             new csProductSalesByCustomer { FromDate = dtFrom, ToDate = dtTo }.ProductSalesByCustomer();
