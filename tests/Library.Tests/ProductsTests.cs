@@ -78,7 +78,7 @@ namespace Library.Tests
             byNumber.GetProductID();
             Assert.Equal(0L, byNumber.Product_ID);
 
-            AddProduct("P-200", "Anvil", "SKU-200", 99m, 50m, lngCategory);
+            var anvil = AddProduct("P-200", "Anvil", "SKU-200", 99m, 50m, lngCategory);
             var export = new csProducts();
             export.SelectProductsExport();
             Assert.Equal("", export.ErrorReturn);
@@ -96,6 +96,16 @@ namespace Library.Tests
             var gone = new csProducts { Product_ID = added.Product_ID };
             gone.SelectProducts();
             Assert.Equal(0, gone.Products.Rows.Count);
+
+            // The newest product, sold once, is deleted: the next one added gets a new id and no history.
+            Sql("INSERT INTO tblInvoices (Invoice_ID, Invoice_Number, Invoice_Date, Customer_Name, Status) VALUES (1, 'INV-1', '2024-01-02', 'Ann', 'Paid')");
+            Sql("INSERT INTO tblInvoiceItems (Invoice_ID, Product_ID, Quantity, Price, Cost) VALUES (1, " + anvil.Product_ID + ", 1, 99, 50)");
+            anvil.DeleteProducts();
+            var next = AddProduct("P-300", "Vice", "SKU-300", 30m, 15m);
+            Assert.True(next.Product_ID > anvil.Product_ID);
+            var history = new csProductsHistory { Product_ID = next.Product_ID };
+            history.SelectProductSalesHistory();
+            Assert.Empty(history.Products.Rows);
         }
 
         [Fact]

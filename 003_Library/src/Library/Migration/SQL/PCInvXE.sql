@@ -9,7 +9,7 @@
 
 -- ==== Settings (issue 5) ====
 CREATE TABLE tblSettings (
-    Settings_ID INTEGER PRIMARY KEY,
+    Settings_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Company_Name VARCHAR(100) NOT NULL DEFAULT '',
     Customer_Prefix VARCHAR(20) NOT NULL DEFAULT '',
     Next_Customer_Number INT NOT NULL DEFAULT 1,
@@ -60,7 +60,7 @@ UPDATE tblSettings SET Next_CreditNote_Number = Next_CreditNote_Number + 1 WHERE
 SELECT Next_CreditNote_Number AS Column_1 FROM tblSettings WHERE Settings_ID = 1
 GO
 CREATE TABLE tblPaymentTypes (
-    Payment_ID INTEGER PRIMARY KEY,
+    Payment_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Option_Name VARCHAR(50) NOT NULL DEFAULT ''
 )
 GO
@@ -84,7 +84,7 @@ CREATE PROCEDURE sp_PaymentTypes_Delete @Payment_ID INT AS
 DELETE FROM tblPaymentTypes WHERE Payment_ID = @Payment_ID
 GO
 CREATE TABLE tblPaymentTerms (
-    Terms_ID INTEGER PRIMARY KEY,
+    Terms_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Option_Name VARCHAR(50) NOT NULL DEFAULT ''
 )
 GO
@@ -108,7 +108,7 @@ CREATE PROCEDURE sp_PaymentTerms_Delete @Terms_ID INT AS
 DELETE FROM tblPaymentTerms WHERE Terms_ID = @Terms_ID
 GO
 CREATE TABLE tblShipOptions (
-    Ship_ID INTEGER PRIMARY KEY,
+    Ship_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Option_Name VARCHAR(50) NOT NULL DEFAULT ''
 )
 GO
@@ -129,7 +129,7 @@ CREATE PROCEDURE sp_ShipOptions_Delete @Ship_ID INT AS
 DELETE FROM tblShipOptions WHERE Ship_ID = @Ship_ID
 GO
 CREATE TABLE tblEmailHosts (
-    EmailHostsID INTEGER PRIMARY KEY,
+    EmailHostsID INTEGER PRIMARY KEY AUTOINCREMENT,
     EmailHostsName VARCHAR(50) NOT NULL DEFAULT '',
     EmailHostsSMTP VARCHAR(100) NOT NULL DEFAULT '',
     EmailHostsPort INT NOT NULL DEFAULT 25
@@ -151,7 +151,7 @@ CREATE PROCEDURE sp_System_Count_Cust_Prods AS
 SELECT (SELECT COUNT(*) FROM tblCustomers) AS Customers, (SELECT COUNT(*) FROM tblProducts) AS Products
 GO
 CREATE TABLE tblSearchSettings (
-    SearchSetID INTEGER PRIMARY KEY,
+    SearchSetID INTEGER PRIMARY KEY AUTOINCREMENT,
     SearchTable VARCHAR(50) NOT NULL,
     SearchField VARCHAR(50) NOT NULL,
     DisplayAs VARCHAR(50) NOT NULL
@@ -172,14 +172,14 @@ CREATE PROCEDURE sp_SearchSettings_Select_Settings_Field @SearchTable VARCHAR(50
 SELECT SearchSetID, SearchTable, SearchField, DisplayAs FROM tblSearchSettings WHERE SearchTable = @SearchTable AND DisplayAs = @DisplayAs
 GO
 CREATE TABLE tblCustomFields (
-    CustomFieldId INTEGER PRIMARY KEY,
+    CustomFieldId INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomFieldTypeId INT NOT NULL,
     FieldDisplayName VARCHAR(50) NOT NULL DEFAULT '',
     IsSelected BIT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE tblCustomFieldValues (
-    CustomFieldValueId INTEGER PRIMARY KEY,
+    CustomFieldValueId INTEGER PRIMARY KEY AUTOINCREMENT,
     CustomFieldId INT NOT NULL,
     EntityId INT NOT NULL,
     FieldValue VARCHAR(255)
@@ -207,7 +207,7 @@ INSERT INTO tblCustomFieldValues (CustomFieldId, EntityId, FieldValue) SELECT @C
 WHERE NOT EXISTS (SELECT 1 FROM tblCustomFieldValues WHERE CustomFieldId = @CustomFieldId AND EntityId = @EntityId)
 GO
 CREATE TABLE tblWhichWeekOptions (
-    WeekOptionId INTEGER PRIMARY KEY,
+    WeekOptionId INTEGER PRIMARY KEY AUTOINCREMENT,
     WeekOptionName VARCHAR(20) NOT NULL
 )
 GO
@@ -217,7 +217,7 @@ CREATE PROCEDURE sp_WhichWeekOption_Select AS
 SELECT WeekOptionId, WeekOptionName FROM tblWhichWeekOptions ORDER BY WeekOptionId
 GO
 CREATE TABLE tblBackupSettings (
-    BackupSettingsId INTEGER PRIMARY KEY,
+    BackupSettingsId INTEGER PRIMARY KEY AUTOINCREMENT,
     Location VARCHAR(255) NOT NULL DEFAULT '',
     FrequencyId INT NOT NULL DEFAULT 1,
     WeekOptionId INT NOT NULL DEFAULT 1,
@@ -242,7 +242,7 @@ GO
 
 -- ==== Customers (issue 6) ====
 CREATE TABLE tblCustomers (
-    Customer_ID INTEGER PRIMARY KEY,
+    Customer_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
     Customer_Name VARCHAR(100) NOT NULL DEFAULT '',
     Bill_Name VARCHAR(100) NOT NULL DEFAULT '',
@@ -359,7 +359,7 @@ GO
 
 -- ==== Products and vendors (issue 7) ====
 CREATE TABLE tblProductCategories (
-    Category_ID INTEGER PRIMARY KEY,
+    Category_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Category_Name VARCHAR(50) NOT NULL DEFAULT ''
 )
 GO
@@ -380,7 +380,7 @@ CREATE PROCEDURE sp_ProductCategories_Delete @Category_ID INT AS
 DELETE FROM tblProductCategories WHERE Category_ID = @Category_ID
 GO
 CREATE TABLE tblProducts (
-    Product_ID INTEGER PRIMARY KEY,
+    Product_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Category_ID INT NOT NULL DEFAULT 0,
     Status VARCHAR(20) NOT NULL DEFAULT 'Active',
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -440,7 +440,7 @@ SELECT p.PO_ID, p.PO_Number, p.PO_Date, p.Vendor_Name, o.Quantity, o.Unit_Price,
 FROM tblPOItemsOrdered o INNER JOIN tblPO p ON p.PO_ID = o.PO_ID WHERE o.Product_ID = @Product_ID ORDER BY p.PO_Date DESC
 GO
 CREATE TABLE tblVendors (
-    Vendor_ID INTEGER PRIMARY KEY,
+    Vendor_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Terms VARCHAR(50) NOT NULL DEFAULT '',
     Acct_Number VARCHAR(50) NOT NULL DEFAULT '',
     Company_Name VARCHAR(100) NOT NULL DEFAULT '',
@@ -495,7 +495,7 @@ CREATE PROCEDURE sp_Vendor_PO_History @Vendor_ID INT AS
 SELECT PO_ID, PO_Number, PO_Date, PO_Status, PO_Total, PO_BalanceDue AS Balance FROM tblPO WHERE Vendor_ID = @Vendor_ID ORDER BY PO_Date DESC
 GO
 CREATE TABLE tblProductVendors (
-    [LineNo] INTEGER PRIMARY KEY,
+    [LineNo] INTEGER PRIMARY KEY AUTOINCREMENT,
     Product_ID INT NOT NULL DEFAULT 0,
     Vendor_ID INT NOT NULL DEFAULT 0,
     Cost MONEY NOT NULL DEFAULT 0,
@@ -531,7 +531,7 @@ GO
 
 -- ==== Invoices (issue 8) ====
 CREATE TABLE tblInvoices (
-    Invoice_ID INTEGER PRIMARY KEY,
+    Invoice_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_ID INT NOT NULL DEFAULT 0,
     Date_Created DATETIME,
     Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -592,7 +592,7 @@ CREATE TABLE tblInvoices (
 )
 GO
 CREATE TABLE tblPayments (
-    Payment_ID INTEGER PRIMARY KEY,
+    Payment_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Invoice_ID INT NOT NULL DEFAULT 0,
     Customer_ID INT NOT NULL DEFAULT 0,
     DateCreated DATETIME,
@@ -620,7 +620,7 @@ CREATE TABLE tblPayments (
 )
 GO
 CREATE TABLE tblInvoiceItems (
-    Item_ID INTEGER PRIMARY KEY,
+    Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Invoice_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -759,7 +759,7 @@ GO
 
 -- ==== Recurring invoices (issue 9) ====
 CREATE TABLE tblRecurringInvoices (
-    Rec_Invoice_ID INTEGER PRIMARY KEY,
+    Rec_Invoice_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_ID INT NOT NULL DEFAULT 0,
     Date_Created DATETIME,
     Invoice_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -819,7 +819,7 @@ CREATE TABLE tblRecurringInvoices (
 )
 GO
 CREATE TABLE tblRecurringInvoiceItems (
-    Item_ID INTEGER PRIMARY KEY,
+    Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Rec_Invoice_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -922,7 +922,7 @@ GO
 
 -- ==== Quotes and templates (issue 10) ====
 CREATE TABLE tblQuotes (
-    Quote_ID INTEGER PRIMARY KEY,
+    Quote_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_ID INT NOT NULL DEFAULT 0,
     Inhvoice_ID INT NOT NULL DEFAULT 0,
     Date_Created DATETIME,
@@ -978,7 +978,7 @@ CREATE TABLE tblQuotes (
 )
 GO
 CREATE TABLE tblQuoteItems (
-    Item_ID INTEGER PRIMARY KEY,
+    Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Quote_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -998,7 +998,7 @@ CREATE TABLE tblQuoteItems (
 )
 GO
 CREATE TABLE tblTemplates (
-    Template_ID INTEGER PRIMARY KEY,
+    Template_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Template_Name VARCHAR(100) NOT NULL DEFAULT '',
     Template_File_Name VARCHAR(255) NOT NULL DEFAULT '',
     Template_File_Type VARCHAR(20) NOT NULL DEFAULT '',
@@ -1093,7 +1093,7 @@ GO
 
 -- ==== Purchase orders (issue 11) ====
 CREATE TABLE tblPO (
-    PO_ID INTEGER PRIMARY KEY,
+    PO_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Vendor_ID INT NOT NULL DEFAULT 0,
     Invoice_ID INT NOT NULL DEFAULT 0,
     EmployeeID INT NOT NULL DEFAULT 0,
@@ -1143,7 +1143,7 @@ CREATE TABLE tblPO (
 )
 GO
 CREATE TABLE tblPOItemsOrdered (
-    PO_Order_Item_ID INTEGER PRIMARY KEY,
+    PO_Order_Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     PO_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -1157,7 +1157,7 @@ CREATE TABLE tblPOItemsOrdered (
 )
 GO
 CREATE TABLE tblPOItemsReceived (
-    PO_Receive_Item_ID INTEGER PRIMARY KEY,
+    PO_Receive_Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     PO_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -1168,7 +1168,7 @@ CREATE TABLE tblPOItemsReceived (
 )
 GO
 CREATE TABLE tblPOItemsReturned (
-    PO_Return_Item_ID INTEGER PRIMARY KEY,
+    PO_Return_Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     PO_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -1181,7 +1181,7 @@ CREATE TABLE tblPOItemsReturned (
 )
 GO
 CREATE TABLE tblPOItemsUnstock (
-    PO_Unstock_Item_ID INTEGER PRIMARY KEY,
+    PO_Unstock_Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     PO_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -1191,7 +1191,7 @@ CREATE TABLE tblPOItemsUnstock (
 )
 GO
 CREATE TABLE tblPOPayments (
-    PO_Payment_ID INTEGER PRIMARY KEY,
+    PO_Payment_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     PO_ID INT NOT NULL DEFAULT 0,
     DateCreated DATETIME,
     Payment_Type VARCHAR(50) NOT NULL DEFAULT '',
@@ -1366,7 +1366,7 @@ GO
 
 -- ==== Credit notes (issue 12) ====
 CREATE TABLE CreditNote (
-    CreditNote_ID INTEGER PRIMARY KEY,
+    CreditNote_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CreditNote_Number VARCHAR(50) NOT NULL DEFAULT '',
     CreditNote_Date DATETIME,
     CreditNote_Notes TEXT NOT NULL DEFAULT '',
@@ -1410,7 +1410,7 @@ CREATE TABLE CreditNote (
 )
 GO
 CREATE TABLE CreditNoteItem (
-    Item_ID INTEGER PRIMARY KEY,
+    Item_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CreditNote_ID INT NOT NULL DEFAULT 0,
     Product_ID INT NOT NULL DEFAULT 0,
     Product_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -1580,7 +1580,7 @@ GO
 
 -- ==== Employees (issue 14) ====
 CREATE TABLE tblEmployees (
-    EmployeeId INTEGER PRIMARY KEY,
+    EmployeeId INTEGER PRIMARY KEY AUTOINCREMENT,
     PayTypeID INT NOT NULL DEFAULT 0,
     Supervisor VARCHAR(50) NOT NULL DEFAULT '',
     SearchKey VARCHAR(50) NOT NULL DEFAULT '',
