@@ -106,8 +106,8 @@ namespace Library.Tests
             AddProduct("W-2", "Red Widget", "SKU-W2", 20m, 8m);
             AddProduct("W-3", "Old Widget", "SKU-W3", 5m, 1m, 0, "InActive");
 
-            // The default search looks for active products by name.
-            var byName = new csProductSearch { SearchText = "Widget" };
+            // The search looks for active products by name, as the search control asks.
+            var byName = new csProductSearch { Active = true, SearchText = "Widget" };
             byName.SearchProducts();
             Assert.Equal("", byName.ErrorReturn);
             Assert.Equal(new[] { "Blue Widget", "Red Widget" }, byName.PoductSearch.Rows.Cast<System.Data.DataRow>().Select(r => r["Product Name"].ToString()));

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Employees;
 using Employees.Controls;
@@ -121,6 +122,11 @@ namespace Library.Tests
                 Assert.Equal(new[] { "Card", "Cash", "Cheque" }, Column(ugPayments, 1));
                 Assert.Equal(new[] { "Able", "Lee" }, Column(ugEmployees, 2));
 
+                // With no row picked, Edit asks for one.
+                string sShown = null;
+                ClickWithDialog(payments, "tsbEditSupplier", d => { sShown = d.Text; d.DialogResult = DialogResult.OK; });
+                Assert.Equal("Edit Payment Types", sShown);
+
                 // Answering No keeps the row; Yes deletes the selected one.
                 Select(ugPayments, 1);
                 ClickWithDialog(payments, "tsbDeleteSupplier", d => d.DialogResult = DialogResult.No);
@@ -129,7 +135,6 @@ namespace Library.Tests
                 Assert.Equal(new[] { "Card", "Cheque" }, Column(ugPayments, 1));
 
                 // The dialog opens on the selected row, saves the edit and reloads the list.
-                string sShown = null;
                 Select(ugPayments, 1);
                 ClickWithDialog(payments, "tsbEditSupplier", d =>
                 {
@@ -159,6 +164,9 @@ namespace Library.Tests
                     Find<TextBox>(d, "txtLastname").Text = "Cole";
                     Find<Button>(d, "cmdSave").PerformClick();
                 });
+                // Nor is a row picked after the list reloads.
+                ClickWithDialog(employees, "tsbEditEmployee", d => { sShown = d.Text; d.DialogResult = DialogResult.OK; });
+                Assert.Equal("Edit Employee", sShown);
                 Select(ugEmployees, 0);
                 ClickWithDialog(employees, "tsbDeleteEmployee", d => d.DialogResult = DialogResult.Yes);
                 Assert.Equal(new[] { "Cole", "Lee" }, Column(ugEmployees, 2));
@@ -177,6 +185,25 @@ namespace Library.Tests
             var lines = new csVendorProducts { Vendor_ID = vendorId };
             lines.SelectProductsVendor();
             return lines.ProductsVendor;
+        }
+
+        // Types text into a cell through the grid's editing control and leaves the row.
+        private static void Edit(DataGridView dgv, int row, int column, string text)
+        {
+            dgv.CurrentCell = dgv.Rows[row].Cells[column];
+            dgv.BeginEdit(true);
+            dgv.EditingControl.Text = text;
+            dgv.EndEdit();
+            dgv.CurrentCell = dgv.Rows[row + 1].Cells[column];
+            Application.DoEvents();
+        }
+
+        private static void AddLine(DataTable table, long product)
+        {
+            DataRowView drvLine = table.DefaultView.AddNew();
+            drvLine["Item"] = product;
+            drvLine.EndEdit();
+            Application.DoEvents();
         }
 
         [Fact]
@@ -199,32 +226,31 @@ namespace Library.Tests
                 Assert.Equal(new[] { "Nail" }, Column(grid, 3));
                 Assert.Equal("N1", grid.Rows[0].Cells[2].Text);
 
-                // Values written to the grid's data source, as the grid writes a row the user leaves. A
-                // new row is added to the source first (the add row of Mono's DataGridView is unreliable).
+                // A new line is added through the grid's binding, as the grid writes it (typing into the add
+                // row of Mono's DataGridView fails), and a cost is typed into the grid.
                 var table = (DataTable)grid.DataSource;
-                table.Rows[0]["Cost"] = 0.09m;
-                table.Rows.Add();
-                table.Rows[1]["Item"] = lngSaw;
-                Application.DoEvents();
+                AddLine(table, lngSaw);
+                var dgv = grid.Controls.OfType<DataGridView>().Single();
+                Edit(dgv, 0, 4, "0.09");
                 Assert.Equal(new object[] { "Nail", 0.09m, "Saw", 12m },
                              VendorLines(vendor.Vendor_ID).Rows.Cast<DataRow>().SelectMany(r => new[] { r["Product_Name"], r["Cost"] }));
                 Assert.Equal(new[] { "Nail", "Saw" }, Column(grid, 3));
 
                 // A product that is not in the catalogue is refused and its row removed.
                 bool blTold = false;
-                WithDialog(() =>
-                {
-                    table.Rows.Add();
-                    table.Rows[2]["Item"] = 999;
-                    Application.DoEvents();
-                }, d => { blTold = true; d.DialogResult = DialogResult.OK; });
+                WithDialog(() => AddLine(table, 999), d => { blTold = true; d.DialogResult = DialogResult.OK; });
                 Application.DoEvents();
                 Assert.True(blTold);
                 Assert.Equal(2, grid.Rows.Count);
 
-                table.Rows[0].Delete();
+                // Another product is picked for the first line, and the last line is deleted with the Delete key.
+                Edit(dgv, 0, 2, "T1");
+                Select(grid, 1);
+                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { new KeyEventArgs(Keys.Delete) });
                 Application.DoEvents();
-                Assert.Equal(new[] { "Saw" }, VendorLines(vendor.Vendor_ID).Rows.Cast<DataRow>().Select(r => r["Product_Name"]));
+                control.Vendor_ID = vendor.Vendor_ID;
+                Assert.Equal(new[] { "Tape" }, Column(grid, 3));
+                Assert.Equal(new[] { "Tape" }, VendorLines(vendor.Vendor_ID).Rows.Cast<DataRow>().Select(r => r["Product_Name"]));
                 Assert.Equal(1, VendorLines(99).Rows.Count);
             }
         }

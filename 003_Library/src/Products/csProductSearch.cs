@@ -15,7 +15,7 @@ namespace Products
         bool bIsRSDirector = false;
 
         bool bBarCode = false;
-        bool bActive = true;
+        bool bActive = false;
         bool bService = false;
         bool bProduct = false;
 

@@ -25,6 +25,7 @@ namespace Products
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
             csProductSearch cl_Products = new csProductSearch();
+            cl_Products.Active = true;
             cl_Products.SearchText = txtSearch.Text;
             cl_Products.SearchProducts();
             if (cl_Products.PoductSearch != null)

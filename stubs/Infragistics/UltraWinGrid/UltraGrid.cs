@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinGrid
     public class UltraGrid : UltraGridBase
     {
         private CurrencyManager cmBound;
-        private int intPendingNewRow = -1;
+        private DataRowView drvNewRow;
         private bool blInRowUpdate;
 
         public UltraGrid()
@@ -23,8 +23,6 @@ namespace Infragistics.Win.UltraWinGrid
             dgvRows.Dock = DockStyle.Fill;
             Controls.Add(dgvRows);
             dgvRows.CellValueChanged += DgvRowsOnCellValueChanged;
-            // No row is selected until the user picks one.
-            dgvRows.DataBindingComplete += (sender, e) => { if (e.ListChangedType == ListChangedType.Reset) dgvRows.ClearSelection(); };
         }
 
         /// <summary>A cell took a new value.</summary>
@@ -43,16 +41,26 @@ namespace Infragistics.Win.UltraWinGrid
             get { return new Selected(WrapRows(dgvRows.SelectedRows.Cast<DataGridViewRow>())); }
         }
 
+        /// <summary>No row is selected until the user picks one (Mono's DataGridView selects its current row when it binds and when it is shown).</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            dgvRows.ClearSelection();
+        }
+
         protected override void OnBound()
         {
+            dgvRows.ClearSelection();
             if (cmBound != null)
             {
                 ((IBindingList)cmBound.List).ListChanged -= ListOnListChanged;
+                ((DataView)cmBound.List).Table.RowDeleting -= TableOnRowDeleting;
             }
             cmBound = DataSource == null ? null : (CurrencyManager)dgvRows.BindingContext[DataSource];
-            if (cmBound != null && cmBound.List is IBindingList)
+            if (cmBound != null && cmBound.List is DataView)
             {
                 ((IBindingList)cmBound.List).ListChanged += ListOnListChanged;
+                ((DataView)cmBound.List).Table.RowDeleting += TableOnRowDeleting;
             }
             else
             {
@@ -69,18 +77,39 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
+        /// <summary>
+        /// Mono's DataGridView moves its current cell off a removed row to the row after it; from the
+        /// last row that is the add row, where it starts a new row amid the deletion and is left
+        /// broken. So a current cell on the last row (or the add row) is let go first; the selection stays.
+        /// </summary>
+        private void TableOnRowDeleting(object sender, DataRowChangeEventArgs e)
+        {
+            if (dgvRows.NewRowIndex > 0 && dgvRows.CurrentCellAddress.Y >= dgvRows.NewRowIndex - 1)
+            {
+                DataGridViewRow[] arrSelected = dgvRows.SelectedRows.Cast<DataGridViewRow>().ToArray();
+                dgvRows.CurrentCell = null;
+                Array.ForEach(arrSelected, r => r.Selected = true);
+            }
+        }
+
         private void ListOnListChanged(object sender, ListChangedEventArgs e)
         {
             switch (e.ListChangedType)
             {
                 case ListChangedType.ItemAdded:
-                    // A row that the grid adds for the user is new until it is written; once
-                    // written, its values come as a change.
+                    // A row that the grid adds for the user is new until it is written. Mono's DataView
+                    // reports a new row written as added again, no longer new; written blank (as Mono's
+                    // DataGridView does on entering the add row), its values come later as a change.
                     DataRowView drvRow = ((IList)sender)[e.NewIndex] as DataRowView;
-                    intPendingNewRow = drvRow != null && drvRow.IsNew ? e.NewIndex : -1;
-                    if (intPendingNewRow >= 0)
+                    drvNewRow = drvRow != null && drvRow.IsNew ? drvRow : null;
+                    if (drvNewRow != null)
                     {
                         Raise(OnAfterRowInsert, e.NewIndex);
+                    }
+                    else if (drvRow != null && drvRow.Row.ItemArray.Any(v => v != DBNull.Value))
+                    {
+                        // Mono's DataGridView adds an empty row with it; reading the list again drops it.
+                        Raise(index => { cmBound.Refresh(); OnAfterRowUpdate(index); }, e.NewIndex);
                     }
                     break;
                 case ListChangedType.ItemChanged:
@@ -91,10 +120,11 @@ namespace Infragistics.Win.UltraWinGrid
                     }
                     break;
                 case ListChangedType.ItemDeleted:
-                    // A new row given up before it was written was never a row of the data source.
-                    if (e.NewIndex == intPendingNewRow)
+                    // A new row given up before it was written was never a row of the data source; one
+                    // still new is not the row deleted, even at the same index.
+                    if (drvNewRow != null && !drvNewRow.IsNew)
                     {
-                        intPendingNewRow = -1;
+                        drvNewRow = null;
                     }
                     else
                     {
