@@ -153,7 +153,7 @@ namespace Vendors.Controls
             }
             else
             {
-                this.ucItemsList.Value = e.Row.Cells[1].Value;
+                this.ucItemsList.Value = e.Row.Cells[2].Value;
             }
 
             if (this.ucItemsList.SelectedRow != null)
