@@ -368,7 +368,7 @@ namespace InvoiceItems
         /// <summary>
         ///     Adjusts the product stock by the change in quantity
         /// </summary>
-        private void UpdateStockLevel()
+        internal void UpdateStockLevel()
         {
             if (Product_ID != 0)
             {

@@ -1,8 +1,8 @@
 using System;
+using InvoiceItems;
 using Library.Infrastructure.Interface;
 using Library.Tools;
 using Library.Tools.Helpers;
-using Products;
 using TaltaTia;
 
 namespace Library.Infrastructure.Models
@@ -68,41 +68,19 @@ namespace Library.Infrastructure.Models
         }
 
         /// <summary>
-        ///     Adjusts the product stock by the change in quantity
+        ///     Adjusts the product stock by the change in quantity, as an invoice line does
         /// </summary>
         private void UpdateStockLevel()
         {
-            if (Product_ID != 0)
-            {
-                var holdQTY = Quantity - QuantityHold;
-
-                csProducts objcsProducts = new csProducts();
-                objcsProducts.Product_ID = Product_ID;
-                objcsProducts.SelectProducts();
-                if (!objcsProducts.Service) // Skip Quantity Tracking if Service.
-                {
-                    objcsProducts.Stock = objcsProducts.Stock - Convert.ToInt32(holdQTY);
-                    objcsProducts.UpdateProducts();
-                }
-            }
+            new csInvoiceItem { Product_ID = Product_ID, Quantity = Quantity, QuantityHold = QuantityHold }.UpdateStockLevel();
         }
 
         /// <summary>
-        ///     Gives the held quantity back to the product's stock
+        ///     Gives the held quantity back to the product's stock, as an invoice line does
         /// </summary>
         public void RestoreStockLevel()
         {
-            if (Product_ID != 0)
-            {
-                csProducts objcsProducts = new csProducts();
-                objcsProducts.Product_ID = Product_ID;
-                objcsProducts.SelectProducts();
-                if (!objcsProducts.Service) // Skip Quantity Tracking if Service.
-                {
-                    objcsProducts.Stock = objcsProducts.Stock + Convert.ToInt32(QuantityHold);
-                    objcsProducts.UpdateProducts();
-                }
-            }
+            new csInvoiceItem { Product_ID = Product_ID, QuantityHold = QuantityHold }.RestoreStockLevel();
         }
     }
 }
