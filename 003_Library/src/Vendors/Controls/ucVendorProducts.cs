@@ -147,14 +147,7 @@ namespace Vendors.Controls
         private void ug_Products_AfterRowUpdated(object sender, Infragistics.Win.UltraWinGrid.RowEventArgs e)
         {
             //Work the cell value
-            if (e.Row.Cells[1].Text.ToString() == "")
-            {
-                this.ucItemsList.Value = e.Row.Cells[2].Value;
-            }
-            else
-            {
-                this.ucItemsList.Value = e.Row.Cells[2].Value;
-            }
+            this.ucItemsList.Value = e.Row.Cells[2].Value;
 
             if (this.ucItemsList.SelectedRow != null)
             {
