@@ -143,6 +143,9 @@ namespace Library.Tests
             var item = AddItem(1, lngProduct, 3, 2m);
             Assert.True(item.Item_ID > 0);
             Assert.Equal(7, TestDb.Stock(lngProduct));
+            // Saving the same object again, unchanged, leaves the stock as it is.
+            item.Update();
+            Assert.Equal(7, TestDb.Stock(lngProduct));
 
             var loaded = new csInvoiceItem { Item_ID = item.Item_ID };
             loaded.Select();
@@ -151,6 +154,8 @@ namespace Library.Tests
             loaded.Quantity = 5;
             loaded.Update();
             Assert.Equal("", loaded.ErrorReturn);
+            Assert.Equal(5, TestDb.Stock(lngProduct));
+            loaded.Update();
             Assert.Equal(5, TestDb.Stock(lngProduct));
 
             new csInvoiceItem { Item_ID = item.Item_ID }.Delete();

@@ -290,9 +290,9 @@ namespace InvoiceItems
             clsData.SetParameterVarChar("@Default_Pricing", strDefault_Pricing);
             clsData.ExecuteUpdateSQL();
 
-            UpdateStockLevel();
-
-            if ("" != clsData.ErrorReturn)
+            if ("" == clsData.ErrorReturn)
+                UpdateStockLevel();
+            else
                 sErrorReturn = clsData.ErrorReturn;
             clsData = null;
         } // end Function
@@ -309,8 +309,6 @@ namespace InvoiceItems
             SelectInvoiceItems();
             Quantity = 0;
 
-            UpdateStockLevel();
-
             csGlobal clsGlobal = new csGlobal();
             csData clsData = new csData();
             clsData.ConnVistaDB = clsGlobal.Conn.ToString();
@@ -318,7 +316,9 @@ namespace InvoiceItems
             clsData.SetParameterInt("@Item_ID", Convert.ToInt32(lngItem_ID));
             clsData.ExecuteUpdateSQL();
 
-            if ("" != clsData.ErrorReturn)
+            if ("" == clsData.ErrorReturn)
+                UpdateStockLevel();
+            else
                 sErrorReturn = clsData.ErrorReturn;
             clsData = null;
         } // end Function
@@ -354,11 +354,14 @@ namespace InvoiceItems
             clsData.SetParameterInt("@EmployeeID", Convert.ToInt32(lngEmployeeID));
             clsData.SetParameterVarChar("@Default_Pricing", strDefault_Pricing);
             clsData.ExecuteInsertSQL();
-            this.lngItem_ID = clsData.InsertID;
 
-            UpdateStockLevel();
+            if ("" == clsData.ErrorReturn)
+            {
+                this.lngItem_ID = clsData.InsertID;
 
-            if ("" != clsData.ErrorReturn)
+                UpdateStockLevel();
+            }
+            else
                 sErrorReturn = clsData.ErrorReturn;
             clsData = null;
         } // end Function
@@ -385,6 +388,7 @@ namespace InvoiceItems
 
                 objcsProducts = null;
             }
+            QuantityHold = Quantity; // The stock now holds the saved quantity.
         }
 
         public void RestoreStockLevel()
