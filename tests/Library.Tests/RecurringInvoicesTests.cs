@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using RecurringInvoiceItems;
 using RecurringInvoices;
+using Library.Tools;
 using Xunit;
 
 namespace Library.Tests
@@ -99,6 +101,13 @@ namespace Library.Tests
             var otherList = new csRecurringInvItemsList { Rec_Invoice_ID = other.Rec_Invoice_ID };
             otherList.SelectRecInvItems();
             Assert.Equal(1, otherList.RecInvItems.Rows.Count);
+
+            // A failed insert (the database file is gone) reports the error without the connection string.
+            new csGlobal().SetLocation(Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4"));
+            var lost = new csRecurringInvoices { Customer_ID = 7, Invoice_Number = "R-3" };
+            lost.InsertRecurringInvoices();
+            Assert.Contains("not found", lost.ErrorReturn);
+            Assert.DoesNotContain("Data Source", lost.ErrorReturn);
         }
     }
 }

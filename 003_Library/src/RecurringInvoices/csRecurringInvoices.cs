@@ -744,7 +744,7 @@ namespace RecurringInvoices
             // replaced even when the insert fails.
             if (c.ErrorReturn != "")
             {
-                ErrorReturn = c.ErrorReturn + " " + Global.Conn.ToString();
+                ErrorReturn = c.ErrorReturn;
             }
 
             c = null;
