@@ -57,6 +57,7 @@ namespace DashBoard
         {
             
             string sSQL = "sp_Customers_Get_30_60_90_ALL";
+            this.ErrorReturn = "";
 
             Library.Tools.csGlobal cGlobal = new Library.Tools.csGlobal();
             TaltaTia.csData cData = new TaltaTia.csData();

@@ -108,6 +108,7 @@ namespace InvoiceItems
         public void SearchInvItem()
         {
             string strSQL = ReturnInvItemSearch;
+            sErrorReturn = "";
             Library.Tools.csGlobal clsGlobal = new Library.Tools.csGlobal();
             csData clsData = new csData();
             clsData.ConnVistaDB = clsGlobal.Conn.ToString();

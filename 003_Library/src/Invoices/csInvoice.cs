@@ -451,6 +451,7 @@ namespace Invoices
             // The ID is joined into the command text instead of being passed as a parameter.
             // Because it is a long, the text can only hold digits and a minus sign.
             string strSQL = "sp_Invoices_Select " + Invoice_ID.ToString();
+            sErrorReturn = "";
 
             csGlobal cGlobal = new csGlobal();
             csData cData = new csData();
@@ -791,6 +792,7 @@ namespace Invoices
         /// </summary>
         public void UpdateInvoices()
         {
+            sErrorReturn = "";
             csGlobal cGlobal = new csGlobal();
             csData cData = new csData();
 
@@ -866,8 +868,6 @@ namespace Invoices
 
             cData.ExecuteUpdateSQL();
             
-            // The error is only ever set here and never cleared. A message from an earlier call
-            // stays in place after later calls succeed.
             if (cData.ErrorReturn != "")
             {
                 sErrorReturn = cData.ErrorReturn;
@@ -886,6 +886,7 @@ namespace Invoices
         /// </summary>
         public void DeleteInvoices()
         {
+            sErrorReturn = "";
             csGlobal cGlobal = new csGlobal();
             csData cData = new csData();
 
@@ -933,6 +934,7 @@ namespace Invoices
         /// </summary>
         public void InsertInvoices()
         {
+            sErrorReturn = "";
             csGlobal cGlobal = new csGlobal();
             csData cData = new csData();
 
@@ -1019,6 +1021,7 @@ namespace Invoices
         /// </summary>
         public void UpdateInvoicesTemplates()
         {
+            sErrorReturn = "";
             csGlobal cGlobal = new csGlobal();
             csData cData = new csData();
 
@@ -1043,6 +1046,7 @@ namespace Invoices
         /// </summary>
         public void UpdateInvoicesTerms()
         {
+            sErrorReturn = "";
             csGlobal cGlobal = new csGlobal();
             csData cData = new csData();
 
@@ -1064,6 +1068,7 @@ namespace Invoices
         public void SelectInvoices_ForPaymentsUpdate()
         {
             string strSQL;            
+            sErrorReturn = "";
             // Lists invoices marked 'Paid' that have no row in tblPayments. Under standard SQL
             // rules, a single null Invoice_ID in tblPayments makes NOT IN match nothing, so the
             // list comes back empty.

@@ -22,6 +22,7 @@ namespace RecurringInvoices
         public void SearchRecurDue()
         {
             DataResult dr = ExecuteSql("sp_RecurringInvoices_CurrentlyDue");
+            sErrorReturn = dr.ErrorReturn;
             if (dr.ErrorReturn == "")
             {
                 dtRecurSearchDue = dr.DataOut;
@@ -31,6 +32,7 @@ namespace RecurringInvoices
         public void SearchRecurAll()
         {
             DataResult dr = ExecuteSql("sp_RecurringInvoices_AllSearch");
+            sErrorReturn = dr.ErrorReturn;
             if (dr.ErrorReturn == "")
             {
                 dtRecurSearchAll = dr.DataOut;

@@ -37,6 +37,7 @@ namespace Reporting
 		protected void FillReportData(string sql, string xmlpath, bool deleteFirstRow = false)
 		{
 			Sql = sql;
+			sErrorReturn = "";
 			Connection = csGlobal.ConnectionString;
 
 			var p = new csData {ConnVistaDB = csGlobal.ConnectionString, SQL = sql};
