@@ -71,7 +71,6 @@ namespace Invoices
                 sSQL += "    Invoice_ID ";
                 sSQL += "    , False as [Selected] ";
                 sSQL += "    , Customer_ID ";
-                sSQL += "    , False as [Selected] ";
                 sSQL += "    , Invoice_Date as [Invoice Date] ";
                 sSQL += "    , Invoice_Number as [Invoice #] ";
                 sSQL += "    , Status ";
