@@ -7,7 +7,7 @@
 // - A procedure runs by name (CommandType.StoredProcedure: parameters matched by name, undeclared ones ignored,
 //   missing ones NULL) or from text "sp_Name 5, 'x'" (arguments by position).
 // - T-SQL that SQLite lacks is translated: SELECT TOP n, ISNULL, @@IDENTITY, GETDATE(), and date literals
-//   'MM/dd/yyyy HH:mm' (the reports' ranges, also as procedure arguments) become the stored form 'yyyy-MM-dd HH:mm:ss'.
+//   'MM/dd/yyyy HH:mm:ss' (the reports' ranges, also as procedure arguments) become the stored form 'yyyy-MM-dd HH:mm:ss'.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -129,10 +129,10 @@ namespace VistaDB
             return list;
         }
 
-        /// <summary>Date literals 'MM/dd/yyyy HH:mm' (en-US, as VistaDB reads them) in the stored text form.</summary>
+        /// <summary>Date literals 'MM/dd/yyyy HH:mm:ss' (en-US, as VistaDB reads them) in the stored text form.</summary>
         private static string UsDates(string sql)
         {
-            return Regex.Replace(sql, @"'(\d\d)/(\d\d)/(\d{4}) (\d\d:\d\d)'", "'$3-$1-$2 $4:00'");
+            return Regex.Replace(sql, @"'(\d\d)/(\d\d)/(\d{4}) (\d\d:\d\d:\d\d)'", "'$3-$1-$2 $4'");
         }
 
         /// <summary>Turns the T-SQL the code uses into SQLite SQL.</summary>

@@ -5,7 +5,7 @@ namespace Reporting
 {
 	public abstract class RangeReportBase : ReportBase
 	{
-		private const string ReportDateFormat = "MM/dd/yyyy HH:mm";
+		private const string ReportDateFormat = "MM/dd/yyyy HH:mm:ss";
 
 		private string sFromDate = "";
 		private string sToDate = "";
@@ -22,8 +22,8 @@ namespace Reporting
 		}
 
 		/// <summary>
-		/// Yields a leading space and two quoted dates, e.g. " '01/31/2024 00:00', '02/29/2024
-		/// 23:59'", appended to a procedure name as its arguments.
+		/// Yields a leading space and two quoted dates, e.g. " '01/31/2024 00:00:00', '02/29/2024
+		/// 23:59:59'", appended to a procedure name as its arguments.
 		/// </summary>
 		protected string RangeDate
 		{
