@@ -345,15 +345,20 @@ namespace Library.Services
         {
             customerId = 0;
             InvoiceService.ThrowException = true;
-            Invoice invoice = InvoiceService.GetSomeInvoice();
-            if (invoice != null)
+            try
             {
-                InvoiceReports.csInvoiceDataSet ids = InvoiceService.GetInvoiceForPrint(invoice.Invoice_ID);
-                customerId = invoice.Customer_ID;
+                Invoice invoice = InvoiceService.GetSomeInvoice();
+                if (invoice != null)
+                {
+                    InvoiceReports.csInvoiceDataSet ids = InvoiceService.GetInvoiceForPrint(invoice.Invoice_ID);
+                    customerId = invoice.Customer_ID;
+                }
             }
-            // Exceptions are switched back off only on success; a throw above leaves
-            // ThrowException set to true on this reused service.
-            InvoiceService.ThrowException = false;
+            finally
+            {
+                // Switched back off after a throw too, as the service is reused.
+                InvoiceService.ThrowException = false;
+            }
         }
 
         public void UpdateInvoiceReportXmlFiles()
@@ -362,54 +367,78 @@ namespace Library.Services
             UpdateInvoiceXmlFile(out customerId);
 
             CustomerService.ThrowException = true;
-            // Falls back to any customer when no invoice exists, so statement data can still be
-            // made.
-            if (customerId == 0)
+            try
             {
-                Customers.csCustomers customer = CustomerService.GetSomeCustomer();
-                if (customer != null)
+                // Falls back to any customer when no invoice exists, so statement data can still be
+                // made.
+                if (customerId == 0)
                 {
-                    customerId = customer.Customer_ID;
+                    Customers.csCustomers customer = CustomerService.GetSomeCustomer();
+                    if (customer != null)
+                    {
+                        customerId = customer.Customer_ID;
+                    }
+                }
+                if (customerId != 0)
+                {
+                    // Both the current statement and the history version are made, matching the two
+                    // statement layouts.
+                    CustomerService.GetCustomerStatement(customerId, false);
+                    CustomerService.GetCustomerStatement(customerId, true);
                 }
             }
-            if (customerId != 0)
+            finally
             {
-                // Both the current statement and the history version are made, matching the two
-                // statement layouts.
-                CustomerService.GetCustomerStatement(customerId, false);
-                CustomerService.GetCustomerStatement(customerId, true);
+                CustomerService.ThrowException = false;
             }
-            CustomerService.ThrowException = false;
 
             POService.ThrowException = true;
-            csPO purchaseOrder = POService.GetSomePO();
-            if (purchaseOrder != null)
+            try
             {
-                purchaseOrder.CreatePrintData();
+                csPO purchaseOrder = POService.GetSomePO();
+                if (purchaseOrder != null)
+                {
+                    purchaseOrder.CreatePrintData();
+                }
             }
-            POService.ThrowException = false;
+            finally
+            {
+                POService.ThrowException = false;
+            }
         }
 
         public void UpdateProductBarcodeXmlFile()
         {
             ProductService.ThrowException = true;
-            csProducts products = ProductService.GetSomeProduct();
-            if (products != null)
+            try
             {
-                products.SelectInvoiceProductsBarcodeReport();
+                csProducts products = ProductService.GetSomeProduct();
+                if (products != null)
+                {
+                    products.SelectInvoiceProductsBarcodeReport();
+                }
             }
-            ProductService.ThrowException = false;
+            finally
+            {
+                ProductService.ThrowException = false;
+            }
         }
 
         public void UpdateQuoteReportXmlFile()
         {
             QuoteService.ThrowException = true;
-            Quotes.csQuotes quote = QuoteService.GetSomeQuote();
-            if (quote != null)
+            try
             {
-                QuoteReports.csQuoteDataSet quoteForPrint = QuoteService.GetQuoteForPrint(quote.Quote_ID);
+                Quotes.csQuotes quote = QuoteService.GetSomeQuote();
+                if (quote != null)
+                {
+                    QuoteReports.csQuoteDataSet quoteForPrint = QuoteService.GetQuoteForPrint(quote.Quote_ID);
+                }
             }
-            QuoteService.ThrowException = false;
+            finally
+            {
+                QuoteService.ThrowException = false;
+            }
         }
 
         /// <summary>
@@ -431,24 +460,36 @@ namespace Library.Services
         public void UpdateCustomerStatementReportXmlFiles()
         {
             CustomerService.ThrowException = true;
-            Customers.csCustomers customer = CustomerService.GetSomeCustomer();
-            if (customer != null)
+            try
             {
-                CustomerService.GetCustomerStatement(customer.Customer_ID, false);
-                CustomerService.GetCustomerStatement(customer.Customer_ID, true);
+                Customers.csCustomers customer = CustomerService.GetSomeCustomer();
+                if (customer != null)
+                {
+                    CustomerService.GetCustomerStatement(customer.Customer_ID, false);
+                    CustomerService.GetCustomerStatement(customer.Customer_ID, true);
+                }
             }
-            CustomerService.ThrowException = false;
+            finally
+            {
+                CustomerService.ThrowException = false;
+            }
         }
 
         public void TryUpdateCreditNoteReportXmlFile()
         {
             CreditNoteService.ThrowException = true;
-            CreditNote creditNote = CreditNoteService.GetSomeCreditNote();
-            if (creditNote != null)
+            try
             {
-                DataResult creditNotePrint = CreditNoteService.GetCreditNoteForPrint(creditNote.CreditNote_ID);
+                CreditNote creditNote = CreditNoteService.GetSomeCreditNote();
+                if (creditNote != null)
+                {
+                    DataResult creditNotePrint = CreditNoteService.GetCreditNoteForPrint(creditNote.CreditNote_ID);
+                }
             }
-            CreditNoteService.ThrowException = false;
+            finally
+            {
+                CreditNoteService.ThrowException = false;
+            }
         }
 
         public void OpenReportDesigner(string reportFileName)
