@@ -102,12 +102,14 @@ namespace Library.Tests
             otherList.SelectRecInvItems();
             Assert.Equal(1, otherList.RecInvItems.Rows.Count);
 
-            // A failed insert (the database file is gone) reports the error without the connection string.
-            new csGlobal().SetLocation(Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4"));
-            var lost = new csRecurringInvoices { Customer_ID = 7, Invoice_Number = "R-3" };
-            lost.InsertRecurringInvoices();
-            Assert.Contains("not found", lost.ErrorReturn);
-            Assert.DoesNotContain("Data Source", lost.ErrorReturn);
+            // A failed insert (the file is not a database) reports the error without the connection string.
+            var sBad = Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4");
+            File.WriteAllText(sBad, "data");
+            new csGlobal().SetLocation(sBad);
+            var failed = new csRecurringInvoices { Customer_ID = 7, Invoice_Number = "R-3" };
+            failed.InsertRecurringInvoices();
+            Assert.Contains("not a database", failed.ErrorReturn);
+            Assert.DoesNotContain("Data Source", failed.ErrorReturn);
         }
     }
 }
