@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using RecurringInvoiceItems;
 using RecurringInvoices;
+using Library.Tools;
 using Xunit;
 
 namespace Library.Tests
@@ -99,6 +101,15 @@ namespace Library.Tests
             var otherList = new csRecurringInvItemsList { Rec_Invoice_ID = other.Rec_Invoice_ID };
             otherList.SelectRecInvItems();
             Assert.Equal(1, otherList.RecInvItems.Rows.Count);
+
+            // A failed insert (the file is not a database) reports the error without the connection string.
+            var sBad = Path.Combine(TestDb.NewDir(), "PCInvXE.vdb4");
+            File.WriteAllText(sBad, "data");
+            new csGlobal().SetLocation(sBad);
+            var failed = new csRecurringInvoices { Customer_ID = 7, Invoice_Number = "R-3" };
+            failed.InsertRecurringInvoices();
+            Assert.Contains("not a database", failed.ErrorReturn);
+            Assert.DoesNotContain("Data Source", failed.ErrorReturn);
         }
     }
 }
