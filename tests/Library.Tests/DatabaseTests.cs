@@ -75,6 +75,33 @@ namespace Library.Tests
             var bad = Data("Select * From tblNoSuchTable");
             Assert.Contains("tblNoSuchTable", bad.ErrorReturn);
             Assert.Null(bad.DataOut);
+
+            // A failed statement leaves no connection open: the same instance then writes to the database it names now.
+            // The clean file is read from the folder of the database, on every call.
+            var sDb2 = TestDb.Create();
+            var iCheques = 0;
+            foreach (dynamic data in new object[] { new csData(), new csDataOld() })
+            {
+                foreach (Action<dynamic> fail in new Action<dynamic>[] { d => d.UpdateDataVistaDB(), d => d.InsertDataVistaDB(),
+                    d => { d.SetCommandInsert("sp_No_Such_Procedure"); d.ExecuteInsertSQL(); },
+                    d => { d.SetCommandUpdate("sp_No_Such_Procedure"); d.ExecuteUpdateSQL(); } })
+                {
+                    data.ConnVistaDB = "Data Source = " + sDb;
+                    data.SQL = "Insert Into tblPaymentTypes (Payment_ID) Values (" + id + ")";
+                    fail(data);
+                    data.ConnVistaDB = "Data Source = " + sDb2;
+                    data.SQL = "Insert Into tblPaymentTypes (Option_Name) Values ('Cheque')";
+                    data.UpdateDataVistaDB();
+                    iCheques++;
+                }
+                File.Copy(sDb2, Path.Combine(Path.GetDirectoryName(sDb2), data is csData ? "PCInvXEClean.vdb4" : "ElviRenClean.vdb4"));
+                data.SQL = "Select * From tblPaymentTypes Where Option_Name = 'Cheque'";
+                data.ErrorReturn = "";
+                data.FillDataTableVistaDBClean();
+                data.FillDataTableVistaDBClean();
+                Assert.Equal("", data.ErrorReturn);
+                Assert.Equal(iCheques, data.DataOut.Rows.Count);
+            }
         }
 
         [Fact]

@@ -362,10 +362,9 @@ namespace TaltaTia
                     oComm = new VistaDBDataAdapter();
                 }
                 DataTable dtDataOut = new DataTable("FillDate");
-                // This appends without checking, so each call adds the clean file name again onto
-                // whatever the string already holds.
-                sConnVistaDB += sDataBaseNameClean;
-                oConn.ConnectionString = sConnVistaDB;
+                // The clean file is read from the folder that sConnVistaDB names (or ends in); the
+                // field itself is left as it is.
+                oConn.ConnectionString = sConnVistaDB.Substring(0, sConnVistaDB.LastIndexOfAny(new char[] { '\\', '/' }) + 1) + sDataBaseNameClean;
                 oComm.SelectCommand = new VistaDBCommand(sSQL, oConn);
                 oComm.Fill(dtDataOut);
                 this.dtDataOut = dtDataOut;
@@ -457,6 +456,7 @@ namespace TaltaTia
             {
                 sErrorReturn = ex.Message;
                 ex = null;
+                if (oConn != null) oConn.Close();
                 if (bThrowException == true) throw;
             }
         }
@@ -581,9 +581,7 @@ namespace TaltaTia
         {
             try
             {
-                // A long is added as a SqlDbType.Int parameter, so values outside the 32-bit range
-                // may not fit.
-                cmd.Parameters.Add(sParameter, System.Data.SqlDbType.Int).Value = oValue;
+                cmd.Parameters.Add(sParameter, System.Data.SqlDbType.BigInt).Value = oValue;
             }
             catch (Exception ex)
             {
@@ -690,8 +688,8 @@ namespace TaltaTia
         {
             try
             {
-                // The connection is closed only on success; after an exception it stays open and
-                // cmd is kept.
+                // The connection is closed whether or not the call succeeds; oConn and cmd are
+                // cleared only on success.
                 cmd.ExecuteNonQuery();
                 // The cast assumes the procedure returned an int; a null value makes it throw.
                 iInsertID = (int)cmd.Parameters["RETURN_VALUE"].Value;
@@ -704,6 +702,7 @@ namespace TaltaTia
                 // Unlike the other methods, this appends to ErrorReturn instead of replacing it.
                 sErrorReturn += ex.Message;
                 ex = null;
+                if (oConn != null) oConn.Close();
                 if (bThrowException == true) throw;
             }
         }
@@ -724,6 +723,7 @@ namespace TaltaTia
             {
                 sErrorReturn = ex.Message;
                 ex = null;
+                if (oConn != null) oConn.Close();
                 if (bThrowException == true) throw;
             }
         }
@@ -764,6 +764,7 @@ namespace TaltaTia
             {
                 sErrorReturn = ex.Message;
                 ex = null;
+                if (oConn != null) oConn.Close();
                 if (bThrowException == true) throw;
             }
         }

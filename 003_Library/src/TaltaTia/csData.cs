@@ -279,10 +279,9 @@ namespace TaltaTia {
 
                 var dt = new DataTable("FillDate");
 
-                // The clean file name is appended unconditionally, so sConnVistaDB keeps growing
-                // on each call.
-                sConnVistaDB += sDataBaseNameClean;
-                oConn.ConnectionString = sConnVistaDB;
+                // The clean file is read from the folder that sConnVistaDB names (or ends in); the
+                // field itself is left as it is.
+                oConn.ConnectionString = sConnVistaDB.Substring(0, sConnVistaDB.LastIndexOfAny(new char[] {'\\', '/'}) + 1) + sDataBaseNameClean;
                 oComm.SelectCommand = new VistaDBCommand(sSQL, oConn);
                 oComm.Fill(dt);
 
@@ -363,6 +362,9 @@ namespace TaltaTia {
 			catch(Exception exc) {
                 sErrorReturn = exc.Message;
                 exc = null;
+                if (oConn != null) {
+                    oConn.Close();
+                }
                 if (bThrowException) {
                     throw;
                 }
@@ -473,7 +475,7 @@ namespace TaltaTia {
 
 		public void SetParameterLong (string sParameter, long oValue) {
 			try {
-                cmd.Parameters.Add(sParameter, SqlDbType.Int).Value = oValue;
+                cmd.Parameters.Add(sParameter, SqlDbType.BigInt).Value = oValue;
 			}
 			catch(Exception exc) {
                 sErrorReturn = exc.Message;
@@ -567,6 +569,9 @@ namespace TaltaTia {
             catch(Exception exc) {
                 sErrorReturn += exc.Message;
                 exc = null;
+                if (oConn != null) {
+                    oConn.Close();
+                }
                 if (bThrowException) {
                     throw;
                 }
@@ -583,6 +588,9 @@ namespace TaltaTia {
             catch(Exception exc) {
                 sErrorReturn = exc.Message;
                 exc = null;
+                if (oConn != null) {
+                    oConn.Close();
+                }
                 if (bThrowException) {
                     throw;
                 }
@@ -623,6 +631,9 @@ namespace TaltaTia {
             catch(Exception exc) {
                 sErrorReturn = exc.Message;
                 exc = null;
+                if (oConn != null) {
+                    oConn.Close();
+                }
                 if (bThrowException) {
                     throw;
                 }
@@ -735,7 +746,8 @@ namespace TaltaTia {
 			string tableName = dro.Table.TableName;
 
 			try {
-				using (IVistaDBDatabase db = VistaDBEngine.Connections.OpenDDA().OpenDatabase(dbPath, openMode, null)) {
+				using (IVistaDBDDA ddaEngine = VistaDBEngine.Connections.OpenDDA())
+				using (IVistaDBDatabase db = ddaEngine.OpenDatabase(dbPath, openMode, null)) {
 				using (IVistaDBTable vistaTable = db.OpenTable(tableName, exclusive, false)) {
 					// Insert starts a pending row; the Put calls below fill it, and nothing is
 					// stored until Post.
