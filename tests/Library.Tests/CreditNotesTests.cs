@@ -56,6 +56,8 @@ namespace Library.Tests
             var line = svc.AddItem(iNote, products.GetProduct(lngHammer), "B", 2);
             Assert.Equal(15m, line.Price);
             Assert.Equal(8, TestDb.Stock(lngHammer));
+            ((CreditNoteItem)line).Update();
+            Assert.Equal(8, TestDb.Stock(lngHammer));
 
             // The line is changed to the saw: the hammer gets its two back and the saw gives three.
             var edit = svc.GetItem(line.Item_ID);

@@ -73,6 +73,7 @@ namespace Library.Infrastructure.Models
         private void UpdateStockLevel()
         {
             new csInvoiceItem { Product_ID = Product_ID, Quantity = Quantity, QuantityHold = QuantityHold }.UpdateStockLevel();
+            QuantityHold = Quantity;
         }
 
         /// <summary>
