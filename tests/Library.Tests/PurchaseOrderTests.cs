@@ -129,8 +129,8 @@ namespace Library.Tests
             keep.UpdatePOItemsOrdered();
             var one = new csPOOrdered { PO_Order_Item_ID = keep.PO_Order_Item_ID };
             one.SelectPOItemsOrdered();
-            Assert.Equal(new object[] { po.PO_ID, 12, "P-12", 4m, 10m, 10m, true },
-                new object[] { one.PO_ID, one.Product_ID, one.Product_Number, one.Quantity, one.Discount, one.SubTotal, one.DiscPercent });
+            Assert.Equal(new object[] { po.PO_ID, 12, "P-12", "Widget", 4m, 10m, 10m, true },
+                new object[] { one.PO_ID, one.Product_ID, one.Product_Number, one.Product_Name, one.Quantity, one.Discount, one.SubTotal, one.DiscPercent });
 
             // The grid-row readers take the columns of the list-by-PO results in their order.
             var list = new csPOOrdered { PO_ID = po.PO_ID };
@@ -204,6 +204,16 @@ namespace Library.Tests
             var payList = new csPOPayments { PO_ID = po.PO_ID };
             Assert.Equal("", payList.SelectPOPaymentsAllPO().ErrorReturn);
             Assert.Equal(new[] { "Cash" }, Column(payList.DataOut, "Payment_Type"));
+
+            // A card payment is stored, on insert and on update, with only the card number's last four digits and no security code.
+            var card = new csPOPayments { PO_ID = po.PO_ID, Payment_Type = "Visa", Payment_Amount = 30m, CC_Number = "4111111111111111", CC_CVV2 = "123" };
+            card.InsertPOPayments();
+            var cardOne = new csPOPayments { PO_Payment_ID = card.PO_Payment_ID };
+            cardOne.SelectPOPayments();
+            Assert.Equal(new[] { "************1111", "" }, new[] { cardOne.CC_Number, cardOne.CC_CVV2 });
+            card.UpdatePOPayments();
+            cardOne.SelectPOPayments();
+            Assert.Equal(new[] { "************1111", "" }, new[] { cardOne.CC_Number, cardOne.CC_CVV2 });
         }
     }
 }

@@ -126,9 +126,8 @@ namespace PurchaseOrder
                     if (dr["PO_Order_Item_ID"].ToString() != "") { PO_Order_Item_ID = Convert.ToInt32(dr["PO_Order_Item_ID"].ToString()); }
                     if (dr["PO_ID"].ToString() != "") { PO_ID = Convert.ToInt32(dr["PO_ID"].ToString()); }
                     if (dr["Product_ID"].ToString() != "") { Product_ID = Convert.ToInt32(dr["Product_ID"].ToString()); }
-                    // Product_Name is never read back here, so it keeps whatever value was set
-                    // before the select.
                     if (dr["Product_Number"].ToString() != "") { Product_Number = dr["Product_Number"].ToString(); }
+                    if (dr["Product_Name"].ToString() != "") { Product_Name = dr["Product_Name"].ToString(); }
                     if (dr["Vendor_Code"].ToString() != "") { Vendor_Code = dr["Vendor_Code"].ToString(); }
                     if (dr["Quantity"].ToString() != "") { Quantity = Convert.ToDecimal(dr["Quantity"].ToString()); }
                     if (dr["Discount"].ToString() != "") { Discount = Convert.ToDecimal(dr["Discount"].ToString()); }

@@ -203,8 +203,8 @@ namespace PurchaseOrder
                     if (dr["CC_Zip"].ToString() != "") { CC_Zip = dr["CC_Zip"].ToString(); }
                     if (dr["CC_Country"].ToString() != "") { CC_Country = dr["CC_Country"].ToString(); }
                     if (dr["CC_Auth_ID"].ToString() != "") { CC_Auth_ID = dr["CC_Auth_ID"].ToString(); }
-                    // Card number, expiry and CVV2 are copied into plain string properties just
-                    // like the other columns.
+                    // Card number, expiry and CVV2 are copied like the other columns; the number
+                    // comes back masked as it was stored, and the security code is not stored.
                     if (dr["CC_Number"].ToString() != "") { CC_Number = dr["CC_Number"].ToString(); }
                     if (dr["CC_Exp_Month"].ToString() != "") { CC_Exp_Month = dr["CC_Exp_Month"].ToString(); }
                     if (dr["CC_Exp_Year"].ToString() != "") { CC_Exp_Year = dr["CC_Exp_Year"].ToString(); }
@@ -286,12 +286,12 @@ namespace PurchaseOrder
             data.SetParameterVarChar("@CC_Zip", this.strCC_Zip);
             data.SetParameterVarChar("@CC_Country", this.strCC_Country);
             data.SetParameterVarChar("@CC_Auth_ID", this.strCC_Auth_ID);
-            // Card data is passed as ordinary varchar parameters, in the same order the update
-            // procedure declares them.
-            data.SetParameterVarChar("@CC_Number", this.strCC_Number);
+            // Card data is passed in the order the update procedure declares it. Only the last
+            // four digits of the card number are stored, and the security code is not stored.
+            data.SetParameterVarChar("@CC_Number", this.MaskedCC_Number());
             data.SetParameterVarChar("@CC_Exp_Month", this.strCC_Exp_Month);
             data.SetParameterVarChar("@CC_Exp_Year", this.strCC_Exp_Year);
-            data.SetParameterVarChar("@CC_CVV2", this.strCC_CVV2);
+            data.SetParameterVarChar("@CC_CVV2", "");
             data.SetParameterVarChar("@Notes", this.strNotes);
             // Void is written as a bit, so a voided payment stays in the table rather than being
             // removed.
@@ -329,10 +329,11 @@ namespace PurchaseOrder
             data.SetParameterVarChar("@CC_Zip", this.strCC_Zip);
             data.SetParameterVarChar("@CC_Country", this.strCC_Country);
             data.SetParameterVarChar("@CC_Auth_ID", this.strCC_Auth_ID);
-            data.SetParameterVarChar("@CC_Number", this.strCC_Number);
+            // As on update: the card number masked to its last four digits, no security code.
+            data.SetParameterVarChar("@CC_Number", this.MaskedCC_Number());
             data.SetParameterVarChar("@CC_Exp_Month", this.strCC_Exp_Month);
             data.SetParameterVarChar("@CC_Exp_Year", this.strCC_Exp_Year);
-            data.SetParameterVarChar("@CC_CVV2", this.strCC_CVV2);
+            data.SetParameterVarChar("@CC_CVV2", "");
             data.SetParameterVarChar("@Notes", this.strNotes);
             data.SetParameterBit("@Void", Convert.ToBoolean(this.blVoid));
             data.SetParameterVarChar("@Transaction_Log", this.strTransaction_Log);
@@ -347,6 +348,18 @@ namespace PurchaseOrder
             }
 
             data = null;
+        }
+        /// <summary>
+        /// The card number as it is stored: every character but the last four replaced by '*'.
+        /// A number already masked comes out the same.
+        /// </summary>
+        private string MaskedCC_Number()
+        {
+            if (this.strCC_Number == null || this.strCC_Number.Length <= 4)
+            {
+                return this.strCC_Number;
+            }
+            return new string('*', this.strCC_Number.Length - 4) + this.strCC_Number.Substring(this.strCC_Number.Length - 4);
         }
         public void DeletePOPayment()
         {
