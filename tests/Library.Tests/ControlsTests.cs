@@ -97,11 +97,11 @@ namespace Library.Tests
             var received = Table(new[] { "PO_Receive_Item_ID", "PO_ID", "Product_ID", "Product_Number", "Vendor_Code", "Quantity", "Date_Received", "Item_Received" },
                 new object[] { "21", "3", "12", "P-100", "V-9", "2.5", "2024-03-05", "True" });
             grid.DataSource = received;
-            var target = new POReceived { Product_Number = "old" };
+            var target = new POReceived { Product_Number = "old", POItemsReceived = "21,22" };
             MapHelper.CopyRowToPOReceived(grid.Rows[0], target);
-            Assert.Equal(new object[] { 21L, 3L, 12L, "P-100", "V-9", 2.5m, new DateTime(2024, 3, 5), true },
+            Assert.Equal(new object[] { 21L, 3L, 12L, "P-100", "V-9", 2.5m, new DateTime(2024, 3, 5), true, "21,22" },
                 new object[] { target.PO_Receive_Item_ID, target.PO_ID, target.Product_ID, target.Product_Number, target.Vendor_Code,
-                    target.Quantity, target.Date_Received, target.Item_Received });
+                    target.Quantity, target.Date_Received, target.Item_Received, target.POItemsReceived });
         }
     }
 }

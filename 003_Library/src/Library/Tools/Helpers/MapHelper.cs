@@ -452,7 +452,10 @@ namespace Library.Tools.Helpers
 		/// </param>
         public static void CopyRowToPOReceived(UltraGridRow row, IPOReceived to)
         {
-            CopyPOReceived(MapRowToPOReceived(row), to);
+            IPOReceived from = MapRowToPOReceived(row);
+            // A grid row holds no received-items collection, so the target keeps its own.
+            from.POItemsReceived = to != null ? to.POItemsReceived : null;
+            CopyPOReceived(from, to);
         }
     }
 }
