@@ -212,7 +212,7 @@ namespace Library.Tests
 
             var ofProduct = new csVendorProducts { Product_ID = hammer.Product_ID };
             ofProduct.SelectVendorsProducts();
-            Assert.Equal(new[] { "Acme", "Bolt Co" }, ofProduct.ProductsVendor.Rows.Cast<System.Data.DataRow>().Select(r => r["Vendor"].ToString()));
+            Assert.Equal(new[] { "Acme", "Bolt Co" }, ofProduct.VendorsProduct.Rows.Cast<System.Data.DataRow>().Select(r => r["Vendor"].ToString()));
             var twin = new csProductVendors { LineNo = link.LineNo };
             twin.SelectProductVendors();
             Assert.Equal(5m, twin.Cost);
@@ -226,7 +226,7 @@ namespace Library.Tests
             ofVendor.SelectProductsVendor();
             Assert.Equal(1, ofVendor.ProductsVendor.Rows.Count);
             ofProduct.SelectVendorsProducts();
-            Assert.Equal(2, ofProduct.ProductsVendor.Rows.Count);
+            Assert.Equal(2, ofProduct.VendorsProduct.Rows.Count);
 
             var emptyList = new csVendorProducts { Product_ID = hammer.Product_ID, VendorItems = "" };
             emptyList.DeleteVendorsProduct();
@@ -234,7 +234,7 @@ namespace Library.Tests
             var byProduct = new csVendorProducts { Product_ID = hammer.Product_ID, VendorItems = "0" };
             byProduct.DeleteVendorsProduct();
             ofProduct.SelectVendorsProducts();
-            Assert.Equal(0, ofProduct.ProductsVendor.Rows.Count);
+            Assert.Equal(0, ofProduct.VendorsProduct.Rows.Count);
         }
 
         [Fact]

@@ -279,7 +279,7 @@ namespace Vendors
             clsData.FillDataTableVistaDB();
             if (clsData.ErrorReturn == "")
             {
-                dtProductsVendor = clsData.DataOut;
+                dtVendorsProduct = clsData.DataOut;
             }
             else
             {
