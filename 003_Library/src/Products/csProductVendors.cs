@@ -318,7 +318,7 @@ namespace Products
                 item => { long value; return long.TryParse(item, out value) ? value.ToString() : "0"; });
 
             string strSQL = "Delete From tblProductVendors " +
-                "Where [LineNo] Not In (" + string.Join(",", lineNos) + ") " +
+                "Where [LineNo] Not In (" + (lineNos.Length == 0 ? "0" : string.Join(",", lineNos)) + ") " +
                 "and Product_ID = " + lngProduct_ID;
 
             csGlobal cConn = new csGlobal();
