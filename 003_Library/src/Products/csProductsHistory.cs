@@ -108,6 +108,11 @@ namespace Products
             {
                 dtDataOut = result.DataOut;
 
+                // Totals start at zero, so an earlier product's totals are not kept.
+                Retail = 0;
+                Cost = 0;
+                Profit = 0;
+
                 if (dtDataOut.Rows.Count != 0)
                 {
                     DataRow dRow = dtDataOut.Rows[0];

@@ -107,6 +107,7 @@ namespace Vendors
             if (clsData.ErrorReturn == "")
             {
                 dtDataOut = clsData.DataOut;
+                sErrorReturn = "";
             }
             else
             {

@@ -75,6 +75,11 @@ namespace Vendors.Controls
                 MessageBox.Show(cl_VendorProducts.ErrorReturn);
             }
 
+            // The search control of an earlier load is disposed, which takes it out of the panel.
+            while (pnDropDown.Controls.Count > 0)
+            {
+                pnDropDown.Controls[0].Dispose();
+            }
             ucProducts = new Products.ucProductSearch();
             pnDropDown.Controls.Add(ucProducts);
             // The drop-down panel is sized to the search control.
