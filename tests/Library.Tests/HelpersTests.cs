@@ -77,6 +77,11 @@ namespace Library.Tests
             Assert.All(workers, w => Assert.True(w.WorkerSupportsCancellation));
             wrapper.CancelWork();
             Assert.All(workers, w => Assert.True(w.CancellationPending));
+
+            // Workers started without cancellation are not asked to cancel.
+            var plain = new BackgroundWorkersWrapper(new List<BackgroundWorker> { new BackgroundWorker() });
+            plain.StartWork(false);
+            Assert.Null(Record.Exception(() => plain.CancelWork()));
         }
     }
 }

@@ -19,9 +19,9 @@ namespace Library.Tools.Helpers
 		public void SetCancellation(bool setCancel = true)
 		{
 			BackgroundWorkerHelper.SetCancellation(_workers, setCancel);
-			// Set to true even when setCancel is false, so CancelWork still calls CancelAsync
-			// afterwards.
-			_workersCanBeCancelled = true;
+			// CancelWork calls CancelAsync only when the workers support cancellation, since it
+			// throws otherwise.
+			_workersCanBeCancelled = setCancel;
 		}
 
 		public void StartWork(bool setCancel = true)
