@@ -259,6 +259,9 @@ namespace Library.Tests
                 import.FinalizeProductCategory();
                 import.FinalizeProduct();
             }
+            // A decimal stock passes the numeric check but is not silently saved as zero.
+            Assert.True(import.isValidValue("Stock", "4.5"));
+            Assert.Throws<FormatException>(() => import.SetField("Stock", "4.5"));
 
             var updated = new csProducts { Product_ID = existing.Product_ID };
             updated.SelectProducts();

@@ -281,8 +281,8 @@ namespace ImportProducts
         }
 
         /// <summary>
-        /// Any conversion error or unknown column is caught and ignored, so that field keeps the
-        /// value set by SetProduct.
+        /// An unknown column is skipped, so that field keeps the value set by SetProduct; a
+        /// conversion or lookup error is thrown to the caller, before the row can be saved.
         /// </summary>
         public void SetField(string sField, string sData)
         {
@@ -301,6 +301,10 @@ namespace ImportProducts
                         // Setting the product number looks up its id, which decides between update
                         // and insert in FinalizeProduct.
                         cProd.GetProductID();
+                        if (cProd.ErrorReturn != "")
+                        {
+                            throw new InvalidOperationException(cProd.ErrorReturn);
+                        }
                         break;
                     case "description":
                         cProd.Description = sData;
@@ -310,6 +314,10 @@ namespace ImportProducts
                         // Looks up the category id by name; FinalizeProductCategory inserts it
                         // when none is found.
                         cProdCategory.GetCategoryID();
+                        if (cProdCategory.ErrorReturn != "")
+                        {
+                            throw new InvalidOperationException(cProdCategory.ErrorReturn);
+                        }
                         break;
                     case "stock":
                         cProd.Stock = Convert.ToInt64(sData);
@@ -349,7 +357,7 @@ namespace ImportProducts
                 }
             }
 
-            catch (Exception)
+            catch (ApplicationException)
             {
                 //Skip field
             }
