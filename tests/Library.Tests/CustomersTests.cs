@@ -118,8 +118,9 @@ namespace Library.Tests
             try { import.FileLocation = sFile; }
             finally { Console.SetOut(oldOut); }
 
-            // The line with an extra column is reported on the console and ends the import.
+            // The line with an extra column is reported on the console and in ErrorReturn, and ends the import.
             Assert.Equal("Cannot find column 3.", console.ToString().Trim());
+            Assert.Equal("Cannot find column 3.", import.ErrorReturn);
             Assert.Equal(2, import.Customers.Rows.Count);
 
             foreach (DataRow row in import.Customers.Rows)

@@ -17,10 +17,11 @@ namespace ImportCustomers
 
         private DataTable dtCustomers = new DataTable("Customers");
         private string sFileLocation = "";
+        private string sErrorReturn = "";
 
         /// <summary>
-        /// Setting the path parses the file at once; setting it twice adds the columns a second
-        /// time, which throws a duplicate-column error that is caught below.
+        /// Setting the path parses the file at once, replacing the columns and rows of any file
+        /// set before.
         /// </summary>
         public string FileLocation
         {
@@ -42,6 +43,11 @@ namespace ImportCustomers
             }
         }
 
+        public string ErrorReturn
+        {
+            get { return sErrorReturn; }
+        }
+
         /// <summary>
         /// The first line supplies the column names and every later line becomes a row of strings.
         /// </summary>
@@ -51,6 +57,8 @@ namespace ImportCustomers
             String thisLine;
             String[] sLines;
 
+            sErrorReturn = "";
+            dtCustomers.Reset();
             try
             {
                 using (StreamReader reader = new StreamReader(sFileLocation))
@@ -88,8 +96,8 @@ namespace ImportCustomers
             }
             catch (Exception e)
             {
-                // Errors only go to the console, so the caller sees a partly filled or empty
-                // table.
+                // The caller finds the error in ErrorReturn, beside a partly filled or empty table.
+                sErrorReturn = e.Message;
                 Console.WriteLine(e.Message);
             }
 

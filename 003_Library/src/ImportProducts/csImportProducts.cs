@@ -56,6 +56,7 @@ namespace ImportProducts
 
         private DataTable getUploadedFileData()
         {
+            dtProducts.Reset();
             // TextFieldParser handles quoted fields, so delimiters inside quotes do not split a
             // value.
             using (Microsoft.VisualBasic.FileIO.TextFieldParser parser = new Microsoft.VisualBasic.FileIO.TextFieldParser(sFileLocation))
