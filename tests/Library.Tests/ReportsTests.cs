@@ -187,6 +187,8 @@ namespace Library.Tests
             var paypal = import.PayPal;
             Assert.Equal(new[] { "Ann A", "Cy" }, Col(paypal, "Name"));
             Assert.Equal("", paypal.Rows[0]["FoundCustomer"].ToString());
+            Assert.Equal("", import.ErrorReturn);
+            Assert.NotEqual("", new csPayPalImport { FileLocation = Path.Combine(sDir, "none.txt") }.ErrorReturn);
 
             var sRecent = Path.Combine(TestDb.AppDataDir, "RecentFiles.txt");
             var sOld = File.Exists(sRecent) ? File.ReadAllText(sRecent) : null;

@@ -9,6 +9,7 @@ namespace PayPal
 
         private System.Data.DataTable dtPayPal = new DataTable("PayPal");
         private string sFileLocation = "";
+        private string sErrorReturn = "";
 
         #region "Properties"
         public string FileLocation
@@ -28,6 +29,11 @@ namespace PayPal
                 getUploadedFileData();
                 return dtPayPal;
             }
+        }
+
+        public string ErrorReturn
+        {
+            get { return sErrorReturn; }
         }
         #endregion
 
@@ -70,6 +76,9 @@ namespace PayPal
             string sFindText = "";
             string[] arQuickBooksHeaders = null;
 
+            // Each read starts from an empty table, since the PayPal property reads the file again.
+            sErrorReturn = "";
+            dtPayPal.Reset();
             try
             {
                 using (StreamReader sr = new StreamReader(sFileLocation))
@@ -113,6 +122,7 @@ namespace PayPal
             }
             catch (Exception e)
             {
+                sErrorReturn = e.Message;
                 Console.WriteLine(e.Message);
 
             }
