@@ -191,16 +191,15 @@ namespace Library.Tools
                 Directory.CreateDirectory(sDir);
             }
             var sDatabasePath = GetDatabaseFilePath();
-            var sFileName = Path.GetFileName(sDatabasePath).Replace(DbExtension, "");
-            // The name takes the form name_(M-D-YYYY_filetime).vdb4. The UTC file-time ticks keep
-            // backups made on the same day apart, since File.Copy throws if the target already
-            // exists.
+            var sFileName = Path.GetFileNameWithoutExtension(sDatabasePath);
+            // The name takes the form name_(M-D-YYYY_filetime) with the database's own extension,
+            // .vdb4 or .vdb3. The UTC file-time ticks keep backups made on the same day apart,
+            // since File.Copy throws if the target already exists.
             var sBackupPath = Path.Combine(sDir, String.Format("{0}_({1}-{2}-{3}_{4}){5}", sFileName,
-                DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Year, DateTime.Now.ToFileTimeUtc(), DbExtension));
+                DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Year, DateTime.Now.ToFileTimeUtc(), Path.GetExtension(sDatabasePath)));
             File.Copy(sDatabasePath, sBackupPath);
             return sBackupPath;
         }
-        private const string DbExtension = ".vdb4";
         private static string sDefaultDatabaseFileName = "PCInvXE.vdb4";
 
     }

@@ -11,7 +11,6 @@ namespace GarnoNex
     {
         
 
-        private const string DbExtension = ".vdb4";
         private static string sDefaultDatabaseFileName = "PCInvXE.vdb4";
 
         #region Database / Data source Props
@@ -213,12 +212,12 @@ namespace GarnoNex
 
             string databaseFile = GetDatabaseFilePath();
             // Example: "PCInvXE.vdb4" backed up on 3 March 2024 becomes
-            // "PCInvXE_(3-3-2024_<filetime>).vdb4". The UTC file time keeps names distinct within
-            // a day, since File.Copy throws if the target exists.
+            // "PCInvXE_(3-3-2024_<filetime>).vdb4"; a .vdb3 database keeps .vdb3. The UTC file
+            // time keeps names distinct within a day, since File.Copy throws if the target exists.
             string backupFile = Path.Combine(sDir, String.Format("{0}_({1}-{2}-{3}_{4}){5}"
-                                                                 ,Path.GetFileName(databaseFile).Replace(DbExtension, "")
+                                                                 ,Path.GetFileNameWithoutExtension(databaseFile)
                                                                  ,DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Year
-                                                                 ,DateTime.Now.ToFileTimeUtc(), DbExtension));
+                                                                 ,DateTime.Now.ToFileTimeUtc(), Path.GetExtension(databaseFile)));
             File.Copy(databaseFile, backupFile);
 
             return backupFile;
