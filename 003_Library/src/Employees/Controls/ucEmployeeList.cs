@@ -70,6 +70,7 @@ namespace Employees.Controls
             // using EmpList or on Refresh.
             frm.EmpList = this;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void tsbEditEmployee_Click(object sender, EventArgs e)
@@ -82,6 +83,7 @@ namespace Employees.Controls
                 frm.EmployeeId = Convert.ToInt64(ugEmployeeResults.Selected.Rows[0].Cells[0].Text.ToString());
                 frm.EmpList = this;
                 frm.ShowDialog();
+                frm.Dispose();
             }
             else
             {
