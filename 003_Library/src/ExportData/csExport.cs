@@ -21,37 +21,42 @@ namespace ExportData
             System.IO.StreamWriter streamWriter = null;
             // Passing false overwrites any existing file at filePath.
             streamWriter = new System.IO.StreamWriter(filePath, false);
-            int iColCount = dt.Columns.Count;
-
-            //Write the columns
-            for (iCol = 0; iCol < (iColCount - 1); iCol++)
+            try
             {
-                // Header names are written without quotes, while data cells are quoted.
-                streamWriter.Write(dt.Columns[iCol].ColumnName + '\t');
-            }
-            // After the loop iCol equals the last index, so the final column is written without a
-            // trailing tab.
-            streamWriter.Write(dt.Columns[iCol].ColumnName);
+                int iColCount = dt.Columns.Count;
 
-            streamWriter.WriteLine();
-
-            //Write the rows
-            object[] array;
-            foreach (DataRow dr in dt.Rows)
-            {
-                array = dr.ItemArray;
-                for (iCol = 0; iCol < (array.Length - 1); iCol++)
+                //Write the columns
+                for (iCol = 0; iCol < (iColCount - 1); iCol++)
                 {
-                    // Each cell is quoted with inner quotes doubled, so a value a"b is written as
-                    // "a""b".
-                    streamWriter.Write("\"" + array[iCol].ToString().Replace("\"", "\"\"") + "\"\t");
+                    // Header names are written without quotes, while data cells are quoted.
+                    streamWriter.Write(dt.Columns[iCol].ColumnName + '\t');
                 }
-                streamWriter.Write("\"" + array[iCol].ToString().Replace("\"", "\"\"") + "\"");
+                // After the loop iCol equals the last index, so the final column is written without a
+                // trailing tab.
+                streamWriter.Write(dt.Columns[iCol].ColumnName);
+
                 streamWriter.WriteLine();
+
+                //Write the rows
+                object[] array;
+                foreach (DataRow dr in dt.Rows)
+                {
+                    array = dr.ItemArray;
+                    for (iCol = 0; iCol < (array.Length - 1); iCol++)
+                    {
+                        // Each cell is quoted with inner quotes doubled, so a value a"b is written as
+                        // "a""b".
+                        streamWriter.Write("\"" + array[iCol].ToString().Replace("\"", "\"\"") + "\"\t");
+                    }
+                    streamWriter.Write("\"" + array[iCol].ToString().Replace("\"", "\"\"") + "\"");
+                    streamWriter.WriteLine();
+                }
             }
-            // The writer is closed only on this path; an exception during writing leaves the file
-            // open.
-            streamWriter.Close();
+            finally
+            {
+                // The writer is closed, and what it holds written out, even when writing throws.
+                streamWriter.Close();
+            }
         }
     }
 }
