@@ -59,7 +59,7 @@ namespace Quotes
 
             return result;
         }
-        public void SelectAllCustomerQuotesDrop()
+        public DataResult SelectAllCustomerQuotesDrop()
         {
             string strSQL = "sp_Customers_Select_Quote_Drop_All";
 
@@ -69,6 +69,8 @@ namespace Quotes
             {
                 dtCustQuoteDropOut = result.DataOut;
             }
+
+            return result;
         }
     }
 }
