@@ -64,7 +64,7 @@ namespace Library.Tools
             {
                 // NumberStyles.Any also accepts currency symbols, thousands separators and
                 // parentheses in the current culture. Only FormatException becomes false.
-                double result = double.Parse(value.ToString(), System.Globalization.NumberStyles.Any);
+                double.Parse(value.ToString(), System.Globalization.NumberStyles.Any);
                 return true;
             }
             catch(FormatException){
@@ -77,7 +77,7 @@ namespace Library.Tools
             try
             {
                 // Accepts "true" or "false" in any case, with surrounding whitespace.
-                bool result = bool.Parse(value.ToString());
+                bool.Parse(value.ToString());
                 return true;
             }
             catch (FormatException)
@@ -94,8 +94,7 @@ namespace Library.Tools
 
         public void SetLocation(string sLoc)
         {
-            string sPath = "";
-            sPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            string sPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
             sPath = sPath + "\\EvraTix\\DataLocations.txt";
 
             // GetLocData and GetDatabaseFilePath strip exactly this prefix, so the stored line
@@ -109,17 +108,15 @@ namespace Library.Tools
             if (File.Exists(sPath))
             {
                 File.Delete(sPath);
-                Sw = null;
                 Sw = new StreamWriter(sPath, false);
                 Sw.WriteLine(sLoc);
                 Sw.Close();
             }
             else
             {
-                StreamWriter Sw2 = null;
-                Sw2 = new StreamWriter(sPath, false);
-                Sw2.WriteLine(sLoc);
-                Sw2.Close();
+                Sw = new StreamWriter(sPath, false);
+                Sw.WriteLine(sLoc);
+                Sw.Close();
             }
         }
 
@@ -131,37 +128,36 @@ namespace Library.Tools
         private static string GetLocData()
         {
             string sReturnLoc = "";
-            string sIDPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-            sIDPath = sIDPath + "\\EvraTix\\DataLocations.txt";
+            string sLocationsPath = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            sLocationsPath = sLocationsPath + "\\EvraTix\\DataLocations.txt";
             
             try
             {
-                if (File.Exists(sIDPath))
+                if (File.Exists(sLocationsPath))
                 {
-                    using (StreamReader objReader = new StreamReader(sIDPath))
+                    using (StreamReader objReader = new StreamReader(sLocationsPath))
                     {
-                        string sRTemp = "";
-                        sRTemp = objReader.ReadToEnd();
+                        string sStoredLoc = objReader.ReadToEnd();
 
                         // The prefix is stripped only so the path can be checked on disk. The
                         // unstripped text is what gets returned.
-                        string sPath = sRTemp.Replace("Data Source = ", "").Trim();
+                        string sPath = sStoredLoc.Replace("Data Source = ", "").Trim();
                         if (File.Exists(sPath))
                         {
 							if(sPath.Contains("vdb4"))
 							{
-								sReturnLoc = sRTemp;
+								sReturnLoc = sStoredLoc;
 							}
 							if(sPath.Contains("vdb3"))
 							{
-								sReturnLoc = sRTemp;
+								sReturnLoc = sStoredLoc;
 							}
                         }
                         objReader.Close();
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             	return null;
             }
