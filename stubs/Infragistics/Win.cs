@@ -1,6 +1,6 @@
 // Stand-in for the shared types of the Infragistics WinForms controls (Infragistics.Win,
 // Infragistics.Win.UltraWinMaskedEdit, Infragistics.Shared; not served by any package registry).
-// Only the members that 003_Library calls. Appearance and its enums only hold the values set.
+// Only the members that Library calls. Appearance and its enums only hold the values set.
 using System.Drawing;
 
 namespace Infragistics.Win
