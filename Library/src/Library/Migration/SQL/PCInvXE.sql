@@ -2,12 +2,12 @@
 -- Batches are separated by lines holding only GO. Each area keeps its objects under its own heading.
 
 
--- ==== Core (issue 3) ====
+-- ==== Core ====
 
 
 
 
--- ==== Settings (issue 5) ====
+-- ==== Settings ====
 CREATE TABLE tblSettings (
     Settings_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Company_Name VARCHAR(100) NOT NULL DEFAULT '',
@@ -240,7 +240,7 @@ GO
 
 
 
--- ==== Customers (issue 6) ====
+-- ==== Customers ====
 CREATE TABLE tblCustomers (
     Customer_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -357,7 +357,7 @@ GO
 
 
 
--- ==== Products and vendors (issue 7) ====
+-- ==== Products and vendors ====
 CREATE TABLE tblProductCategories (
     Category_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Category_Name VARCHAR(50) NOT NULL DEFAULT ''
@@ -529,7 +529,7 @@ GO
 
 
 
--- ==== Invoices (issue 8) ====
+-- ==== Invoices ====
 CREATE TABLE tblInvoices (
     Invoice_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_ID INT NOT NULL DEFAULT 0,
@@ -757,7 +757,7 @@ GO
 
 
 
--- ==== Recurring invoices (issue 9) ====
+-- ==== Recurring invoices ====
 CREATE TABLE tblRecurringInvoices (
     Rec_Invoice_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_ID INT NOT NULL DEFAULT 0,
@@ -920,7 +920,7 @@ GO
 
 
 
--- ==== Quotes and templates (issue 10) ====
+-- ==== Quotes and templates ====
 CREATE TABLE tblQuotes (
     Quote_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Customer_ID INT NOT NULL DEFAULT 0,
@@ -1091,7 +1091,7 @@ GO
 
 
 
--- ==== Purchase orders (issue 11) ====
+-- ==== Purchase orders ====
 CREATE TABLE tblPO (
     PO_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Vendor_ID INT NOT NULL DEFAULT 0,
@@ -1364,7 +1364,7 @@ GO
 
 
 
--- ==== Credit notes (issue 12) ====
+-- ==== Credit notes ====
 CREATE TABLE CreditNote (
     CreditNote_ID INTEGER PRIMARY KEY AUTOINCREMENT,
     CreditNote_Number VARCHAR(50) NOT NULL DEFAULT '',
@@ -1499,7 +1499,7 @@ GO
 
 
 
--- ==== Reports (issue 13) ====
+-- ==== Reports ====
 CREATE PROCEDURE sp_Reports_Customers_All AS
 SELECT Customer_ID, Customer_Number, Customer_Name, Bill_Name, Bill_Street1, Bill_Street2, Bill_City, Bill_State, Bill_Zip, Bill_Country,
     Contact_Name, Contact_Phone1, Contact_Email
@@ -1578,7 +1578,7 @@ GO
 
 
 
--- ==== Employees (issue 14) ====
+-- ==== Employees ====
 CREATE TABLE tblEmployees (
     EmployeeId INTEGER PRIMARY KEY AUTOINCREMENT,
     PayTypeID INT NOT NULL DEFAULT 0,
