@@ -30,7 +30,7 @@ namespace GarnoNex
                 {
                     return strDataLocation;
                 }
-                return string.Format("Data Source = {0}\\EvraTix\\{1}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), (object)sDefaultDatabaseFileName);
+                return string.Format("Data Source = {0}\\EvraTix\\{1}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), sDefaultDatabaseFileName);
             }
         }
 
@@ -74,7 +74,7 @@ namespace GarnoNex
                 // NumberStyles.Any accepts currency symbols, thousands separators and exponents in
                 // the current culture; a null value throws NullReferenceException rather than
                 // returning false.
-                double i = System.Double.Parse( value.ToString(), System.Globalization.NumberStyles.Any);
+                System.Double.Parse( value.ToString(), System.Globalization.NumberStyles.Any);
                 return true;
             }
             catch (FormatException)
@@ -94,7 +94,7 @@ namespace GarnoNex
             {
                 // Accepts only "True" or "False", case-insensitive, ignoring surrounding
                 // whitespace; "1" or "yes" return false.
-                Boolean i = Boolean.Parse(value.ToString());
+                Boolean.Parse(value.ToString());
                 return true;
             }
             catch (FormatException)
@@ -115,8 +115,7 @@ namespace GarnoNex
         /// <param name="sLoc"></param>
         public void SetLocation(string sLoc)
         {
-            string sDataLoc = "";
-            sDataLoc = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string sDataLoc = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             sDataLoc += "\\EvraTix\\DataLocations.txt";
 
             // Callers may pass either a bare path or a full connection string; the prefix is added
@@ -129,15 +128,13 @@ namespace GarnoNex
             if(File.Exists(sDataLoc))
             {
                 File.Delete(sDataLoc);
-                StreamWriter sw = null;
-                sw = new StreamWriter(sDataLoc, false);
+                StreamWriter sw = new StreamWriter(sDataLoc, false);
                 sw.WriteLine(sLoc);
                 sw.Close();
             }
             else
             {
-                StreamWriter sw = null;
-                sw = new StreamWriter(sDataLoc, false);
+                StreamWriter sw = new StreamWriter(sDataLoc, false);
                 sw.WriteLine(sLoc);
                 sw.Close();
             }
