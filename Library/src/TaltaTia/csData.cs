@@ -213,8 +213,7 @@ namespace TaltaTia {
         /// </summary>
         public static bool PackDatabase(string databaseName)
         {
-            string path = string.Empty;
-            path = Path.GetFullPath(databaseName);
+            string path = Path.GetFullPath(databaseName);
 
             VistaDBEngine engine = VistaDBEngine.Connections;
 
