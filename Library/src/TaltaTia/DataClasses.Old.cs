@@ -188,7 +188,7 @@ namespace TaltaTia
             string vdb4 = "";
             string oVdb3 = "";
             string oVdb4 = "";
-            string oNewVdb3 = "";
+            string oVdb4Archive = "";
 
             // These checks are plain substring tests, so an extension appearing anywhere in the
             // string matches.
@@ -213,8 +213,8 @@ namespace TaltaTia
                     // exists.
                     if (File.Exists(oVdb4))
                     {
-                        oNewVdb3 = oVdb4.Replace(".vdb4", ".vdb4cleanarchive");
-                        File.Copy(oVdb4, oNewVdb3);
+                        oVdb4Archive = oVdb4.Replace(".vdb4", ".vdb4cleanarchive");
+                        File.Copy(oVdb4, oVdb4Archive);
                         File.Delete(oVdb4);
                     }
 
@@ -244,8 +244,8 @@ namespace TaltaTia
                 {
                     if (File.Exists(oVdb4))
                     {
-                        oNewVdb3 = oVdb4.Replace(".vdb4", ".vdb4cleanarchive");
-                        File.Copy(oVdb4, oNewVdb3);
+                        oVdb4Archive = oVdb4.Replace(".vdb4", ".vdb4cleanarchive");
+                        File.Copy(oVdb4, oVdb4Archive);
                         File.Delete(oVdb4);
                     }
 
