@@ -76,22 +76,22 @@ namespace Library.Services
         {
             // A new data object is created for every call, so no connection state is kept between
             // statements.
-            TaltaTia.csData dbMyReports = new TaltaTia.csData();
+            TaltaTia.csData dbData = new TaltaTia.csData();
 
-            dbMyReports.ConnVistaDB = csGlobal.ConnectionString;
-            dbMyReports.SQL = sql;
-            dbMyReports.FillDataTableVistaDB();
+            dbData.ConnVistaDB = csGlobal.ConnectionString;
+            dbData.SQL = sql;
+            dbData.FillDataTableVistaDB();
 
             // ErrorReturn is compared with an empty string, so a null error is handled as a
             // failure here, unlike in PrepareResult.
-            if (dbMyReports.ErrorReturn != "")
+            if (dbData.ErrorReturn != "")
             {
                 // Appending the failing SQL makes the statement visible in the message box or
                 // exception text raised by PrepareResult.
-                dbMyReports.ErrorReturn += " " + sql + Environment.NewLine;
+                dbData.ErrorReturn += " " + sql + Environment.NewLine;
             }
 
-            return new DataResult { ErrorReturn = dbMyReports.ErrorReturn, DataOut = dbMyReports.DataOut };
+            return new DataResult { ErrorReturn = dbData.ErrorReturn, DataOut = dbData.DataOut };
         }
     }
 }
