@@ -20,23 +20,23 @@ namespace Library.Services
 		/// </summary>
 		public Templates.csTemplates GetTemplateByNameAndCategory(string name, string category)
 		{
-			var tmplate = new Templates.csTemplates { Template_Name = name, Template_Category = category };
-			tmplate.SelectTemplates();
-			return PrepareResult(tmplate);
+			var template = new Templates.csTemplates { Template_Name = name, Template_Category = category };
+			template.SelectTemplates();
+			return PrepareResult(template);
 		}
 
 		public bool IsTemplateExisted(string name, string category)
 		{
-			var tmplate = GetTemplateByNameAndCategory(name, category);
+			var template = GetTemplateByNameAndCategory(name, category);
 			// A null result or a Template_ID of 0 both count as "not found".
-			return tmplate != null ? tmplate.Template_ID != 0 : false;
+			return template != null ? template.Template_ID != 0 : false;
 		}
 
         public Templates.csTemplates GetTemplatesByCategory(string category)
         {
-            var tmplate = new Templates.csTemplates { Template_Category = category };
-            tmplate.SelectTemplatesAll();
-            return PrepareResult(tmplate);
+            var template = new Templates.csTemplates { Template_Category = category };
+            template.SelectTemplatesAll();
+            return PrepareResult(template);
         }
 	}
 }
