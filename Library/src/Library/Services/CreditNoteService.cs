@@ -130,14 +130,14 @@ namespace Library.Services
         {
             //----> Validate Credit Note Number
             var sqlCreditNote = "sp_CreditNote_Number_Check " + id + ", '" + (number ?? string.Empty).Replace("'", "''") + "'";
-            var creditNote = ExecuteSql(sqlCreditNote);
-            if (PrepareResult(creditNote) == null)
+            var result = ExecuteSql(sqlCreditNote);
+            if (PrepareResult(result) == null)
             {
                 return false;
             }
-            if (creditNote.DataOut.Rows.Count != 0)
+            if (result.DataOut.Rows.Count != 0)
             {
-                var row = creditNote.DataOut.Rows[0];
+                var row = result.DataOut.Rows[0];
                 if (row["Column_1"].ToString() == "0")
                 {
                     // ok
@@ -191,9 +191,9 @@ namespace Library.Services
         /// </summary>
         public DataTable GetItems(long creditNoteId)
         {
-            var builder = ExecuteSql("sp_CreditNoteItem_Select_List_By_CreditNote_ID " + creditNoteId);
-            PrepareResult(builder);
-            return builder.DataOut;
+            var result = ExecuteSql("sp_CreditNoteItem_Select_List_By_CreditNote_ID " + creditNoteId);
+            PrepareResult(result);
+            return result.DataOut;
         }
 
         /// <summary>
@@ -224,8 +224,8 @@ namespace Library.Services
         /// </summary>
         public void DeletePayments(int creditNoteId)
         {
-            var itemsList = GetPayments(creditNoteId).DataTableToList<PaymentGrid>();
-            foreach (var paymentGrid in itemsList)
+            var paymentsList = GetPayments(creditNoteId).DataTableToList<PaymentGrid>();
+            foreach (var paymentGrid in paymentsList)
             {
                 var temp = new csInvoicePayments { Payment_ID = paymentGrid.Payment_ID };
                 temp.DeletePayments();
