@@ -398,21 +398,21 @@ namespace Library.Services
         /// </summary>
         private static DateTime GetStartBoundary(BackupSettings settings)
         {
-            int hourIa, minuteIa;
+            int hour, minute;
 
-            hourIa = Convert.ToInt32(settings.Hour);
-            minuteIa = Convert.ToInt32(settings.Minute);
+            hour = Convert.ToInt32(settings.Hour);
+            minute = Convert.ToInt32(settings.Minute);
 
-            if (settings.TimeFormat == "PM" && hourIa != 12)
+            if (settings.TimeFormat == "PM" && hour != 12)
             {
-                hourIa = hourIa + 12;
+                hour = hour + 12;
             }
-            if (settings.TimeFormat == "AM" && hourIa == 12)
+            if (settings.TimeFormat == "AM" && hour == 12)
             {
-                hourIa = hourIa + 12;
+                hour = hour + 12;
             }
 
-            return DateTime.Today + TimeSpan.FromHours(hourIa) + TimeSpan.FromMinutes(minuteIa);
+            return DateTime.Today + TimeSpan.FromHours(hour) + TimeSpan.FromMinutes(minute);
         }
 
         /// <summary>
