@@ -350,7 +350,7 @@ namespace Library.Services
                 Invoice invoice = InvoiceService.GetSomeInvoice();
                 if (invoice != null)
                 {
-                    InvoiceReports.csInvoiceDataSet ids = InvoiceService.GetInvoiceForPrint(invoice.Invoice_ID);
+                    InvoiceService.GetInvoiceForPrint(invoice.Invoice_ID);
                     customerId = invoice.Customer_ID;
                 }
             }
@@ -432,7 +432,7 @@ namespace Library.Services
                 Quotes.csQuotes quote = QuoteService.GetSomeQuote();
                 if (quote != null)
                 {
-                    QuoteReports.csQuoteDataSet quoteForPrint = QuoteService.GetQuoteForPrint(quote.Quote_ID);
+                    QuoteService.GetQuoteForPrint(quote.Quote_ID);
                 }
             }
             finally
@@ -454,7 +454,7 @@ namespace Library.Services
         {
             // Called only for the side effect of making summary print data. Unlike the other
             // update methods, exceptions are not turned on here.
-            csInvoiceSummary invoiceSummary = InvoiceService.GetInvoiceSummaryForPrint();
+            InvoiceService.GetInvoiceSummaryForPrint();
         }
 
         public void UpdateCustomerStatementReportXmlFiles()
@@ -483,7 +483,7 @@ namespace Library.Services
                 CreditNote creditNote = CreditNoteService.GetSomeCreditNote();
                 if (creditNote != null)
                 {
-                    DataResult creditNotePrint = CreditNoteService.GetCreditNoteForPrint(creditNote.CreditNote_ID);
+                    CreditNoteService.GetCreditNoteForPrint(creditNote.CreditNote_ID);
                 }
             }
             finally
