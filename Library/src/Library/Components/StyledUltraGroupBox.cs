@@ -18,8 +18,7 @@ namespace Library.Components
             this.BeginInit();
             this.SuspendLayout();
             {
-                Appearance appearance;
-                appearance = new Appearance();
+                Appearance appearance = new Appearance();
                 appearance.BackColor = System.Drawing.Color.Transparent;
                 appearance.FontData.BoldAsString = "True";
                 appearance.FontData.SizeInPoints = 10F;
