@@ -99,9 +99,9 @@ namespace Library.Tools
 			{
 				var field = fieldsAndValues[i];
 				System.Windows.Forms.Label lblCustomField = formFields[i].DisplayNameFieldControl;
-				System.Windows.Forms.Label txtCustomField = formFields[i].ValueFieldControl;
-				txtCustomField.Text = field.Value;
-				txtCustomField.Visible = true;
+				System.Windows.Forms.Label lblCustomFieldValue = formFields[i].ValueFieldControl;
+				lblCustomFieldValue.Text = field.Value;
+				lblCustomFieldValue.Visible = true;
 				lblCustomField.Visible = true;
 				lblCustomField.Text = field.DisplayName;
 			}
@@ -130,14 +130,14 @@ namespace Library.Tools
 		{
 			for (int i = 0; i < formFields.Count; i++)
 			{
-				System.Windows.Forms.TextBox lblCustomField = formFields[i].DisplayNameFieldControl;
-				System.Windows.Forms.CheckBox chkText = formFields[i].SelectedFieldControl;
+				System.Windows.Forms.TextBox txtCustomFieldName = formFields[i].DisplayNameFieldControl;
+				System.Windows.Forms.CheckBox chkSelected = formFields[i].SelectedFieldControl;
 				System.Windows.Forms.TextBox hdnCustomField = formFields[i].IdFieldControl;
 
-				string name = lblCustomField.Text;
+				string name = txtCustomFieldName.Text;
 				// A field marked selected must have a name; the message numbers fields from 1,
 				// matching the group position.
-				if (String.IsNullOrEmpty(name) && chkText.Checked)
+				if (String.IsNullOrEmpty(name) && chkSelected.Checked)
 				{
 					throw new Exception(
 						string.Format("Please enter a value, or de-select the checkbox if {0} Custom Field {1} is not required.",
@@ -150,13 +150,13 @@ namespace Library.Tools
 				{
 					if (!String.IsNullOrEmpty(name))
 					{
-						hdnCustomField.Text = (_settingsService.AddCustomField(name, chkText.Checked, fieldType)).ToString();
+						hdnCustomField.Text = (_settingsService.AddCustomField(name, chkSelected.Checked, fieldType)).ToString();
 					}
 				}
 				else
 				{
 					var customFieldId = Convert.ToInt32(hdnCustomField.Text);
-					_settingsService.UpdateCustomField(customFieldId, name, chkText.Checked);
+					_settingsService.UpdateCustomField(customFieldId, name, chkSelected.Checked);
 				}
 			}
 		}
