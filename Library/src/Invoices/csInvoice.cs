@@ -841,7 +841,7 @@ namespace Invoices
             cData.SetParameterBit("@Past_Due", Convert.ToBoolean(blPast_Due));
             cData.SetParameterBit("@Recur_Error", Convert.ToBoolean(blRecur_Error));
             cData.SetParameterVarChar("@PO", strPO);
-            cData.SetParameterDouble("@Ship_Option", Convert.ToDouble(@dblShip_Option));
+            cData.SetParameterDouble("@Ship_Option", Convert.ToDouble(dblShip_Option));
             // As with the ID, a long employee ID outside the int range throws an OverflowException
             // here.
             cData.SetParameterInt("@EmployeeID", Convert.ToInt32(lngEmployeeID));
@@ -990,7 +990,7 @@ namespace Invoices
             cData.SetParameterVarChar("@Ship_Other", strShip_Other);
             cData.SetParameterDateTime("@Printed_On", dtPrinted_On);
             cData.SetParameterBit("@Ship_Address_Same", Convert.ToBoolean(blShip_Address_Same));
-            cData.SetParameterDouble("@Tax_Rate", @dblTax_Rate);
+            cData.SetParameterDouble("@Tax_Rate", dblTax_Rate);
             cData.SetParameterDouble("@Tax_Rate2", Convert.ToDouble(dblTax_Rate2));
             cData.SetParameterDateTime("@Last_Invoice", Convert.ToDateTime(dtLast_Invoice));
             cData.SetParameterVarChar("@Template", strTemplate);
