@@ -39,29 +39,29 @@ namespace Invoices
             //fill a data table
             string sSQL = "sp_InvoiceItems_Select_List_By_Invoice_ID " + lngInvoice_ID.ToString();
 
-            csGlobal grc = new csGlobal();
-            csData pcd = new csData();
+            csGlobal cGlobal = new csGlobal();
+            csData cData = new csData();
 
-            pcd.ConnVistaDB = grc.Conn.ToString();
-            pcd.SQL = sSQL;
-            pcd.FillDataTableVistaDB();
+            cData.ConnVistaDB = cGlobal.Conn.ToString();
+            cData.SQL = sSQL;
+            cData.FillDataTableVistaDB();
 
 
             // Only an empty ErrorReturn counts as success; any text is copied to ErrorReturn for
             // the caller.
-            if (pcd.ErrorReturn == "")
+            if (cData.ErrorReturn == "")
             {
                 //found match
-                dtInvItems = pcd.DataOut;
+                dtInvItems = cData.DataOut;
             }
             else
             {
                 //error
-                sErrorReturn = pcd.ErrorReturn;
+                sErrorReturn = cData.ErrorReturn;
             }
 
             // Drops the reference only; the table already handed to dtInvItems stays usable.
-            pcd = null;
+            cData = null;
 
         }//end SelectInvItems
 
