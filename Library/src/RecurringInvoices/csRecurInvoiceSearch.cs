@@ -9,12 +9,12 @@ namespace RecurringInvoices
 {
     public class csRecurInvoiceSearch : SearchDataBase
     {
-        private long ingCustomer_ID;
+        private long lngCustomer_ID;
 
         private DataTable dtRecurSearchDue;
         private DataTable dtRecurSearchAll;
         private DataTable dtRecurSearchAllCustomer;
-        public long Customer_ID { set { ingCustomer_ID = value; } }
+        public long Customer_ID { set { lngCustomer_ID = value; } }
         public DataTable RecurDueResults { get { return dtRecurSearchDue; } }
         public DataTable RecurAllResults { get { return dtRecurSearchAll; } }
         public DataTable RecurAllCustomerResults { get { return dtRecurSearchAllCustomer; } }
@@ -41,7 +41,7 @@ namespace RecurringInvoices
 
         public DataResult SearchRecurAllCustomer()
         {
-            DataResult dr = ExecuteSql("sp_RecurringInvoices_AllSearch_Customer " + ingCustomer_ID);
+            DataResult dr = ExecuteSql("sp_RecurringInvoices_AllSearch_Customer " + lngCustomer_ID);
             if (dr.ErrorReturn == "")
             {
                 dtRecurSearchAllCustomer = dr.DataOut;
