@@ -19,8 +19,7 @@ namespace RecurringInvoiceItems
         public void SelectRecInvItems()
         {
             //******Build SQL String******
-            string sSql = "";            
-            sSql = "sp_RecurringInvoiceItems_Select_List_By_Invoice_ID " + lngRecInvoice_ID.ToString();
+            string sSql = "sp_RecurringInvoiceItems_Select_List_By_Invoice_ID " + lngRecInvoice_ID.ToString();
             
             //******Call Method******
             csGlobal cGlobal = new csGlobal();            
@@ -47,8 +46,7 @@ namespace RecurringInvoiceItems
         public void SelectRecInvItemsDetails()
         {
             //******Build SQL String******
-            string sSql = "";
-            sSql = "sp_RecurringInvoiceItems_Select_All_Rec_Invoice_ID " + lngRecInvoice_ID.ToString();
+            string sSql = "sp_RecurringInvoiceItems_Select_All_Rec_Invoice_ID " + lngRecInvoice_ID.ToString();
 
             //******Call Method******
             csGlobal cGlobal = new csGlobal();
