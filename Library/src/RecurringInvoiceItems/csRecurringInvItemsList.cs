@@ -23,23 +23,23 @@ namespace RecurringInvoiceItems
             
             //******Call Method******
             csGlobal cGlobal = new csGlobal();            
-            csData d = new csData();
-            d.ConnVistaDB = cGlobal.Conn.ToString();
-            d.SQL = sSql;
-            d.FillDataTableVistaDB();
+            csData cData = new csData();
+            cData.ConnVistaDB = cGlobal.Conn.ToString();
+            cData.SQL = sSql;
+            cData.FillDataTableVistaDB();
 
             //******Check for Error******
-            if (d.ErrorReturn == "")
+            if (cData.ErrorReturn == "")
             {
-                dtRecInvItems = d.DataOut;
+                dtRecInvItems = cData.DataOut;
             }
             else
             {
-                this.sErrorReturn = d.ErrorReturn;
+                this.sErrorReturn = cData.ErrorReturn;
             }
 
             //******Clear Connection******
-            d = null;
+            cData = null;
 
         }
 
@@ -50,23 +50,23 @@ namespace RecurringInvoiceItems
 
             //******Call Method******
             csGlobal cGlobal = new csGlobal();
-            csData d = new csData();
-            d.ConnVistaDB = cGlobal.Conn.ToString();
-            d.SQL = sSql;
-            d.FillDataTableVistaDB();
+            csData cData = new csData();
+            cData.ConnVistaDB = cGlobal.Conn.ToString();
+            cData.SQL = sSql;
+            cData.FillDataTableVistaDB();
 
             //******Check for Error******
-            if (d.ErrorReturn == "")
+            if (cData.ErrorReturn == "")
             {
-                dtRecInvItems = d.DataOut;
+                dtRecInvItems = cData.DataOut;
             }
             else
             {
-                this.sErrorReturn = d.ErrorReturn;
+                this.sErrorReturn = cData.ErrorReturn;
             }
 
             //******Clear Connection******
-            d = null;
+            cData = null;
         }
     }
 }
