@@ -29,8 +29,6 @@ namespace Customers
             // for this customer.
             updateBalances();
 
-            string xmlPath = string.Empty;
-
             Library.Tools.csGlobal cGlobal = new Library.Tools.csGlobal();
             TaltaTia.csData cData = new TaltaTia.csData();
             cData.ConnVistaDB = cGlobal.Conn.ToString();
@@ -53,7 +51,7 @@ namespace Customers
                     return;
                 }
 
-                xmlPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                string xmlPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
                 // The file lands in the common application data folder, so every Windows user on
                 // the machine shares the same report XML.
                 xmlPath = xmlPath + "\\EvraTix\\Data\\" + xmlReportName;
