@@ -375,14 +375,14 @@ namespace InvoiceItems
         {
             if (Product_ID != 0)
             {
-                var holdQTY = Quantity - QuantityHold;
+                var quantityChange = Quantity - QuantityHold;
 
                 csProducts objcsProducts = new csProducts();
                 objcsProducts.Product_ID = Product_ID;
                 objcsProducts.SelectProducts();
                 if (!objcsProducts.Service) // Skip Quantity Tracking if Service.
                 {
-                    objcsProducts.Stock = objcsProducts.Stock - Convert.ToInt32(holdQTY);
+                    objcsProducts.Stock = objcsProducts.Stock - Convert.ToInt32(quantityChange);
                     objcsProducts.UpdateProducts();
                 }
 
