@@ -19,56 +19,54 @@ namespace RecurringInvoiceItems
         public void SelectRecInvItems()
         {
             //******Build SQL String******
-            string sSql = "";            
-            sSql = "sp_RecurringInvoiceItems_Select_List_By_Invoice_ID " + lngRecInvoice_ID.ToString();
+            string sSql = "sp_RecurringInvoiceItems_Select_List_By_Invoice_ID " + lngRecInvoice_ID.ToString();
             
             //******Call Method******
             csGlobal cGlobal = new csGlobal();            
-            csData d = new csData();
-            d.ConnVistaDB = cGlobal.Conn.ToString();
-            d.SQL = sSql;
-            d.FillDataTableVistaDB();
+            csData cData = new csData();
+            cData.ConnVistaDB = cGlobal.Conn.ToString();
+            cData.SQL = sSql;
+            cData.FillDataTableVistaDB();
 
             //******Check for Error******
-            if (d.ErrorReturn == "")
+            if (cData.ErrorReturn == "")
             {
-                dtRecInvItems = d.DataOut;
+                dtRecInvItems = cData.DataOut;
             }
             else
             {
-                this.sErrorReturn = d.ErrorReturn;
+                this.sErrorReturn = cData.ErrorReturn;
             }
 
             //******Clear Connection******
-            d = null;
+            cData = null;
 
         }
 
         public void SelectRecInvItemsDetails()
         {
             //******Build SQL String******
-            string sSql = "";
-            sSql = "sp_RecurringInvoiceItems_Select_All_Rec_Invoice_ID " + lngRecInvoice_ID.ToString();
+            string sSql = "sp_RecurringInvoiceItems_Select_All_Rec_Invoice_ID " + lngRecInvoice_ID.ToString();
 
             //******Call Method******
             csGlobal cGlobal = new csGlobal();
-            csData d = new csData();
-            d.ConnVistaDB = cGlobal.Conn.ToString();
-            d.SQL = sSql;
-            d.FillDataTableVistaDB();
+            csData cData = new csData();
+            cData.ConnVistaDB = cGlobal.Conn.ToString();
+            cData.SQL = sSql;
+            cData.FillDataTableVistaDB();
 
             //******Check for Error******
-            if (d.ErrorReturn == "")
+            if (cData.ErrorReturn == "")
             {
-                dtRecInvItems = d.DataOut;
+                dtRecInvItems = cData.DataOut;
             }
             else
             {
-                this.sErrorReturn = d.ErrorReturn;
+                this.sErrorReturn = cData.ErrorReturn;
             }
 
             //******Clear Connection******
-            d = null;
+            cData = null;
         }
     }
 }
