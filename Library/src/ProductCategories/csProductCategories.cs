@@ -102,8 +102,7 @@ namespace ProductCategories
 
                 if (dtProductCategories.Rows.Count > 0)
                 {
-                    DataRow dtRow = null;
-                    dtRow = dtProductCategories.Rows[0];
+                    DataRow dtRow = dtProductCategories.Rows[0];
                     if (dtRow["Category_ID"].ToString() != "")
                     { Category_ID = Convert.ToInt64(dtRow["Category_ID"].ToString()); }
                    

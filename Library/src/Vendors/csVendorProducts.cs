@@ -309,7 +309,6 @@ namespace Vendors
         }
         public void DeleteVendorsProduct()
         {
-            string strSQL = "";
             // The list is spliced into the SQL text, so it must pass this check first. An empty
             // list fails the check, so nothing is deleted, rather than every link of the product.
             if (!VendorItemsAreValid())
@@ -323,7 +322,7 @@ namespace Vendors
             // Keeps only the links of this product whose LineNo appears in VendorItems and deletes
             // the rest. For example, VendorItems "12, 15" and Product_ID 7 give "... Not In (12,
             // 15) and Product_ID = 7", which removes every other vendor link of product 7.
-            strSQL = "Delete From tblProductVendors Where [LineNo] Not In (" + strVendorItems + ") and Product_ID = " + lngProduct_ID;
+            string strSQL = "Delete From tblProductVendors Where [LineNo] Not In (" + strVendorItems + ") and Product_ID = " + lngProduct_ID;
             clsData.ConnVistaDB = clsGbl.Conn.ToString();
             clsData.SQL = strSQL;
             clsData.UpdateDataVistaDB();
@@ -335,7 +334,6 @@ namespace Vendors
 
         public void DeleteProductsVendors()
         {
-            string strSQL = "";
             if (!VendorItemsAreValid())
             {
                 ErrorReturn = "Invalid vendor items list.";
@@ -346,7 +344,7 @@ namespace Vendors
 
             // Links of this vendor whose LineNo is missing from VendorItems are deleted, under the
             // same list rules as DeleteVendorsProduct.
-            strSQL = "Delete From tblProductVendors Where [LineNo] Not In (" + strVendorItems + ") and Vendor_ID = " + lngVendor_ID;
+            string strSQL = "Delete From tblProductVendors Where [LineNo] Not In (" + strVendorItems + ") and Vendor_ID = " + lngVendor_ID;
             clsData.ConnVistaDB = clsGbl.Conn.ToString();
             clsData.SQL = strSQL;
             clsData.UpdateDataVistaDB();
