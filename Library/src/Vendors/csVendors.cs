@@ -415,7 +415,7 @@ namespace Vendors
 
                 return bal;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
