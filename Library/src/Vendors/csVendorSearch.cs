@@ -95,11 +95,11 @@ namespace Vendors
         {
             string sSQL = ReturnVendorSearch;
 
-            Library.Tools.csGlobal crm = new Library.Tools.csGlobal();
+            Library.Tools.csGlobal clsGl = new Library.Tools.csGlobal();
 
             TaltaTia.csData clsData = new TaltaTia.csData();
 
-            clsData.ConnVistaDB = crm.Conn.ToString();
+            clsData.ConnVistaDB = clsGl.Conn.ToString();
 
             clsData.SQL = sSQL;
 

@@ -116,7 +116,7 @@ namespace Vendors.Controls
         /// </summary>
         private void ug_Products_AfterRowsDeleted(object sender, EventArgs e)
         {
-            Vendors.csVendorProducts cl_Inventory = new Vendors.csVendorProducts();
+            Vendors.csVendorProducts cl_VendorProducts = new Vendors.csVendorProducts();
 
             string strLine = "";
             int i = 0;
@@ -134,11 +134,11 @@ namespace Vendors.Controls
                 // An empty grid sends "0", so the list passed on is never empty.
                 strLine = "0";
             }
-            cl_Inventory.VendorItems = strLine;
-            cl_Inventory.Vendor_ID = this.lngVendor_ID;
-            cl_Inventory.DeleteProductsVendors();
+            cl_VendorProducts.VendorItems = strLine;
+            cl_VendorProducts.Vendor_ID = this.lngVendor_ID;
+            cl_VendorProducts.DeleteProductsVendors();
 
-            cl_Inventory = null;
+            cl_VendorProducts = null;
         }
         private void ug_Products_AfterCellUpdate(object sender, Infragistics.Win.UltraWinGrid.CellEventArgs e)
         {
