@@ -42,11 +42,11 @@ namespace PurchaseOrder
         /// Held as int, unlike the other IDs, which are long. It is appended straight into the
         /// select and print command text and is sent as an int parameter.
         /// </summary>
-        private int lngPO_ID;
+        private int iPO_ID;
         public int PO_ID
         {
-            get { return lngPO_ID; }
-            set { lngPO_ID = value; }
+            get { return iPO_ID; }
+            set { iPO_ID = value; }
         }
 
         private long lngVendor_ID;
@@ -565,7 +565,7 @@ namespace PurchaseOrder
             // The long IDs are narrowed with Convert.ToInt32, which throws OverflowException for
             // any value above 2,147,483,647. That happens before the command runs, and it is not
             // caught.
-            oDataAccessObject.SetParameterInt("@PO_ID", Convert.ToInt32(lngPO_ID));
+            oDataAccessObject.SetParameterInt("@PO_ID", Convert.ToInt32(iPO_ID));
             oDataAccessObject.SetParameterInt("@Vendor_ID", Convert.ToInt32(lngVendor_ID));
             oDataAccessObject.SetParameterInt("@Invoice_ID", Convert.ToInt32(lngInvoice_ID));
             oDataAccessObject.SetParameterInt("@EmployeeID", Convert.ToInt32(lngEmployeeID));
@@ -639,7 +639,7 @@ namespace PurchaseOrder
             oDataAccessObject.ConnVistaDB = oGlobal.Conn.ToString();
             oDataAccessObject.SetCommandUpdate("sp_PO_Delete");
 
-            oDataAccessObject.SetParameterInt("@PO_ID", Convert.ToInt32(lngPO_ID));
+            oDataAccessObject.SetParameterInt("@PO_ID", Convert.ToInt32(iPO_ID));
             //   Execute Command
             oDataAccessObject.ExecuteUpdateSQL();
 
@@ -663,7 +663,7 @@ namespace PurchaseOrder
 
             // PO_ID is passed even though the new row's ID is read back after the insert. Whether
             // this value is used is up to the procedure.
-            oDataAccessObject.SetParameterInt("@PO_ID", Convert.ToInt32(lngPO_ID));
+            oDataAccessObject.SetParameterInt("@PO_ID", Convert.ToInt32(iPO_ID));
             oDataAccessObject.SetParameterInt("@Vendor_ID", Convert.ToInt32(lngVendor_ID));
             oDataAccessObject.SetParameterInt("@Invoice_ID", Convert.ToInt32(lngInvoice_ID));
             oDataAccessObject.SetParameterInt("@EmployeeID", Convert.ToInt32(lngEmployeeID));
@@ -714,7 +714,7 @@ namespace PurchaseOrder
             oDataAccessObject.ExecuteInsertSQL();
 
             //   Retrieve last inserted ID
-            lngPO_ID = oDataAccessObject.InsertID;
+            iPO_ID = oDataAccessObject.InsertID;
 
             if (oDataAccessObject.ErrorReturn != "")
                 sErrorReturn = oDataAccessObject.ErrorReturn;

@@ -13,9 +13,9 @@ namespace PurchaseOrder
     public class csPOOrdered : Library.Search.SearchDataBase, Library.Infrastructure.Interface.IPOItemOrdered
     {
         private DataTable dtDataOut;
-        private int lngPO_Order_Item_ID;
-        private int lngPO_ID;
-        private int lngProduct_ID;
+        private int iPO_Order_Item_ID;
+        private int iPO_ID;
+        private int iProduct_ID;
         private string strProduct_Number = "";
         private string strProduct_Name = "";
         private string strVendor_Code = "";
@@ -37,18 +37,18 @@ namespace PurchaseOrder
         }
         public int PO_Order_Item_ID
         {
-            get { return this.lngPO_Order_Item_ID; }
-            set { this.lngPO_Order_Item_ID = value; }
+            get { return this.iPO_Order_Item_ID; }
+            set { this.iPO_Order_Item_ID = value; }
         }
         public int PO_ID
         {
-            get { return this.lngPO_ID; }
-            set { this.lngPO_ID = value; }
+            get { return this.iPO_ID; }
+            set { this.iPO_ID = value; }
         }
         public int Product_ID
         {
-            get { return this.lngProduct_ID; }
-            set { this.lngProduct_ID = value; }
+            get { return this.iProduct_ID; }
+            set { this.iProduct_ID = value; }
         }
         public string Product_Number
         {
@@ -193,9 +193,9 @@ namespace PurchaseOrder
             data.SetCommandUpdate("sp_POItemsOrdered_Update");
             // Every value is sent, including the ID, so the procedure can locate the row to
             // change; unset decimals go as 0 and the flag as false.
-            data.SetParameterInt("@PO_Order_Item_ID", Convert.ToInt32(this.lngPO_Order_Item_ID));
-            data.SetParameterInt("@PO_ID", Convert.ToInt32(this.lngPO_ID));
-            data.SetParameterInt("@Product_ID", Convert.ToInt32(this.lngProduct_ID));
+            data.SetParameterInt("@PO_Order_Item_ID", Convert.ToInt32(this.iPO_Order_Item_ID));
+            data.SetParameterInt("@PO_ID", Convert.ToInt32(this.iPO_ID));
+            data.SetParameterInt("@Product_ID", Convert.ToInt32(this.iProduct_ID));
             data.SetParameterVarChar("@Product_Number", this.strProduct_Number);
             data.SetParameterVarChar("@Product_Name", this.strProduct_Name);
             data.SetParameterVarChar("@Vendor_Code", this.strVendor_Code);
@@ -221,9 +221,9 @@ namespace PurchaseOrder
             data.SetCommandInsert("sp_POItemsOrdered_Insert");
             // An ID is passed on insert as well; the stored ID is then replaced by the one the
             // insert reports.
-            data.SetParameterInt("@PO_Order_Item_ID", Convert.ToInt32(this.lngPO_Order_Item_ID));
-            data.SetParameterInt("@PO_ID", Convert.ToInt32(this.lngPO_ID));
-            data.SetParameterInt("@Product_ID", Convert.ToInt32(this.lngProduct_ID));
+            data.SetParameterInt("@PO_Order_Item_ID", Convert.ToInt32(this.iPO_Order_Item_ID));
+            data.SetParameterInt("@PO_ID", Convert.ToInt32(this.iPO_ID));
+            data.SetParameterInt("@Product_ID", Convert.ToInt32(this.iProduct_ID));
             data.SetParameterVarChar("@Product_Number", this.strProduct_Number);
             data.SetParameterVarChar("@Product_Name", this.strProduct_Name);
             data.SetParameterVarChar("@Vendor_Code", this.strVendor_Code);
@@ -235,7 +235,7 @@ namespace PurchaseOrder
             data.ExecuteInsertSQL();
             // InsertID is copied before the error check, so a failed insert still overwrites the
             // ID with whatever InsertID holds.
-            this.lngPO_Order_Item_ID = data.InsertID;
+            this.iPO_Order_Item_ID = data.InsertID;
             if (data.ErrorReturn != "")
             {
                 this.sErrorReturn = data.ErrorReturn;
@@ -260,7 +260,7 @@ namespace PurchaseOrder
             }
             // Deletes every line item of this PO whose ID is not in the keep-list; with list
             // "12,15" and PO 7 only items 12 and 15 of PO 7 remain.
-            string sql = "Delete From tblPOItemsOrdered Where [PO_Order_Item_ID] Not In (" + this.strPOItemsOrdered + ") and PO_ID = " + this.lngPO_ID;
+            string sql = "Delete From tblPOItemsOrdered Where [PO_Order_Item_ID] Not In (" + this.strPOItemsOrdered + ") and PO_ID = " + this.iPO_ID;
             csGlobal global = new csGlobal();
             csData data = new csData();
 
