@@ -15,7 +15,7 @@ namespace QuoteItems
         private string    strProduct_Name = "";
         private string    strSKU = "";
         private string    strDescription = "";
-        private decimal   lngQuantity;
+        private decimal   decQuantity;
         private decimal   decPrice;
         private decimal   decCost;
         private bool      blTaxable;
@@ -131,11 +131,11 @@ namespace QuoteItems
         {
             set
             {
-                lngQuantity = value;
+                decQuantity = value;
             }
             get
             {
-                return lngQuantity;
+                return decQuantity;
             }
         }
         public decimal Price
@@ -366,7 +366,7 @@ namespace QuoteItems
             data.SetParameterVarChar("@Product_Name",         strProduct_Name		   );
             data.SetParameterVarChar("@SKU",                  strSKU				       );
             data.SetParameterVarChar("@Description",          strDescription		   );
-            data.SetParameterDecimal("@Quantity",     Convert.ToDecimal(lngQuantity		   ));
+            data.SetParameterDecimal("@Quantity",     Convert.ToDecimal(decQuantity		   ));
             data.SetParameterDecimal("@Price",        Convert.ToDecimal(decPrice			   ));
             data.SetParameterDecimal("@Cost",         Convert.ToDecimal(decCost 			   ));
             data.SetParameterBit("@Taxable",          Convert.ToBoolean(blTaxable	 		   ));
@@ -397,7 +397,7 @@ namespace QuoteItems
             data.SetParameterVarChar("@Product_Name",         strProduct_Name			);
             data.SetParameterVarChar("@SKU",                  strSKU					);
             data.SetParameterVarChar("@Description",          strDescription			);
-            data.SetParameterDecimal("@Quantity",     Convert.ToDecimal(lngQuantity				));
+            data.SetParameterDecimal("@Quantity",     Convert.ToDecimal(decQuantity				));
             data.SetParameterDecimal("@Price",        Convert.ToDecimal(decPrice				));
             data.SetParameterDecimal("@Cost",         Convert.ToDecimal(decCost					));
             data.SetParameterBit("@Taxable",          Convert.ToBoolean(blTaxable				));
