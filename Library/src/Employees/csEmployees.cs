@@ -383,8 +383,7 @@ namespace Employees
 
 			DataRow row;
 
-			string strSQL;
-            strSQL = "sp_Employees_Select ";
+			string strSQL = "sp_Employees_Select ";
             strSQL = strSQL + lngEmployeeId;
 
 
@@ -526,9 +525,7 @@ namespace Employees
 		#region SelectEmployeesAll
 		public void SelectEmployeesAll()
 		{
-            string strSQL;
-
-            strSQL = "sp_Employees_Select_All";
+            string strSQL = "sp_Employees_Select_All";
 
             Library.Tools.csGlobal cGlobal = new Library.Tools.csGlobal();
 
@@ -554,8 +551,7 @@ namespace Employees
 		#region SelectEmployeesDrop
 		public void SelectEmployeesDrop()
 		{
-			string strSQL;
-            strSQL = "sp_Employees_Select_Drop";
+			string strSQL = "sp_Employees_Select_Drop";
 
             Library.Tools.csGlobal cGlobal = new Library.Tools.csGlobal();
 

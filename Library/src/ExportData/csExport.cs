@@ -18,9 +18,8 @@ namespace ExportData
         {
             // A table with no columns makes Columns[0] below throw.
             int iCol = 0;
-            System.IO.StreamWriter streamWriter = null;
             // Passing false overwrites any existing file at filePath.
-            streamWriter = new System.IO.StreamWriter(filePath, false);
+            System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(filePath, false);
             try
             {
                 int iColCount = dt.Columns.Count;

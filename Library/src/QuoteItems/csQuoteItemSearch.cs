@@ -65,8 +65,7 @@ namespace QuoteItems
                 {
                     Records = "1000000000";
                 }
-                string pstrSQL;
-                pstrSQL = "";
+                string pstrSQL = "";
                 pstrSQL = pstrSQL + "Select  Top " + sRecords;
                 pstrSQL = pstrSQL + "    Item_ID ";
                 pstrSQL = pstrSQL + "    , SKU ";

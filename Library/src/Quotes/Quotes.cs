@@ -140,8 +140,7 @@ namespace Quotes
         public void SelectQuotes()
         {
             //******Build SQL String******
-            string sSql;
-            sSql = "sp_Quotes_Select " + this.Quote_ID;
+            string sSql = "sp_Quotes_Select " + this.Quote_ID;
                         
             //******Call Method******
             csData d = new csData();
