@@ -74,7 +74,7 @@ namespace PayPal
             char[] sSplitChar = { '\t' };
             string sRecord = "";
             string sFindText = "";
-            string[] arQuickBooksHeaders = null;
+            string[] arFields = null;
 
             // Each read starts from an empty table, since the PayPal property reads the file again.
             sErrorReturn = "";
@@ -86,10 +86,10 @@ namespace PayPal
                     // Read first line only to get column headings
                     if ((sRecord = sr.ReadLine()) != null)
                     {
-                        arQuickBooksHeaders = sRecord.Split(sSplitChar);
+                        arFields = sRecord.Split(sSplitChar);
 
                         // Get column name labels
-                        foreach (string sFieldName in arQuickBooksHeaders)
+                        foreach (string sFieldName in arFields)
                         {
                             dtPayPal.Columns.Add(sFieldName.Trim());
                         }
@@ -108,12 +108,12 @@ namespace PayPal
                         DataRow drDataRow = dtPayPal.NewRow();
 
                         // Break data out by column
-                        arQuickBooksHeaders = sRecord.Split(sSplitChar);
+                        arFields = sRecord.Split(sSplitChar);
                         int i = 0;
-                        foreach (string sField in arQuickBooksHeaders)
+                        foreach (string sField in arFields)
                         {
                             sFindText = sField.Replace("\"", "");
-                            drDataRow[i] = (string)sFindText.Trim();
+                            drDataRow[i] = sFindText.Trim();
                             i++;
                         }
                         dtPayPal.Rows.Add(drDataRow);
