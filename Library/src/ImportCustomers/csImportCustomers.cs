@@ -55,7 +55,7 @@ namespace ImportCustomers
         {
             char[] delimiter = { '\t' };
             String thisLine;
-            String[] sLines;
+            String[] sFields;
 
             sErrorReturn = "";
             dtCustomers.Reset();
@@ -65,10 +65,10 @@ namespace ImportCustomers
                 {
                     if ((thisLine = reader.ReadLine()) != null)
                     {
-                        sLines = thisLine.Split(delimiter);
-                        foreach (String sLine in sLines)
+                        sFields = thisLine.Split(delimiter);
+                        foreach (String sField in sFields)
                         {
-                            dtCustomers.Columns.Add(sLine);
+                            dtCustomers.Columns.Add(sField);
                         }
                     }
                     else
@@ -81,13 +81,13 @@ namespace ImportCustomers
                     {
 
                         DataRow thisRow = dtCustomers.NewRow();
-                        sLines = thisLine.Split(delimiter);
+                        sFields = thisLine.Split(delimiter);
                         int i = 0;
-                        foreach (String sLine in sLines)
+                        foreach (String sField in sFields)
                         {
                             // A line with more fields than the header throws here, and the catch
                             // stops the import, so later lines are not read.
-                            thisRow[i] = sLine;
+                            thisRow[i] = sField;
                             i++;
                         }
                         dtCustomers.Rows.Add(thisRow);
