@@ -11,8 +11,8 @@ namespace RecentFiles
     public class csRecentFiles
     {
         private string sErrorReturn = "";
-        private string sFileName = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
-                                   @"\EvraTix\RecentFiles.txt";
+        private string sRecentFilesPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) +
+                                          @"\EvraTix\RecentFiles.txt";
 
         private string strFilename = "";
         private DataTable dtDataOut;
@@ -32,14 +32,14 @@ namespace RecentFiles
 
         private string[] getRecentFiles()
         {
-            if (File.Exists(sFileName))
+            if (File.Exists(sRecentFilesPath))
             {
-                var f = new StreamReader(sFileName);
-                string sLine = f.ReadToEnd().Trim();
+                var f = new StreamReader(sRecentFilesPath);
+                string sContents = f.ReadToEnd().Trim();
                 f.Close();
                 // Trim removes the trailing newline, so the last split element is not empty. An
                 // empty file still yields one empty string, which callers skip.
-                return sLine.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+                return sContents.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
             }
             return new string[0];
         }
@@ -72,7 +72,7 @@ namespace RecentFiles
             }
             catch
             {
-                File.Delete(sFileName);
+                File.Delete(sRecentFilesPath);
             }
 
 
@@ -86,11 +86,11 @@ namespace RecentFiles
 
             // The old lines are already held in memory, so the file is recreated with the new
             // entry first.
-            if (File.Exists(sFileName))
+            if (File.Exists(sRecentFilesPath))
             {
-                File.Delete(sFileName);
+                File.Delete(sRecentFilesPath);
             }
-            var f = new StreamWriter(sFileName, false);
+            var f = new StreamWriter(sRecentFilesPath, false);
 
             DateTime dTime = DateTime.Now;
             // DateTime.ToString uses the current culture, so the stored times are not in a fixed
@@ -123,7 +123,7 @@ namespace RecentFiles
             catch
             {
                 f.Close();
-                File.Delete(sFileName);
+                File.Delete(sRecentFilesPath);
             }
         }
     }
