@@ -96,10 +96,10 @@ namespace Employees.Controls
             if (ugEmployeeResults.Selected.Rows.Count != 0)
             {
                 string sMsg = "Are you sure that you want to PERMANENTLY delete this employee from the system?";
-                System.Windows.Forms.DialogResult intResponse = MessageBox.Show(sMsg, "Delete Employee", MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                System.Windows.Forms.DialogResult response = MessageBox.Show(sMsg, "Delete Employee", MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation);
 
                 // Any answer other than Yes leaves the employee untouched.
-                if (intResponse == DialogResult.Yes)
+                if (response == DialogResult.Yes)
                 {
                     csEmployees oEmployee = new csEmployees();
                     // The id comes from the hidden column 0 of the one selected row.

@@ -65,11 +65,11 @@ namespace Settings.Controls
 		private void tsbEditSupplier_Click(System.Object sender, System.EventArgs e)
 		{
 			if ((ugPaymentTypes.Selected.Rows.Count != 0)) {
-				frmPaymentTypes frmEditPaymentTerm = new frmPaymentTypes();
+				frmPaymentTypes frmEditPaymentType = new frmPaymentTypes();
 				// Convert.ToInt64 throws if the cell text is not a whole number.
-				frmEditPaymentTerm.Payment_ID = Convert.ToInt64(ugPaymentTypes.Selected.Rows[0].Cells[0].Text.ToString());
-				frmEditPaymentTerm.PaymentTypes = this;
-				frmEditPaymentTerm.ShowDialog();
+				frmEditPaymentType.Payment_ID = Convert.ToInt64(ugPaymentTypes.Selected.Rows[0].Cells[0].Text.ToString());
+				frmEditPaymentType.PaymentTypes = this;
+				frmEditPaymentType.ShowDialog();
 			} else {
 				MessageBox.Show("Please select the payment type that you would like to edit.", "Edit Payment Types", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
